@@ -1583,7 +1583,7 @@ namespace HydroLinkProtocol
                         this.USBDevice.GetRXQueue(ref ReadTimeout);
                         if (ReadTimeout > 0)
                         {
-                            this.USBDevice.Read(ref StringRetVal);
+                            this.USBDevice.Read(out StringRetVal);
                         }
                         if (Status != FTDIUSB.FT_STATUS.FT_OK)
                         {
@@ -1855,7 +1855,7 @@ namespace HydroLinkProtocol
                             if (Items > 0)
                             {
                                 NewData = true;
-                                Lost = this.USBDevice.Read(ref RetString);
+                                Lost = this.USBDevice.Read(out RetString);
                                 if (Lost == FTDIUSB.FT_STATUS.FT_OK)
                                 {
                                     Incoming += RetString;
@@ -2143,7 +2143,8 @@ namespace HydroLinkProtocol
             HL_OK,HL_FAIL,HL_CHANNEL_OPEN,HL_CHANNEL_NOT_OPEN,HL_CHANNEL_NOT_SET,
             HL_INVALID_CHANNEL,HL_NO_SENSORS_FOUND,HL_CHANNEL_BUSY,HL_CHANNEL_NOT_BUSY,
             HL_CHECKSUM_ERROR,HL_TIMEOUT,HL_EXCEPTION,HL_INVALID_ADDRESS,HL_INVALID_MSGNO,
-            HL_INVALID_MSGTYPE,HL_PARAMETER_1_OUT_OF_RANGE,HL_INVALID_MESSAGE,HL_NOT_IMPLEMENTED
+            HL_INVALID_MSGTYPE,HL_PARAMETER_1_OUT_OF_RANGE,HL_INVALID_MESSAGE,HL_NOT_IMPLEMENTED,
+            HL_SUCCESS = HL_OK, HL_EXME = HL_INVALID_ADDRESS
         }
 
         public enum MessageType
@@ -2152,7 +2153,10 @@ namespace HydroLinkProtocol
             /// SendMessageParamCheck sends these as the letters R, W, P and A. Private messages
             /// carry their first parameter as a raw character code instead of decimal digits.
             /// </summary>
-            Read, Write, Private, Action
+            Read, Write, Private, Action,
+            Reader = Read, READ = Read, READ_ACCESS = Read, MESSAGE_READ = Read, HL_REQUESTVALUE = Read,
+            WRITE = Write, Writer = Write, MESSAGE_WRITE = Write, HL_GIVEVALUE = Write,
+            ACTION_COMMAND = Action, ACTION_ARG = Action
         }
         #endregion
 

@@ -129,7 +129,7 @@ namespace SensorClass
                         // unscaledtype is updated only after WriteToSensor reports
                         // HS_SUCCESS_WRITE, so a failed write leaves the previously cached value
                         // in place.
-                        if (WriteToSensor(38, Number) == HS_WRITE.HS_SUCCESS_WRITE)
+                        if (WriteToSensor(38, Number) == HS_STATUS.HS_SUCCESS)
                         {
                             //Remember what we have now written
                             unscaledtype = Number;
@@ -232,7 +232,7 @@ namespace SensorClass
             if (Number >= 0 && Number <= 100)
             {
                 // remoteloop changes only when the write of parameter 70 reports HS_SUCCESS_WRITE.
-                if (WriteToSensor(70, Number) == HS_WRITE.HS_SUCCESS_WRITE)
+                if (WriteToSensor(70, Number) == HS_STATUS.HS_SUCCESS)
                 {
                     //Remember what we have now written
                     remoteloop = Number;
@@ -371,7 +371,7 @@ namespace SensorClass
                     // The upper bound is exclusive: Number < 6 allows six values, 0 through 5.
                     if (Number >= 0 && Number < 6)
                     {
-                        if (WriteToSensor(77, Number) == HS_WRITE.HS_SUCCESS_WRITE)
+                        if (WriteToSensor(77, Number) == HS_STATUS.HS_SUCCESS)
                         {
                             //Remember what we have now written
                             dsptype = Number;
@@ -505,7 +505,7 @@ namespace SensorClass
                 {
                     // confighydrolabmeasurementtime is updated only after the sensor confirms the
                     // write, keeping the cache in step with what was actually stored.
-                    if (WriteToSensor(300, Number) == HS_WRITE.HS_SUCCESS_WRITE)
+                    if (WriteToSensor(300, Number) == HS_STATUS.HS_SUCCESS)
                     {
                         //Remember what we have now written
                         confighydrolabmeasurementtime = Number;
@@ -681,7 +681,7 @@ namespace SensorClass
                 case SensorConfig.HITEMPMIX:
                 case SensorConfig.HITEMPPROBE:
                 case SensorConfig.UNSPECIFIED:
-                    if (WriteToSensor(41, NewName) == HS_WRITE.HS_SUCCESS_WRITE)
+                    if (WriteToSensor(41, NewName) == HS_STATUS.HS_SUCCESS)
                     {
                         //Remember what we have now written
                         sensorname = NewName;
@@ -695,7 +695,7 @@ namespace SensorClass
                     // PrivateSetStation receives whatever id and sensoraddress currently hold; id
                     // is the last value ReadSensorID stored, so that read should come first if the
                     // current ID matters.
-                    if (PrivateSetStation(id, sensoraddress, NewName) == HS_WRITE.HS_SUCCESS_WRITE)
+                    if (PrivateSetStation(id, sensoraddress, NewName) == HS_STATUS.HS_SUCCESS)
                     {
                         sensorname = NewName;
                         return HS_STATUS.HS_SUCCESS;
@@ -1386,7 +1386,7 @@ namespace SensorClass
                 case SensorConfig.HITEMPMIX:
                 case SensorConfig.HITEMPPROBE:
                 case SensorConfig.UNSPECIFIED:
-                    if (WriteToSensor(301, Number) == HS_WRITE.HS_SUCCESS_WRITE)
+                    if (WriteToSensor(301, Number) == HS_STATUS.HS_SUCCESS)
                     {
                         //Remember what we have now written
                         mattempalarmlo = Number;

@@ -291,7 +291,7 @@ namespace SensorClass
             // ReadSensorInt is given the Parameter value rather than a raw number; the result
             // overwrites averagingstatus. The summary lists codes 0 to 3, but the code stores and
             // returns any int the instrument sends without checking that range.
-            averagingstatus = ReadSensorInt(Parameter.AVERAGINGSTATUS);
+            averagingstatus = ReadSensorInt(68);
             return averagingstatus;
         }
 
@@ -334,7 +334,7 @@ namespace SensorClass
             // String.Copy gives sensorstatus its own string instance; if ReadSensorString ever
             // returned null, String.Copy would throw ArgumentNullException before the assignment,
             // so the cache would keep its previous value.
-            sensorstatus = String.Copy(ReadSensorString(Parameter.SENSORSTATUS));
+            sensorstatus = String.Copy(ReadSensorString(69));
             return sensorstatus;
         }
 
@@ -392,7 +392,7 @@ namespace SensorClass
             // that slot and then returned from it, so each mode keeps its own last value. Example:
             // Mode 'S' updates only the slot for 'S', leaving the slots for 'F', 'C' and 'M'
             // untouched.
-            autotrackvalue[GetModeInt(Mode)] = ReadSensorDouble(Parameter.AUTOTRACKVALUE, Mode);
+            autotrackvalue[GetModeInt(Mode)] = ReadSensorDouble(71, Mode);
             return autotrackvalue[GetModeInt(Mode)];
         }
 
@@ -468,7 +468,7 @@ namespace SensorClass
         {
             // Same slot scheme as the autotrack value but in the separate autotrackdeviation
             // array, so a value read and a deviation read for one mode never overwrite each other.
-            autotrackdeviation[GetModeInt(Mode)] = ReadSensorDouble(Parameter.AUTOTRACKDEVIATION, Mode);
+            autotrackdeviation[GetModeInt(Mode)] = ReadSensorDouble(72, Mode);
             return autotrackdeviation[GetModeInt(Mode)];
         }
 
@@ -534,7 +534,7 @@ namespace SensorClass
         {
             // The whole log comes back as one string; String.Copy gives logdata its own instance,
             // and a null from ReadSensorString would make String.Copy throw ArgumentNullException.
-            logdata = String.Copy(ReadSensorString(Parameter.LOGDATA));
+            logdata = String.Copy(ReadSensorString(73));
             return logdata;
         }
 
@@ -579,7 +579,7 @@ namespace SensorClass
         {
             // producttype is cached exactly as returned; the remarks list three codes, but any int
             // from the instrument is stored and returned without being checked against them.
-            producttype = ReadSensorInt(Parameter.PRODUCTTYPE);
+            producttype = ReadSensorInt(78);
             return producttype;
         }
 
@@ -651,7 +651,7 @@ namespace SensorClass
             // The series comes back as one string; it is copied into the per-mode slot of
             // fasttrendrawunscaled and returned from that slot. ResetFastTrendRawUnscaled writes
             // the same slot, so the cache holds whichever of the two ran last.
-            fasttrendrawunscaled[GetModeInt(Mode)] = String.Copy(ReadSensorString(Parameter.FASTTRENDRAWUNSCALED, Mode));
+            fasttrendrawunscaled[GetModeInt(Mode)] = String.Copy(ReadSensorString(80, Mode));
             return fasttrendrawunscaled[GetModeInt(Mode)];
         }
 
@@ -713,7 +713,7 @@ namespace SensorClass
             // The "2" variant takes no mode: the result goes into the single fasttrendrawunscaled2
             // field rather than a per-mode array slot, and ResetFastTrendRawUnscaled2 shares that
             // same field.
-            fasttrendrawunscaled2 = String.Copy(ReadSensorString(Parameter.FASTTRENDRAWUNSCALED2));  // this is for sensor numbers 4 and above – canopy, pasture, NH3/NH4
+            fasttrendrawunscaled2 = String.Copy(ReadSensorString(96));  // this is for sensor numbers 4 and above – canopy, pasture, NH3/NH4
             return fasttrendrawunscaled2;
         }
 
@@ -792,7 +792,7 @@ namespace SensorClass
         {
             // The moisture series is stored per mode in fasttrendrawmoisture, separate from the
             // unscaled raw array, so moisture and unscaled reads never overwrite one another.
-            fasttrendrawmoisture[GetModeInt(Mode)] = String.Copy(ReadSensorString(Parameter.FASTTRENDRAWMOISTURE, Mode));
+            fasttrendrawmoisture[GetModeInt(Mode)] = String.Copy(ReadSensorString(81, Mode));
             return fasttrendrawmoisture[GetModeInt(Mode)];
         }
 
@@ -865,7 +865,7 @@ namespace SensorClass
             // Stored in fasttrendsmoothunscaled at the slot GetModeInt gives for Mode and returned
             // from that slot, so repeated reads of different modes each keep their own last
             // string.
-            fasttrendsmoothunscaled[GetModeInt(Mode)] = String.Copy(ReadSensorString(Parameter.FASTTRENDSMOOTHUNSCALED, Mode));
+            fasttrendsmoothunscaled[GetModeInt(Mode)] = String.Copy(ReadSensorString(82, Mode));
             return fasttrendsmoothunscaled[GetModeInt(Mode)];
         }
 
@@ -920,7 +920,7 @@ namespace SensorClass
         {
             // No mode here either: the single fasttrendsmoothunscaled2 field holds the result, and
             // ResetFastTrendSmoothUnscaled2 writes that same field.
-            fasttrendsmoothunscaled2 = String.Copy(ReadSensorString(Parameter.FASTTRENDSMOOTHUNSCALED2));  // this is for sensor numbers 4 and above – canopy, pasture, NH3/NH4
+            fasttrendsmoothunscaled2 = String.Copy(ReadSensorString(97));  // this is for sensor numbers 4 and above – canopy, pasture, NH3/NH4
             return fasttrendsmoothunscaled2;
         }
 
@@ -993,7 +993,7 @@ namespace SensorClass
         {
             // The smoothed moisture series is copied into its per-mode slot and returned from it;
             // ResetFastTrendSmoothMoisture fills the same array.
-            fasttrendsmoothmoisture[GetModeInt(Mode)] = String.Copy(ReadSensorString(Parameter.FASTTRENDSMOOTHMOISTURE, Mode));
+            fasttrendsmoothmoisture[GetModeInt(Mode)] = String.Copy(ReadSensorString(83, Mode));
             return fasttrendsmoothmoisture[GetModeInt(Mode)];
         }
 
@@ -1066,7 +1066,7 @@ namespace SensorClass
             // The average series is stored per mode in fasttrendaverageunscaled and returned from
             // that slot, so each mode's last average stays available until that mode is read
             // again.
-            fasttrendaverageunscaled[GetModeInt(Mode)] = String.Copy(ReadSensorString(Parameter.FASTTRENDAVERAGEUNSCALED, Mode));
+            fasttrendaverageunscaled[GetModeInt(Mode)] = String.Copy(ReadSensorString(84, Mode));
             return fasttrendaverageunscaled[GetModeInt(Mode)];
         }
 
@@ -1135,7 +1135,7 @@ namespace SensorClass
         {
             // The average moisture series is copied into its per-mode slot and returned from
             // there; ResetFastTrendAverageMoisture shares this array.
-            fasttrendaveragemoisture[GetModeInt(Mode)] = String.Copy(ReadSensorString(Parameter.FASTTRENDAVERAGEMOISTURE, Mode));
+            fasttrendaveragemoisture[GetModeInt(Mode)] = String.Copy(ReadSensorString(85, Mode));
             return fasttrendaveragemoisture[GetModeInt(Mode)];
         }
 
@@ -1191,7 +1191,7 @@ namespace SensorClass
         {
             // Slow trends take no mode: the single slowtrendrawunscaled field receives the copied
             // string, and ResetSlowTrendRawUnscaled overwrites that same field.
-            slowtrendrawunscaled = String.Copy(ReadSensorString(Parameter.SLOWTRENDRAWUNSCALED));
+            slowtrendrawunscaled = String.Copy(ReadSensorString(86));
             return slowtrendrawunscaled;
         }
 
@@ -1247,7 +1247,7 @@ namespace SensorClass
         {
             // Stored in the single slowtrendrawmoisture field, which ResetSlowTrendRawMoisture
             // also fills, so the field reflects whichever call ran last.
-            slowtrendrawmoisture = String.Copy(ReadSensorString(Parameter.SLOWTRENDRAWMOISTURE));
+            slowtrendrawmoisture = String.Copy(ReadSensorString(87));
             return slowtrendrawmoisture;
         }
 
@@ -1306,7 +1306,7 @@ namespace SensorClass
         {
             // Copied into the single slowtrendsmoothunscaled field, which
             // ResetSlowTrendSmoothUnscaled shares.
-            slowtrendsmoothunscaled = String.Copy(ReadSensorString(Parameter.SLOWTRENDSMOOTHUNSCALED));
+            slowtrendsmoothunscaled = String.Copy(ReadSensorString(88));
             return slowtrendsmoothunscaled;
         }
 
@@ -1361,7 +1361,7 @@ namespace SensorClass
         {
             // Stored in slowtrendsmoothmoisture, the same field ResetSlowTrendSmoothMoisture
             // fills.
-            slowtrendsmoothmoisture = String.Copy(ReadSensorString(Parameter.SLOWTRENDSMOOTHMOISTURE));
+            slowtrendsmoothmoisture = String.Copy(ReadSensorString(89));
             return slowtrendsmoothmoisture;
         }
 
@@ -1418,7 +1418,7 @@ namespace SensorClass
         {
             // Copied into the single slowtrendaverageunscaled field, shared with
             // ResetSlowTrendAverageUnscaled.
-            slowtrendaverageunscaled = String.Copy(ReadSensorString(Parameter.SLOWTRENDAVERAGEUNSCALED));
+            slowtrendaverageunscaled = String.Copy(ReadSensorString(90));
             return slowtrendaverageunscaled;
         }
 
@@ -1470,7 +1470,7 @@ namespace SensorClass
         {
             // Stored in slowtrendaveragemoisture, the field ResetSlowTrendAverageMoisture also
             // overwrites.
-            slowtrendaveragemoisture = String.Copy(ReadSensorString(Parameter.SLOWTRENDAVERAGEMOISTURE));
+            slowtrendaveragemoisture = String.Copy(ReadSensorString(91));
             return slowtrendaveragemoisture;
         }
 
@@ -1525,7 +1525,7 @@ namespace SensorClass
         {
             // Mixer trend has only this one variant here; the copied string goes into
             // mixertrendrawmoisture and is returned from it.
-            mixertrendrawmoisture = String.Copy(ReadSensorString(Parameter.MIXERTRENDRAWMOISTURE));
+            mixertrendrawmoisture = String.Copy(ReadSensorString(95));
             return mixertrendrawmoisture;
         }
 
@@ -1600,7 +1600,7 @@ namespace SensorClass
             // Sends the reset parameter yet stores into fasttrendrawunscaled, the array the plain
             // read also fills, so a later read of the cache cannot tell whether the string came
             // from a read or a reset.
-            fasttrendrawunscaled[GetModeInt(Mode)] = String.Copy(ReadSensorString(Parameter.RESETFASTTRENDRAWUNSCALED, Mode));
+            fasttrendrawunscaled[GetModeInt(Mode)] = String.Copy(ReadSensorString(100, Mode));
             return fasttrendrawunscaled[GetModeInt(Mode)];
         }
 
@@ -1659,7 +1659,7 @@ namespace SensorClass
         {
             // Shares fasttrendrawunscaled2 with ReadFastTrendRawUnscaled2, so that field holds
             // whichever of the two ran most recently.
-            fasttrendrawunscaled2 = String.Copy(ReadSensorString(Parameter.RESETFASTTRENDRAWUNSCALED2));  // this is for sensor numbers 4 and above – canopy, pasture, NH3/NH4
+            fasttrendrawunscaled2 = String.Copy(ReadSensorString(117));  // this is for sensor numbers 4 and above – canopy, pasture, NH3/NH4
             return fasttrendrawunscaled2;
         }
 
@@ -1733,7 +1733,7 @@ namespace SensorClass
         {
             // The reset result is stored in the same per-mode array the plain moisture read uses,
             // replacing that mode's earlier value.
-            fasttrendrawmoisture[GetModeInt(Mode)] = String.Copy(ReadSensorString(Parameter.RESETFASTTRENDRAWMOISTURE, Mode));
+            fasttrendrawmoisture[GetModeInt(Mode)] = String.Copy(ReadSensorString(101, Mode));
             return fasttrendrawmoisture[GetModeInt(Mode)];
         }
 
@@ -1805,7 +1805,7 @@ namespace SensorClass
         {
             // Stores the reset result into the same per-mode slot the plain smoothed read fills
             // and returns it from there.
-            fasttrendsmoothunscaled[GetModeInt(Mode)] = String.Copy(ReadSensorString(Parameter.RESETFASTTRENDSMOOTHUNSCALED, Mode));
+            fasttrendsmoothunscaled[GetModeInt(Mode)] = String.Copy(ReadSensorString(102, Mode));
             return fasttrendsmoothunscaled[GetModeInt(Mode)];
         }
 
@@ -1860,7 +1860,7 @@ namespace SensorClass
         {
             // Writes the single fasttrendsmoothunscaled2 field shared with
             // ReadFastTrendSmoothUnscaled2.
-            fasttrendsmoothunscaled2 = String.Copy(ReadSensorString(Parameter.RESETFASTTRENDSMOOTHUNSCALED2));  // this is for sensor numbers 4 and above – canopy, pasture, NH3/NH4
+            fasttrendsmoothunscaled2 = String.Copy(ReadSensorString(118));  // this is for sensor numbers 4 and above – canopy, pasture, NH3/NH4
             return fasttrendsmoothunscaled2;
         }
 
@@ -1932,7 +1932,7 @@ namespace SensorClass
         {
             // Same per-mode array as the plain smoothed moisture read; the reset result replaces
             // that mode's cached string.
-            fasttrendsmoothmoisture[GetModeInt(Mode)] = String.Copy(ReadSensorString(Parameter.RESETFASTTRENDSMOOTHMOISTURE, Mode));
+            fasttrendsmoothmoisture[GetModeInt(Mode)] = String.Copy(ReadSensorString(103, Mode));
             return fasttrendsmoothmoisture[GetModeInt(Mode)];
         }
 
@@ -2004,7 +2004,7 @@ namespace SensorClass
         {
             // Stores into the same per-mode average array the plain read fills and returns that
             // slot's new content.
-            fasttrendaverageunscaled[GetModeInt(Mode)] = String.Copy(ReadSensorString(Parameter.RESETFASTTRENDAVERAGEUNSCALED, Mode));
+            fasttrendaverageunscaled[GetModeInt(Mode)] = String.Copy(ReadSensorString(104, Mode));
             return fasttrendaverageunscaled[GetModeInt(Mode)];
         }
 
@@ -2071,7 +2071,7 @@ namespace SensorClass
         {
             // Replaces the chosen mode's slot in fasttrendaveragemoisture, the array the plain
             // average moisture read also uses.
-            fasttrendaveragemoisture[GetModeInt(Mode)] = String.Copy(ReadSensorString(Parameter.RESETFASTTRENDAVERAGEMOISTURE, Mode));
+            fasttrendaveragemoisture[GetModeInt(Mode)] = String.Copy(ReadSensorString(105, Mode));
             return fasttrendaveragemoisture[GetModeInt(Mode)];
         }
 
@@ -2126,7 +2126,7 @@ namespace SensorClass
         public String ResetSlowTrendRawUnscaled()
         {
             // Overwrites slowtrendrawunscaled, the same field the plain slow raw read fills.
-            slowtrendrawunscaled = String.Copy(ReadSensorString(Parameter.RESETSLOWTRENDRAWUNSCALED));
+            slowtrendrawunscaled = String.Copy(ReadSensorString(106));
             return slowtrendrawunscaled;
         }
 
@@ -2181,7 +2181,7 @@ namespace SensorClass
         public String ResetSlowTrendRawMoisture()
         {
             // Overwrites slowtrendrawmoisture, shared with the plain slow raw moisture read.
-            slowtrendrawmoisture = String.Copy(ReadSensorString(Parameter.RESETSLOWTRENDRAWMOISTURE));
+            slowtrendrawmoisture = String.Copy(ReadSensorString(107));
             return slowtrendrawmoisture;
         }
 
@@ -2240,7 +2240,7 @@ namespace SensorClass
         {
             // Overwrites slowtrendsmoothunscaled, the field the plain smoothed slow read also
             // fills.
-            slowtrendsmoothunscaled = String.Copy(ReadSensorString(Parameter.RESETSLOWTRENDSMOOTHUNSCALED));
+            slowtrendsmoothunscaled = String.Copy(ReadSensorString(108));
             return slowtrendsmoothunscaled;
         }
 
@@ -2294,7 +2294,7 @@ namespace SensorClass
         {
             // Overwrites slowtrendsmoothmoisture, shared with the plain smoothed slow moisture
             // read.
-            slowtrendsmoothmoisture = String.Copy(ReadSensorString(Parameter.RESETSLOWTRENDSMOOTHMOISTURE));
+            slowtrendsmoothmoisture = String.Copy(ReadSensorString(109));
             return slowtrendsmoothmoisture;
         }
 
@@ -2350,7 +2350,7 @@ namespace SensorClass
         public String ResetSlowTrendAverageUnscaled()
         {
             // Overwrites slowtrendaverageunscaled, the field the plain slow average read fills.
-            slowtrendaverageunscaled = String.Copy(ReadSensorString(Parameter.RESETSLOWTRENDAVERAGEUNSCALED));
+            slowtrendaverageunscaled = String.Copy(ReadSensorString(110));
             return slowtrendaverageunscaled;
         }
 
@@ -2402,7 +2402,7 @@ namespace SensorClass
         {
             // Overwrites slowtrendaveragemoisture, shared with the plain slow average moisture
             // read.
-            slowtrendaveragemoisture = String.Copy(ReadSensorString(Parameter.RESETSLOWTRENDAVERAGEMOISTURE));
+            slowtrendaveragemoisture = String.Copy(ReadSensorString(111));
             return slowtrendaveragemoisture;
         }
 
@@ -2452,7 +2452,7 @@ namespace SensorClass
         {
             // The result is kept in datalog, a field separate from the logdata that ReadLogData
             // fills, so the two log caches never overwrite each other.
-            datalog = String.Copy(ReadSensorString(Parameter.RESETDATALOG));
+            datalog = String.Copy(ReadSensorString(112));
             return datalog;
         }
 
@@ -2502,7 +2502,7 @@ namespace SensorClass
         {
             // Kept in datalogextended, a field of its own, so the extended log and the plain log
             // caches are independent.
-            datalogextended = String.Copy(ReadSensorString(Parameter.RESETDATALOGEXTENDED));
+            datalogextended = String.Copy(ReadSensorString(113));
             return datalogextended;
         }
 

@@ -217,7 +217,18 @@ namespace SensorClass
 	        HL01,
 	        HITEMPMIX,
 	        HITEMPPROBE,
-	        UNSPECIFIED	
+	        UNSPECIFIED,
+	        HP02 = HP02V1, H1 = HP02V1, HM05 = HM05V1POST15
+        }
+
+        /// <summary>
+        /// Queued requests are tagged with these, cast to the protocol's MessageType: reads
+        /// HS_REQUEST_PROGRAM, writes HS_REQUEST_CHECK.
+        /// </summary>
+        public enum HS_REQUEST_MODE
+        {
+            HS_REQUEST_PROGRAM = HydroLink.MessageType.Read,
+            HS_REQUEST_CHECK = HydroLink.MessageType.Write
         }
 
         /// <summary>
@@ -880,5 +891,13 @@ namespace SensorClass
         {
 
         }
+    }
+
+    /// <summary>
+    /// NULLCHAR is the mode sent by the reads that take no mode, as ReadSensorDouble does.
+    /// </summary>
+    public static class Constants
+    {
+        public const char NULLCHAR = '\0';
     }
 }
