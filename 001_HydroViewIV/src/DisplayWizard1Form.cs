@@ -15,7 +15,6 @@ using HydroView_IV.Classes;
 using System.Resources;
 using System.Reflection;
 
-using H4_Styles;
 
 namespace HydroView_IV
 {

@@ -16,7 +16,7 @@ using System.Drawing;
 using System.Data;
 using System.Resources;
 using System.Reflection;
-using GraphComponent;
+using GraphControl;
 using SensorClass;
 
 using HydroView_IV.Classes;

@@ -20,7 +20,7 @@ using System.Reflection;
 using Microsoft.Win32;
 using CustomControls;
 using Ionic.Zip;
-using FTD2XX_NET;
+using FTD2XXCompact;
 using HydroView_IV.Classes;
 
 namespace HydroView_IV

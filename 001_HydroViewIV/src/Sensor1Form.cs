@@ -18,7 +18,7 @@ using System.Resources;
 using System.Reflection;
 using HydroView_IV.Classes;
 using Ionic.Zip;
-using GraphComponent;
+using GraphControl;
 using HydroLinkProtocol;
 
 namespace HydroView_IV

@@ -15,9 +15,6 @@ using System.Threading;
 using System.Windows.Forms;
 
 using HydroView_IV.Classes;
-using HydroView_IV.LanguagesFolder.System_Setup;
-using HydroView_IV.LanguagesFolder.Common_Controls.FrmMainMenu;
-using HydroView_IV.LanguagesFolder.Remote_Comms.FrmEthernetComms;
 
 namespace HydroView_IV
 { 

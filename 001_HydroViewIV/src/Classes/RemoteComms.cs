@@ -9,7 +9,7 @@
  * line to GenerateReply.
  */
 using System;
-using HydroLinkProtocolCompact;
+using HydroLinkProtocol;
 using System.IO.Ports;
 using System.Threading;
 using System.Text;
