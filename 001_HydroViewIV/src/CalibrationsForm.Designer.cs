@@ -133,7 +133,7 @@ namespace HydroView_IV
             this.btnDown.Name = "btnDown";
             this.btnDown.PressedColour = System.Drawing.Color.Empty;
             this.btnDown.RepeatActionSpeed = 250;
-            this.btnDown.ScrollDirection = 4;
+            this.btnDown.ScrollDirection = CustomControls.ScrollDirections.None;
             this.btnDown.Size = new System.Drawing.Size(50, 50);
             this.btnDown.TabIndex = 75;
             this.btnDown.Click += new System.EventHandler(this.btnDown_Click);
@@ -150,7 +150,7 @@ namespace HydroView_IV
             this.btnUp.Name = "btnUp";
             this.btnUp.PressedColour = System.Drawing.Color.Empty;
             this.btnUp.RepeatActionSpeed = 250;
-            this.btnUp.ScrollDirection = 4;
+            this.btnUp.ScrollDirection = CustomControls.ScrollDirections.None;
             this.btnUp.Size = new System.Drawing.Size(50, 50);
             this.btnUp.TabIndex = 74;
             this.btnUp.Click += new System.EventHandler(this.btnUp_Click);

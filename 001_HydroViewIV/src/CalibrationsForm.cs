@@ -149,13 +149,13 @@ namespace HydroView_IV
             btnUp.BackColor = this.BackColor;
             btnUp.BaseColor = this.BackColor;
             // These ScrollDirection values replace the ones set in InitializeComponent.
-            btnUp.ScrollDirection = 1;
+            btnUp.ScrollDirection = CustomControls.ScrollDirections.Up;
 
             btnDown.MainColour = Classes.ClassGlobal.FunctionButtonColour;
             btnDown.PressedColour = Classes.ClassGlobal.FunctionButtonPressedColour;
             btnDown.BackColor = this.BackColor;
             btnDown.BaseColor = this.BackColor;
-            btnDown.ScrollDirection = 3;
+            btnDown.ScrollDirection = CustomControls.ScrollDirections.Down;
         }
 
         /// <summary>

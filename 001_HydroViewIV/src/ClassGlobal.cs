@@ -95,6 +95,12 @@ namespace HydroView_IV
 			/// old array before then keeps a stale copy.
 			/// </summary>
 			static int[] graphlength = new int[4];
+			/// <summary>
+			/// Display slots, the sensor loop's cycle and its retry pause, and the poll interval
+			/// of pages that wait for queued requests, in milliseconds.
+			/// </summary>
+			public const int MAXVIEWS = 4;
+			public const int SensorCommsDelay = 1000, WaitSomeTime = 100, SensorProtocolResponseDelay = 500;
 			static int[] graphheight = new int[4];
 			/// <summary>
 			/// Zero until GlobalStart loads it. Through the property only 1, 2 or 4 can be set.
@@ -136,7 +142,8 @@ namespace HydroView_IV
 			{
 				Engineer,
 				Supervisor,
-				Operator
+				Operator,
+				Admin = Engineer
 			}
 
 			/// <summary>
@@ -1676,9 +1683,9 @@ namespace HydroView_IV
                 {
                     ((ComboBox)target).SelectedIndex = newvalue;
                 }
-                if ((target.GetType() == typeof(CustomControlsCompact.FancyComboBox)) && (newvalue >= -1) && (newvalue < ((CustomControlsCompact.FancyComboBox)target).Items.Count))
+                if ((target.GetType() == typeof(CustomControls.SelectionBox)) && (newvalue >= -1) && (newvalue < ((CustomControls.SelectionBox)target).Items.Count))
                 {
-                    ((CustomControlsCompact.FancyComboBox)target).SelectedIndex = newvalue;
+                    ((CustomControls.SelectionBox)target).SelectedIndex = newvalue;
                 }
                 if ((target.GetType() == typeof(CustomControls.SelectionBox)) && (newvalue >= -1) && (newvalue < ((CustomControls.SelectionBox)target).Items.Count))
                 {

@@ -28,6 +28,16 @@ namespace HydroView_IV
     /// </summary>
     public class EditCalibration1Form : Form
     {
+        /// <summary>
+        /// The mode box offers Factory, Referenced and Scaled, the CalMode slots of F, V and E.
+        /// </summary>
+        enum MeasuringMode
+        {
+            Factory = ClassCalibrations.cCalStateFrequency, PreviousCal = ClassCalibrations.cCalStateAmps,
+            Referecned = ClassCalibrations.cCalStateVolts, Scaled = ClassCalibrations.cCalStateExternal,
+            Analogue = ClassCalibrations.cCalStateInternal
+        }
+        enum CalTypes { Linear = 1, Quadratic, Brix }
                 
         
 #region "variables"
@@ -1114,8 +1124,8 @@ namespace HydroView_IV
             resMan = new ResourceManager("HydroView_IV.LanguagesFolder.Common_Controls.FrmCustomMessageBox.LanguageStrings", Assembly.GetExecutingAssembly());
             resMan1 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig1.LanguageStrings", Assembly.GetExecutingAssembly());
             resMan2 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.BackupFile.LanguageStrings", Assembly.GetExecutingAssembly());
-            resMan3 = new ResourceManager("HydroView_IV.Languagesfolder.Sensor_Setup.FrmSensorConfig2.LanguageStrings", Assembly.GetExecutingAssembly());
-            ResourceManager resMan4 = new ResourceManager("HydroView_IV.Languagesfolder.Sensor_Setup.FrmSensorConfig3.LanguageStrings", Assembly.GetExecutingAssembly());
+            resMan3 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig2.LanguageStrings", Assembly.GetExecutingAssembly());
+            ResourceManager resMan4 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig3.LanguageStrings", Assembly.GetExecutingAssembly());
 
              this.BackColor = ClassGlobal.FormColour;
             // The mouse cursor is hidden when ClassGlobal.RunningCE is true.

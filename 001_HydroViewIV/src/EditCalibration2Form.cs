@@ -194,7 +194,7 @@ namespace HydroView_IV
             btnUp.Name = "btnUp";
             btnUp.PressedColour = Color.Empty;
             btnUp.RepeatActionSpeed = 250;
-            btnUp.ScrollDirection = 4;
+            btnUp.ScrollDirection = CustomControls.ScrollDirections.None;
             btnUp.Size = new Size(50, 50);
             btnUp.TabIndex = 72;
             btnUp.Click += btnUp_Click;
@@ -211,7 +211,7 @@ namespace HydroView_IV
             btnDown.Name = "btnDown";
             btnDown.PressedColour = Color.Empty;
             btnDown.RepeatActionSpeed = 250;
-            btnDown.ScrollDirection = 4;
+            btnDown.ScrollDirection = CustomControls.ScrollDirections.None;
             btnDown.Size = new Size(50, 50);
             btnDown.TabIndex = 73;
             btnDown.Click += btnDown_Click;
@@ -336,9 +336,9 @@ namespace HydroView_IV
             btnUp.MainColour = ClassGlobal.FunctionButtonColour; btnUp.PressedColour = ClassGlobal.FunctionButtonPressedColour;
             // btnUp and btnDown get different ScrollDirection values here, replacing the shared
             // value given in InitializeComponent.
-            btnUp.BackColor = BackColor; btnUp.BaseColor = BackColor; btnUp.ScrollDirection = 1;
+            btnUp.BackColor = BackColor; btnUp.BaseColor = BackColor; btnUp.ScrollDirection = CustomControls.ScrollDirections.Up;
             btnDown.MainColour = ClassGlobal.FunctionButtonColour; btnDown.PressedColour = ClassGlobal.FunctionButtonPressedColour;
-            btnDown.BackColor = BackColor; btnDown.BaseColor = BackColor; btnDown.ScrollDirection = 3;
+            btnDown.BackColor = BackColor; btnDown.BaseColor = BackColor; btnDown.ScrollDirection = CustomControls.ScrollDirections.Down;
             lblDateTime.Font = new Font(ClassGlobal.ControlFontName, ClassGlobal.ControlFontSize, FontStyle.Regular);
             lblDateTime.Text = StringManager.GetString("DateTimeText", ClassGlobal.Culture);
             lblDateTime.ForeColor = ClassGlobal.ControlFontColour;

@@ -356,14 +356,14 @@ namespace HydroView_IV
 
             // btnLeft is wired to MoveHighlightPointDown and btnRight to MoveHighlightPointUp,
             // matching the Down and Up directions given here.
-            btnLeft.ScrollDirection = CustomControls.Direction.Down;
+            btnLeft.ScrollDirection = CustomControls.ScrollDirections.Down;
             btnLeft.MainColour = ClassGlobal.FunctionButtonColour;
             btnLeft.PressedColour = ClassGlobal.FunctionButtonPressedColour;
             btnLeft.BackColor = this.BackColor;
             btnLeft.BaseColor = this.BackColor;
             btnLeft.ForeColor = ClassGlobal.ButtonFontColour;
 
-            btnRight.ScrollDirection = CustomControls.Direction.Up;
+            btnRight.ScrollDirection = CustomControls.ScrollDirections.Up;
             btnRight.MainColour = ClassGlobal.FunctionButtonColour;
             btnRight.PressedColour = ClassGlobal.FunctionButtonPressedColour;
             btnRight.BackColor = this.BackColor;

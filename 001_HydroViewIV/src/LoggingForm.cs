@@ -162,14 +162,14 @@ namespace HydroView_IV
             btnUp.PressedColour = Classes.ClassGlobal.FunctionButtonPressedColour;
             btnUp.BackColor = this.BackColor;
             btnUp.BaseColor = this.BackColor;
-            btnUp.ScrollDirection = 1;
+            btnUp.ScrollDirection = CustomControls.ScrollDirections.Up;
             btnUp.Enabled = false;
 
             btnDown.MainColour = Classes.ClassGlobal.FunctionButtonColour;
             btnDown.PressedColour = Classes.ClassGlobal.FunctionButtonPressedColour;
             btnDown.BackColor = this.BackColor;
             btnDown.BaseColor = this.BackColor;
-            btnDown.ScrollDirection = 3;
+            btnDown.ScrollDirection = CustomControls.ScrollDirections.Down;
             btnDown.Enabled = false;
 
             // Text is cleared; whether the label shows is decided by LoadLogFeatures from the

@@ -44,9 +44,9 @@ namespace HydroView_IV
             // block can still read the button caption even when the backup fails early.
             ResourceManager LanguagesStringsCustomMessageBox = new ResourceManager("HydroView_IV.LanguagesFolder.Common_Controls.FrmCustomMessageBox.LanguageStrings", System.Reflection.Assembly.GetExecutingAssembly());
             ResourceManager LanguagesStringsMixerConfig3 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig3.LanguageStrings", System.Reflection.Assembly.GetExecutingAssembly());
-            ResourceManager LanguagesStringsMixerConfig2 = new ResourceManager("HydroView_IV.Languagesfolder.Sensor_Setup.FrmSensorConfig2.LanguageStrings", System.Reflection.Assembly.GetExecutingAssembly());
-            ResourceManager LanguagesStringsMixerConfig1 = new ResourceManager("HydroView_IV.Languagesfolder.Sensor_Setup.FrmSensorConfig1.LanguageStrings", System.Reflection.Assembly.GetExecutingAssembly());
-            ResourceManager LanguagesStringsMixerConfig4 = new ResourceManager("HydroView_IV.Languagesfolder.Sensor_Setup.FrmSensorConfig4.LanguageStrings", System.Reflection.Assembly.GetExecutingAssembly());
+            ResourceManager LanguagesStringsMixerConfig2 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig2.LanguageStrings", System.Reflection.Assembly.GetExecutingAssembly());
+            ResourceManager LanguagesStringsMixerConfig1 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig1.LanguageStrings", System.Reflection.Assembly.GetExecutingAssembly());
+            ResourceManager LanguagesStringsMixerConfig4 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig4.LanguageStrings", System.Reflection.Assembly.GetExecutingAssembly());
 
             // The try covers the whole backup. Any file, parse or index error jumps straight to
             // the catch, which only reports it. The finally block then restores the button
@@ -1704,7 +1704,7 @@ namespace HydroView_IV
                                         TmpText += LanguagesStringsConfigBackup.GetString("UnusedText", ClassGlobal.Culture);
                                         break;
                                     case 1:
-                                        TmpText += LanguagesStringsConfigBackup.GetString("VerylightText", ClassGlobal.Culture);
+                                        TmpText += LanguagesStringsConfigBackup.GetString("VeryLightText", ClassGlobal.Culture);
                                         break;
                                     case 2:
                                         TmpText += LanguagesStringsConfigBackup.GetString("LightText", ClassGlobal.Culture);

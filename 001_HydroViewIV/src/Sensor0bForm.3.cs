@@ -46,9 +46,9 @@ namespace HydroView_IV
             ResourceManager rm = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.BackupFile.LanguageStrings", Assembly.GetExecutingAssembly());
             ResourceManager rmc = new ResourceManager("HydroView_IV.LanguagesFolder.Common_Controls.FrmCustomMessageBox.LanguageStrings", Assembly.GetExecutingAssembly());
             ResourceManager rm3 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig3.LanguageStrings", Assembly.GetExecutingAssembly());
-            ResourceManager rm2 = new ResourceManager("HydroView_IV.Languagesfolder.Sensor_Setup.FrmSensorConfig2.LanguageStrings", Assembly.GetExecutingAssembly());
-            ResourceManager rm1 = new ResourceManager("HydroView_IV.Languagesfolder.Sensor_Setup.FrmSensorConfig1.LanguageStrings", Assembly.GetExecutingAssembly());
-            ResourceManager rm4 = new ResourceManager("HydroView_IV.Languagesfolder.Sensor_Setup.FrmSensorConfig4.LanguageStrings", Assembly.GetExecutingAssembly());
+            ResourceManager rm2 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig2.LanguageStrings", Assembly.GetExecutingAssembly());
+            ResourceManager rm1 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig1.LanguageStrings", Assembly.GetExecutingAssembly());
+            ResourceManager rm4 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig4.LanguageStrings", Assembly.GetExecutingAssembly());
             // The encoder is created without a byte order mark, and GetBytes never emits one
             // anyway. The three mark bytes are written by hand once, at the very start of the
             // file. Every later line is encoded with this same object, so the mark appears exactly
@@ -1468,7 +1468,7 @@ namespace HydroView_IV
                                             tempstr = tempstr + rm.GetString("UnusedText", ClassGlobal.Culture);
                                             break;
                                         case 1:
-                                            tempstr = tempstr + rm.GetString("VerylightText", ClassGlobal.Culture);
+                                            tempstr = tempstr + rm.GetString("VeryLightText", ClassGlobal.Culture);
                                             break;
                                         case 2:
                                             tempstr = tempstr + rm.GetString("LightText", ClassGlobal.Culture);

@@ -2124,7 +2124,8 @@ namespace HydroLinkProtocol
             /// <summary>
             /// NoInterface is the constructor's default, and Open refuses it.
             /// </summary>
-            SerialPort,USBPort,Socket,NoInterface
+            SerialPort,USBPort,Socket,NoInterface,
+            RS485 = SerialPort, Serial = USBPort
         }
 
         public enum BaudRate
@@ -2144,7 +2145,7 @@ namespace HydroLinkProtocol
             HL_INVALID_CHANNEL,HL_NO_SENSORS_FOUND,HL_CHANNEL_BUSY,HL_CHANNEL_NOT_BUSY,
             HL_CHECKSUM_ERROR,HL_TIMEOUT,HL_EXCEPTION,HL_INVALID_ADDRESS,HL_INVALID_MSGNO,
             HL_INVALID_MSGTYPE,HL_PARAMETER_1_OUT_OF_RANGE,HL_INVALID_MESSAGE,HL_NOT_IMPLEMENTED,
-            HL_SUCCESS = HL_OK, HL_EXME = HL_INVALID_ADDRESS
+            HL_SUCCESS = HL_OK, HL_EXME = HL_INVALID_ADDRESS, NoError = HL_OK
         }
 
         public enum MessageType
@@ -2156,7 +2157,17 @@ namespace HydroLinkProtocol
             Read, Write, Private, Action,
             Reader = Read, READ = Read, READ_ACCESS = Read, MESSAGE_READ = Read, HL_REQUESTVALUE = Read,
             WRITE = Write, Writer = Write, MESSAGE_WRITE = Write, HL_GIVEVALUE = Write,
-            ACTION_COMMAND = Action, ACTION_ARG = Action
+            ACTION_COMMAND = Action, ACTION_ARG = Action,
+            // The program's names, each on the type whose case in SensorComms.ProcessQueue serves
+            // its parameter: ActCmd serves the action commands and SpecialTest the private messages.
+            GET = Read, Get = Read, READSINGLE = Read, RequestParameter = Read, Inquire_Reading = Read,
+            Aimed = Read, HL80_Property = Read, Request = Read, Status = Read, QueryMessage = Read,
+            GetData = Read, ReadBlock = Read, Read_Memory32 = Read, Read_Multiple_SPI = Read, Responsive = Read,
+            SETPARAMETER = Write, Parameter_set = Write, HL80_Write = Write,
+            ActCmd = Action, Command = Action, HL80_Action = Action, MSG_WBSAVE = Action, MEMSAVE = Action,
+            Configuration_Set = Action, ActionMessage = Action,
+            SpecialTest = Private, MSG_WBFACTORY = Private, BROADCAST = Private, Unannounced = Private,
+            ReadListEntry = Private, WriteCommand = Private, ReadCommand = Private
         }
         #endregion
 

@@ -21,6 +21,7 @@ namespace SensorClass
     {
         // Sensor construtor
         public Sensor(HydroLink HLinkObject, int SensorAddress, string FWVersion, int ProdType, UInt32 TimeOut, int TXNum)
+            : this(HLinkObject, SensorAddress, FWVersion, ProdType, TimeOut)
         {
             // Every helper below sends with this address, timeout and the station number passed as
             // TXNum, except flash write and flash update.
@@ -42,6 +43,16 @@ namespace SensorClass
             // The configuration comes from the constructor arguments here; PrivateLoopback selects
             // it again using the firmware text read from the sensor.
             SetSensorConfig(firmwareversion, producttype);
+        }
+
+        /// <summary>
+        /// For a sensor that joins the bus while running: the product type is read first, so the
+        /// configuration that PrivateLoopback selects from the firmware text takes it into account.
+        /// </summary>
+        public Sensor(HydroLink HLinkObject, int SensorAddress) : this(HLinkObject, SensorAddress, "", 0)
+        {
+            ReadSensorType();
+            PrivateLoopback();
         }
 
         //generic functions for sensor parameters that return strings, and usually extra information

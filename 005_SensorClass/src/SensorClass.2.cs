@@ -25,7 +25,8 @@ namespace SensorClass
             /// tests the status against 0 treats only success as zero.
             /// </summary>
             HS_SUCCESS = 0,
-            HS_FAIL
+            HS_FAIL,
+            OK = HS_SUCCESS
         }
 
         /// <summary>
@@ -230,6 +231,30 @@ namespace SensorClass
             HS_REQUEST_PROGRAM = HydroLink.MessageType.Read,
             HS_REQUEST_CHECK = HydroLink.MessageType.Write
         }
+
+        /// <summary>
+        /// Output variable codes as the sensor reads and writes them, 0 to 13.
+        /// </summary>
+        public enum OPVariable
+        {
+            None, SolutionMass, SolutionDensity, Unscaled, UnscaledF, UnscaledA, Moisture, MoistureV,
+            BRIX, BRIX_E, Temperature, ADC_Strain, UnscaledE, UnscaledI
+        }
+
+        /// <summary>
+        /// Arm type codes of an Orbiter arm.
+        /// </summary>
+        public enum OrbArmTypes { CNoKnuckle = 0x10, CPaddle = 0x20, CKnuckle = 0x21, Cowen = 0x22, Z = 0x23 }
+
+        /// <summary>
+        /// Reset cause flags in an event log record; any other value is a plain power-up.
+        /// </summary>
+        public enum RESETFLAG { PORF = 1, ILAD = 2, RPER = 4, SWDT = 8, ILOP = 16 }
+
+        /// <summary>
+        /// The four display slots.
+        /// </summary>
+        public enum SensorPosition { Primary, Secondary, Third, Fourth }
 
         /// <summary>
         /// Holds one calibration point: five unscaled readings, a Moisture value, an Include flag,

@@ -270,6 +270,14 @@ namespace HydroView_IV.Classes
         private static bool coeffcalcreq = true;
 
         /// <summary>
+        /// CalMode values, the slots of the coefficient arrays for the modes F, A, V, E and I, and
+        /// the calibration type of a temperature-only calibration (Linear, Quadratic and Brix are
+        /// 1 to 3).
+        /// </summary>
+        public const int cCalStateFrequency = 0, cCalStateAmps = 1, cCalStateVolts = 2, cCalStateExternal = 3, cCalStateInternal = 4;
+        public const int cTempOnlyCalType = 4;
+
+        /// <summary>
         /// Return complete list of calibrations
         /// </summary>
         public static List<_cal> CalibrationsList

@@ -349,7 +349,7 @@ namespace HydroView_IV.Classes
                         ftd01.GetRXQueue(ref Result);
                         if (Result > 0)
                         {
-                            ftd01.Read(ref TempString);
+                            ftd01.Read(out TempString);
                             ReplyString = Encoding.ASCII.GetBytes(TempString);
                             ReplyString = ProcessRequest(ReplyString);
                             ftd01status = ftd01.Write(Encoding.ASCII.GetString(ReplyString, 0, ReplyString.Length));
