@@ -1350,6 +1350,16 @@ namespace HydroView_IV.Classes
                 SensorLink = new HydroLinkProtocol.HydroLink();
             }
 
+            // HYDROVIEW_BUS names a networked serial adapter as host:port, and the bus is then
+            // reached over TCP; without it, or when the adapter does not answer, COM1 or COM6.
+            string bus = Environment.GetEnvironmentVariable("HYDROVIEW_BUS");
+            if (bus != null && !SensorLink.ChannelOpen)
+            {
+                SensorLink.SetChannelType(HydroLinkProtocol.HydroLink.IfaceType.Socket);
+                SensorLink.OpenChannel(bus);
+                ClassGlobal.AlarmText = "Using: " + bus;
+            }
+
             if (!SensorLink.ChannelOpen)
             {
                 // Only RS485 ports are listed. COM1 is preferred, COM6 is used when COM1 is

@@ -1,0 +1,16 @@
+#!/usr/bin/env bash
+# Starts the program as README.md describes: builds if needed, prepares the device's folders,
+# starts the sensor bus stand-in with two sensors and runs HydroView_IV.exe under Mono, on Xvfb
+# when there is no display. Lines written to /tmp/hv-sensors reach the stand-in ("stop 2").
+set -e
+cd "$(dirname "$0")"
+exe=001_HydroViewIV/bin/Debug/net48/HydroView_IV.exe
+sim=stubs/SensorSim/bin/Debug/net48/SensorSim.exe
+[ -f "$exe" ] && [ -f "$sim" ] || dotnet build HydroView.sln -nologo -v q
+mkdir -p "/Hard Disk/HydroView_IV/"{LogFiles,BackupFiles,CalibrationFiles,EventLogFiles,FirmwareFiles}
+export MONO_IOMAP=all PATH="$PWD/stubs/explorer:$PATH" HYDROVIEW_BUS=127.0.0.1:10001
+rm -f /tmp/hv-sensors && mkfifo /tmp/hv-sensors
+tail -f /tmp/hv-sensors | mono "$sim" --port 10001 --sensor 1:HP04:Probe --sensor 2:HM08:Mixer > /tmp/hv-sensorsim.log 2>&1 &
+sleep 1
+if [ -n "$DISPLAY" ]; then mono "$exe"; else xvfb-run -a -s "-screen 0 480x272x24" mono "$exe"; fi
+pkill -f "$sim" || true; pkill -f "tail -f /tmp/hv-sensors" || true
