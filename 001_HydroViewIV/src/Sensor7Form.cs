@@ -153,7 +153,7 @@ namespace HydroView_IV
                 LastRequestComplete = SensorComms.RequestsComplete + SensorComms.RequestsPending; //Get current request status
                 SensorComms.AddRequest(LocSens, HydroLink.MessageType.Read, Sensor.Parameter.ElectronicsTempUpdate, "");
                 SensorComms.AddRequest(LocSens, HydroLink.MessageType.Read, Sensor.Parameter.ResonatorTempUpdate, "");
-                SensorComms.AddRequest(LocSens, HydroLink.MessageType.Read, Sensor.Parameter.ResonatorSpecificTemp, "");
+                SensorComms.AddRequest(LocSens, HydroLink.MessageType.SpecialTest, Sensor.Parameter.ResonatorSpecificTemp, "");
                 // ExtraInstructions must equal the number of requests queued here, or the wait
                 // ends too early or runs to its limit.
                 ExtraInstructions = 3;

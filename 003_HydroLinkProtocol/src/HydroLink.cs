@@ -2162,12 +2162,13 @@ namespace HydroLinkProtocol
             // its parameter: ActCmd serves the action commands and SpecialTest the private messages.
             GET = Read, Get = Read, READSINGLE = Read, RequestParameter = Read, Inquire_Reading = Read,
             Aimed = Read, HL80_Property = Read, Request = Read, Status = Read, QueryMessage = Read,
-            GetData = Read, ReadBlock = Read, Read_Memory32 = Read, Read_Multiple_SPI = Read, Responsive = Read,
+            GetData = Read, Read_Multiple_SPI = Read, Responsive = Read,
             SETPARAMETER = Write, Parameter_set = Write, HL80_Write = Write,
             ActCmd = Action, Command = Action, HL80_Action = Action, MSG_WBSAVE = Action, MEMSAVE = Action,
             Configuration_Set = Action, ActionMessage = Action,
             SpecialTest = Private, MSG_WBFACTORY = Private, BROADCAST = Private, Unannounced = Private,
-            ReadListEntry = Private, WriteCommand = Private, ReadCommand = Private
+            ReadListEntry = Private, WriteCommand = Private, ReadCommand = Private, ReadBlock = Private,
+            Read_Memory32 = Private
         }
         #endregion
 

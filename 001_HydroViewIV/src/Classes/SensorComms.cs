@@ -595,6 +595,14 @@ namespace HydroView_IV.Classes
         }
 
         /// <summary>
+        /// A request that carries no value, such as a command or a read without a channel.
+        /// </summary>
+        public static void AddRequest(SensorClass.Sensor SensorToRead, HydroLinkProtocol.HydroLink.MessageType MessageTypeRequired, SensorClass.Sensor.Parameter SendParameter)
+        {
+            AddRequest(SensorToRead, MessageTypeRequired, SendParameter, "");
+        }
+
+        /// <summary>
         /// Two-value form, mainly for writes: Param2Value picks the channel, slot or point and
         /// ParamValue is the value. Note that Param2Value comes first in the argument list.
         /// ProcessQueue's write cases use both fields; its read cases look only at ParamValue.
