@@ -7,10 +7,10 @@ cd "$(dirname "$0")"
 exe=001_HydroViewIV/bin/Debug/net48/HydroView_IV.exe
 sim=stubs/SensorSim/bin/Debug/net48/SensorSim.exe
 [ -f "$exe" ] && [ -f "$sim" ] || dotnet build HydroView.sln -nologo -v q
-mkdir -p "/Hard Disk/HydroView_IV/"{LogFiles,BackupFiles,CalibrationFiles,EventLogFiles,FirmwareFiles}
+mkdir -p "/Hard Disk/HydroView_IV/"{LogFiles,BackupFiles,CalibrationFiles,EventLogFiles,FirmwareFiles} "/My Documents"
 export MONO_IOMAP=all PATH="$PWD/stubs/explorer:$PATH" HYDROVIEW_BUS=127.0.0.1:10001
 rm -f /tmp/hv-sensors && mkfifo /tmp/hv-sensors
 tail -f /tmp/hv-sensors | mono "$sim" --port 10001 --sensor 1:HP04:Probe --sensor 2:HM08:Mixer > /tmp/hv-sensorsim.log 2>&1 &
 sleep 1
-if [ -n "$DISPLAY" ]; then mono "$exe"; else xvfb-run -a -s "-screen 0 480x272x24" mono "$exe"; fi
+if [ -n "$DISPLAY" ]; then mono "$exe"; else xvfb-run -a -s "-screen 0 640x480x24" mono "$exe"; fi
 pkill -f "$sim" || true; pkill -f "tail -f /tmp/hv-sensors" || true

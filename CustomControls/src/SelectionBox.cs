@@ -76,8 +76,8 @@ namespace CustomControls
         }
 
         /// <summary>
-        /// The items as strings; clearing them also clears the choice, without raising
-        /// SelectedIndexChanged.
+        /// The items as strings; clearing them blanks the text but keeps the index, so a list
+        /// refilled and set to the same choice raises no SelectedIndexChanged.
         /// </summary>
         public class ItemCollection : Collection<string>
         {
@@ -91,7 +91,6 @@ namespace CustomControls
             protected override void ClearItems()
             {
                 base.ClearItems();
-                owner.selectedIndex = -1;
                 owner.Text = "";
             }
         }
