@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using HydroView_IV.Classes;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The program started as Program.Main starts it, on a UI thread of its own, against the
+    /// sensor stand-in with an HP04 at address 1 and an HM08 at address 2. A first start: the
+    /// settings database is removed beforehand and the serial number prompt is answered.
+    /// </summary>
+    public sealed class App : IDisposable
+    {
+        public const int SerialNumber = 25000;
+        public static readonly string Database = "/My Documents/Hydro-View_IV_Database.sdf";
+        readonly Process sim;
+        readonly List<string> simLog = new List<string>();
+
+        public App()
+        {
+            Directory.CreateDirectory("/My Documents");
+            foreach (string folder in new[] { "LogFiles", "BackupFiles", "CalibrationFiles", "EventLogFiles", "FirmwareFiles" })
+                Directory.CreateDirectory("/Hard Disk/HydroView_IV/" + folder);
+            File.Delete(Database);
+
+            string dir = Path.GetDirectoryName(typeof(App).Assembly.Location);
+            sim = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "SensorSim.exe") + "\" --port 10001 --sensor 1:HP04:Probe --sensor 2:HM08:Mixer")
+            {
+                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true
+            });
+            sim.OutputDataReceived += (s, e) => { if (e.Data != null) lock (simLog) simLog.Add(e.Data); };
+            sim.BeginOutputReadLine();
+            Thread.Sleep(1000);
+            Environment.SetEnvironmentVariable("HYDROVIEW_BUS", "127.0.0.1:10001");
+
+            Thread ui = new Thread(() => Application.Run(ClassGlobal.Splash)) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(WaitFor(() => ClassGlobal.Splash.IsHandleCreated && OnUi(() => ClassGlobal.Splash.btnOK.Visible), 60000), "no serial number prompt");
+            OnUi(() =>
+            {
+                ClassGlobal.Splash.tbSerialNumber.Text = SerialNumber.ToString();
+                ClassGlobal.Splash.btnOK.PerformClick();
+            });
+            Assert.True(WaitFor(() => ClassGlobal.Overview != null && OnUi(() => ClassGlobal.Overview.Visible), 60000), "no overview");
+            Assert.True(WaitFor(() => ClassGlobal.SensorCount == 2, 30000), "sensors not found");
+        }
+
+        /// <summary>Runs on the program's UI thread and returns the result.</summary>
+        public T OnUi<T>(Func<T> f)
+        {
+            return (T)ClassGlobal.Splash.Invoke(f);
+        }
+
+        public void OnUi(Action a)
+        {
+            ClassGlobal.Splash.Invoke(a);
+        }
+
+        public static bool WaitFor(Func<bool> condition, int milliseconds)
+        {
+            for (int waited = 0; waited < milliseconds; waited += 100)
+            {
+                try { if (condition()) return true; } catch (Exception) { }
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        /// <summary>Lines the stand-in logged since the mark, e.g. "addr 1 W 14 [3] -> [!]".</summary>
+        public int SimMark()
+        {
+            lock (simLog) return simLog.Count;
+        }
+
+        public List<string> SimLogSince(int mark)
+        {
+            lock (simLog) return simLog.GetRange(mark, simLog.Count - mark);
+        }
+
+        public bool WaitForSim(int mark, string text, int milliseconds = 10000)
+        {
+            return WaitFor(() => SimLogSince(mark).Exists(l => l.Contains(text)), milliseconds);
+        }
+
+        /// <summary>A line for the stand-in's standard input, such as "stop 2".</summary>
+        public void SimCommand(string line)
+        {
+            sim.StandardInput.WriteLine(line);
+            sim.StandardInput.Flush();
+        }
+
+        public void Dispose()
+        {
+            try { sim.Kill(); } catch (Exception) { }
+        }
+    }
+
+    [CollectionDefinition("app")]
+    public class AppCollection : ICollectionFixture<App> { }
+}
