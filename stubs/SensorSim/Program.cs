@@ -71,6 +71,7 @@ namespace SensorSim
                     lock (Sensors)
                         foreach (SimSensor S in Sensors.Where(S => S.Address == Address))
                         {
+                            if (!S.Online && Words[0] == "start") S.PowerUp(0);
                             S.Online = Words[0] == "start";
                             Log("sensor " + Address + (S.Online ? " started" : " stopped"));
                         }
@@ -142,7 +143,7 @@ namespace SensorSim
             return S.ToString();
         }
 
-        private static void Log(string Text)
+        internal static void Log(string Text)
         {
             Console.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " " + Text);
         }

@@ -2,7 +2,8 @@
  * Stand-in for one moisture sensor on the HydroLink bus (its firmware), answering the messages
  * that SensorClass.Sensor sends: private messages (loopback, resonator, min/max temperature, set
  * station, factory reset), reads and writes of its parameters, and actions (averaging, automatic
- * calibration, address change). Parameters keep what is written to them; the live readings follow
+ * calibration, address change, settings backup to and restore from its memory), firmware blocks
+ * and their update, and its event log. Parameters keep what is written to them; the live readings follow
  * a slowly moving unscaled signal for the five modes F, A, V, E and I, and moisture comes from it
  * through the coefficients A, B and C (parameters 1 to 3) as A*u*u + B*u + C.
  */
@@ -65,6 +66,9 @@ namespace SensorSim
         private static readonly int[] Live = { 42, 43, 45, 46, 60, 61, 62, 63, 64, 65, 66, 67, 68, 69,
             71, 72, 73, 74, 75, 76, 306, 319, 321 };
 
+        // Kept through a factory reset and a restore from memory: ID, name, firmware and type.
+        private static readonly string[] Kept = { "33", "41", "50", "51", "78" };
+
         public int Address;
         public bool Online = true;
         private readonly Dictionary<string, string> Values = new Dictionary<string, string>();
@@ -81,6 +85,14 @@ namespace SensorSim
         private double CalibrationEnd = -1;
         private readonly List<double[]> Trend = new List<double[]>();
 
+        // Firmware blocks taken by private 18 (block number to its 128 bytes) until private 19
+        // updates the firmware; the settings saved in memory by action 14; the event log, a ring
+        // of 48 records "minutes flags corrupt-count flash-writes reset-count reset-cause".
+        private readonly SortedDictionary<int, string> Flash = new SortedDictionary<int, string>();
+        private Dictionary<string, string> Saved;
+        private readonly string[] Events = new string[48];
+        private int NextEvent, Resets, LastFlags, LastCause;
+
         public SimSensor(int Address, string Type, string Name)
         {
             this.Address = Address;
@@ -91,6 +103,38 @@ namespace SensorSim
             Values["50"] = Types[Type][0];
             Values["78"] = Types[Type][1];
             Tick(0);
+            PowerUp(0);
+        }
+
+        /// <summary>
+        /// A start of the sensor: counts a reset and logs an event with its cause (0 power-up, 8
+        /// restart after a firmware update).
+        /// </summary>
+        public void PowerUp(int Cause)
+        {
+            Resets++;
+            LastCause = Cause;
+            LogEvent();
+        }
+
+        private void LogEvent()
+        {
+            LastFlags = Flags();
+            Events[NextEvent] = string.Format(Inv, "{0} {1} {2} {3} {4} {5}", Read(306, ""), LastFlags, Get(36, ""), Get(34, ""), Resets, LastCause);
+            NextEvent = (NextEvent + 1) % Events.Length;
+        }
+
+        /// <summary>
+        /// Status flags as the event log keeps them: bit 15 data invalid, 12 and 11 sensor too hot
+        /// and too cold, 10 autotrack stable, 9 and 8 material too hot and too cold.
+        /// </summary>
+        private int Flags()
+        {
+            string S = Status();
+            int[] Index = { 0, 8, 10, 12, 17, 15 }, Bit = { 15, 12, 11, 10, 9, 8 };
+            int F = 0;
+            for (int i = 0; i < Index.Length; i++) if (S[Index[i]] == '1') F |= 1 << Bit[i];
+            return F;
         }
 
         /// <summary>
@@ -137,6 +181,7 @@ namespace SensorSim
                 Trend.Add(Raw.Concat(Filtered).Concat(Average).Concat(new[] { Raw2, Filtered2 }).ToArray());
                 if (Trend.Count > 10) Trend.RemoveAt(0);
             }
+            if (Resets > 0 && Flags() != LastFlags) LogEvent();
         }
 
         /// <summary>
@@ -185,9 +230,26 @@ namespace SensorSim
                     if (!Station.Success || !IsMe(Station.Groups[1].Value) || !Move(int.Parse(Station.Groups[2].Value), AddressFree)) return "?";
                     if (Station.Groups[3].Value != "") Values["41"] = Station.Groups[3].Value;
                     return "!";
+                case 18:
+                    // "<block, five digits>,<128 bytes>": one block of a new firmware image.
+                    int Block;
+                    if (Params.Length != 134 || Params[5] != ',' || !int.TryParse(Params.Substring(0, 5), out Block)) return "?";
+                    Flash[Block] = Params.Substring(6);
+                    return "0";
+                case 19:
+                    // Updates the firmware from the blocks taken, then restarts; the firmware
+                    // checksum (read 51) becomes the 16-bit sum of the image's bytes.
+                    if (Flash.Count == 0) return "?";
+                    int Sum = Flash.Values.Sum(B => B.Sum(C => (int)C)) & 0xFFFF;
+                    Values["51"] = Sum.ToString("X4");
+                    Program.Log("sensor " + Address + " firmware updated (" + Params + "): blocks " + Flash.Keys.First() + " to " + Flash.Keys.Last()
+                        + ", " + Flash.Count * 128 + " bytes, checksum " + Values["51"]);
+                    Flash.Clear();
+                    PowerUp(8);
+                    return "!";
                 case 22:
                     if (!IsMe(Clean(Params))) return "?";
-                    foreach (string Key in Values.Keys.Where(K => K != "33" && K != "41" && K != "50" && K != "78").ToList())
+                    foreach (string Key in Values.Keys.Where(K => !Kept.Contains(K)).ToList())
                         Values.Remove(Key);
                     return "!";
                 default:
@@ -218,9 +280,16 @@ namespace SensorSim
                     string[] Parts = Clean(Params).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     int NewAddress;
                     return Parts.Length == 2 && IsMe(Parts[0]) && int.TryParse(Parts[1], out NewAddress) && Move(NewAddress, AddressFree) ? "!" : "?";
-                case 1:
                 case 14:
+                    Saved = new Dictionary<string, string>(Values);
+                    return "!";
                 case 15:
+                    // The identity, name and firmware stay; the other settings come back as saved.
+                    if (Saved == null) return "?";
+                    foreach (string Key in Values.Keys.Where(K => !Kept.Contains(K)).ToList()) Values.Remove(Key);
+                    foreach (KeyValuePair<string, string> P in Saved.Where(P => !Kept.Contains(P.Key))) Values[P.Key] = P.Value;
+                    return "!";
+                case 1:
                     return "!";
                 default:
                     return "?";
@@ -275,6 +344,11 @@ namespace SensorSim
                 case 75: return MatTemp.ToString("F1", Inv);
                 case 76: return "0.00";
                 case 306: return (1440 + (int)(Time / 60)).ToString(Inv);
+                case 314:
+                    // Event log record 1 to 48; an unused one is all zeros.
+                    int Record;
+                    if (!int.TryParse(Params, out Record) || Record < 1 || Record > Events.Length) return "?";
+                    return Events[Record - 1] ?? "0 0 0 0 0 0";
                 case 319:
                     return string.Join(" ", (Modes + " ").Select(M => Get(1, M.ToString()) + " " + Get(2, M.ToString()) + " " + Get(3, M.ToString())));
                 case 321:
