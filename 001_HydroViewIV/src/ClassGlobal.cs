@@ -1057,6 +1057,10 @@ namespace HydroView_IV
                 {
                     Sensor8 = new Sensor8Form();
                 }
+                // The read threads fill these pages through Invoke, which needs each page's window
+                // handle, also before the page is first shown.
+                foreach (Form Page in new Form[] { Sensor0, Sensor0b, Sensor1, Sensor1a, Sensor2, Sensor3, Sensor3a, Sensor3b, Sensor4, Sensor4a, Sensor5, Sensor6 })
+                    Page.Handle.ToString();
                 Splash.lblMessage.Text = "45%";
                 Splash.lblMessage.Refresh();
                 System2.RestoreProgress = 45;

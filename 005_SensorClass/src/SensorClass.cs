@@ -7,7 +7,8 @@
  * returns a placeholder or HS_SUCCESS. The customconfigs model decides which settings are allowed,
  * and unsupported models get HS_FAIL or a marker such as CommsError, -99 or an empty string
  * without any sensor traffic. The output-variable writes reuse the mode letter cached by the
- * matching read, so that read should come first.
+ * matching read, so that read should come first. The numbers sent are the sensor's parameter
+ * numbers, as in the other files; the Parameter values only name the queued tasks.
  */
 using System;
 using System.IO.Ports;
@@ -45,7 +46,7 @@ namespace SensorClass
                     if (NewRules >= 0 && NewRules < 6)//Max 6 rules.
                     {
                         string NewValue = Calibration.ToString() + " " + NewRules.ToString();
-                        if (this.WriteToSensor((int)Parameter.CALIBRATIONRULES, NewValue) == HS_STATUS.HS_SUCCESS)
+                        if (this.WriteToSensor(324, NewValue) == HS_STATUS.HS_SUCCESS)
                         {
                             calibrules = NewRules;
                             ReturnValue = HS_STATUS.HS_SUCCESS;
@@ -103,7 +104,7 @@ namespace SensorClass
                             NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                             NewUpdate.ReturnValue = NewValue;
                             NewUpdate.SendParameter = Parameter.CALIBRATIONRULES;
-                            NewUpdate.ParamNumber = (int)Parameter.CALIBRATIONRULES;
+                            NewUpdate.ParamNumber = 324;
                             NewUpdate.ExtraParameter = null;
                             // taskqueue is shared by every queued read and write of this sensor,
                             // and entries are appended in the order the calls are made.
@@ -290,7 +291,7 @@ namespace SensorClass
         /// </summary>
         public int ReadConfigOutputType()
         {
-            configoutputtype = ReadSensorInt((int)Parameter.CONFIGOUTPUTTYPE);
+            configoutputtype = ReadSensorInt(5);
             return configoutputtype;
         }
         /// <summary>
@@ -311,7 +312,7 @@ namespace SensorClass
                 // doubles and "" for strings.
                 NewUpdate.ReturnValue = 0;
                 NewUpdate.SendParameter = Parameter.CONFIGOUTPUTTYPE;
-                NewUpdate.ParamNumber = (int)Parameter.CONFIGOUTPUTTYPE;
+                NewUpdate.ParamNumber = 5;
                 NewUpdate.ExtraParameter = null;
                 taskqueue.Add(NewUpdate);
 
@@ -326,7 +327,7 @@ namespace SensorClass
         {
             if (Number >= 0 && Number < 3)
             {
-                if (this.WriteToSensor((int)Parameter.CONFIGOUTPUTTYPE, Number) == HS_STATUS.HS_SUCCESS)
+                if (this.WriteToSensor(5, Number) == HS_STATUS.HS_SUCCESS)
                 {
                     configoutputtype = Number;
                     return HS_STATUS.HS_SUCCESS;
@@ -359,7 +360,7 @@ namespace SensorClass
                     NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                     NewUpdate.ReturnValue = Number;
                     NewUpdate.SendParameter = Parameter.CONFIGOUTPUTTYPE;
-                    NewUpdate.ParamNumber = (int)Parameter.CONFIGOUTPUTTYPE;
+                    NewUpdate.ParamNumber = 5;
                     NewUpdate.ExtraParameter = null;
                     taskqueue.Add(NewUpdate);
                 }
@@ -395,7 +396,7 @@ namespace SensorClass
                 case SensorConfig.HITEMPMIX:
                 case SensorConfig.HITEMPPROBE:
                 case SensorConfig.UNSPECIFIED:
-                    unscaledtype2 = ReadSensorInt((int)Parameter.UNSCALEDTYPE2);
+                    unscaledtype2 = ReadSensorInt(47);
                     break;
                 default:
                     unscaledtype2 = (int)CommsError;
@@ -419,7 +420,7 @@ namespace SensorClass
                 NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_READ;
                 NewUpdate.ReturnValue = 0;
                 NewUpdate.SendParameter = Parameter.UNSCALEDTYPE2;
-                NewUpdate.ParamNumber = (int)Parameter.UNSCALEDTYPE2;
+                NewUpdate.ParamNumber = 47;
                 NewUpdate.ExtraParameter = null;
                 taskqueue.Add(NewUpdate);
 
@@ -452,7 +453,7 @@ namespace SensorClass
                 case SensorConfig.UNSPECIFIED:
                     if (Number >= 0 && Number < 5)
                     {
-                        if (this.WriteToSensor((int)Parameter.UNSCALEDTYPE2, Number) == HS_STATUS.HS_SUCCESS)
+                        if (this.WriteToSensor(47, Number) == HS_STATUS.HS_SUCCESS)
                         {
                             unscaledtype2 = Number;
                             return HS_STATUS.HS_SUCCESS;
@@ -490,7 +491,7 @@ namespace SensorClass
                     NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                     NewUpdate.ReturnValue = Number;
                     NewUpdate.SendParameter = Parameter.CONFIGOUTPUTTYPE;
-                    NewUpdate.ParamNumber = (int)Parameter.UNSCALEDTYPE2;
+                    NewUpdate.ParamNumber = 47;
                     NewUpdate.ExtraParameter = null;
                     taskqueue.Add(NewUpdate);
                 }
@@ -514,7 +515,7 @@ namespace SensorClass
                 case SensorConfig.HPORB2:
                 case SensorConfig.HPORB3:
                 case SensorConfig.UNSPECIFIED:
-                    configorbarmtype = ReadSensorInt((int)Parameter.CONFIGORBARMTYPE);
+                    configorbarmtype = ReadSensorInt(79);
                     break;
                 default:
                     configorbarmtype = (int)CommsError;
@@ -537,7 +538,7 @@ namespace SensorClass
                 NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_READ;
                 NewUpdate.ReturnValue = 0;
                 NewUpdate.SendParameter = Parameter.CONFIGORBARMTYPE;
-                NewUpdate.ParamNumber = (int)Parameter.CONFIGORBARMTYPE;
+                NewUpdate.ParamNumber = 79;
                 NewUpdate.ExtraParameter = null;
                 taskqueue.Add(NewUpdate);
 
@@ -565,7 +566,7 @@ namespace SensorClass
                         case 33:
                         case 34:
                         case 35:
-                            if (this.WriteToSensor((int)Parameter.CONFIGORBARMTYPE, Number) == HS_STATUS.HS_SUCCESS)
+                            if (this.WriteToSensor(79, Number) == HS_STATUS.HS_SUCCESS)
                             {
                                 configorbarmtype = Number;
                                 return HS_STATUS.HS_SUCCESS;
@@ -607,7 +608,7 @@ namespace SensorClass
                         NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                         NewUpdate.ReturnValue = Number;
                         NewUpdate.SendParameter = Parameter.UNSCALEDTYPE2;
-                        NewUpdate.ParamNumber = (int)Parameter.CONFIGORBARMTYPE;
+                        NewUpdate.ParamNumber = 79;
                         NewUpdate.ExtraParameter = null;
                         taskqueue.Add(NewUpdate);
                         break;
@@ -626,7 +627,7 @@ namespace SensorClass
             switch (this.customconfigs)
             {
                 case SensorConfig.HPORB3:
-                    configorbarmID = ReadSensorString((int)Parameter.CONFIGORBARMID);
+                    configorbarmID = ReadSensorString(92);
                     break;
                 default:
                     configorbarmID = "";
@@ -649,7 +650,7 @@ namespace SensorClass
                 NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_READ;
                 NewUpdate.ReturnValue = "";
                 NewUpdate.SendParameter = Parameter.CONFIGORBARMID;
-                NewUpdate.ParamNumber = (int)Parameter.CONFIGORBARMID;
+                NewUpdate.ParamNumber = 92;
                 NewUpdate.ExtraParameter = null;
                 taskqueue.Add(NewUpdate);
 
@@ -664,7 +665,7 @@ namespace SensorClass
         public int ReadConfigOutputVariable()
         {
             int Index;
-            string output = ReadSensorString((int)Parameter.CONFIGOUTPUTVARIABLE);
+            string output = ReadSensorString(119);
             try
             {
                 // Substring(0, Index - 1) drops the separator in front of the letter. For "5 F"
@@ -708,7 +709,7 @@ namespace SensorClass
                 NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_READ;
                 NewUpdate.ReturnValue = 0;
                 NewUpdate.SendParameter = Parameter.CONFIGOUTPUTVARIABLE;
-                NewUpdate.ParamNumber = (int)Parameter.CONFIGOUTPUTVARIABLE;
+                NewUpdate.ParamNumber = 119;
                 NewUpdate.ExtraParameter = null;
                 taskqueue.Add(NewUpdate);
 
@@ -724,7 +725,7 @@ namespace SensorClass
         {
             if (Number >= 0 && Number < 14)
             {
-                if (this.WriteToSensor((int)Parameter.CONFIGOUTPUTVARIABLE, Number.ToString() + ' ' + outputmode.ToString()) == HS_STATUS.HS_SUCCESS)
+                if (this.WriteToSensor(119, Number.ToString() + ' ' + outputmode.ToString()) == HS_STATUS.HS_SUCCESS)
                 {
                     outputvariable = Number;
                     return HS_STATUS.HS_SUCCESS;
@@ -757,7 +758,7 @@ namespace SensorClass
                     NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                     NewUpdate.ReturnValue = Number;
                     NewUpdate.SendParameter = Parameter.CONFIGOUTPUTVARIABLE;
-                    NewUpdate.ParamNumber = (int)Parameter.CONFIGOUTPUTVARIABLE;
+                    NewUpdate.ParamNumber = 119;
                     NewUpdate.ExtraParameter = null;
                     taskqueue.Add(NewUpdate);
                 }
@@ -799,7 +800,7 @@ namespace SensorClass
                 case SensorConfig.HITEMPMIX:
                 case SensorConfig.HITEMPPROBE:
                 case SensorConfig.UNSPECIFIED:
-                    string output2 = ReadSensorString((int)Parameter.CONFIGOUTPUTVARIABLE2);
+                    string output2 = ReadSensorString(120);
                     try
                     {
                         // As for the first output, "7 V" gives letter V at 2 and variable 7, and a
@@ -839,7 +840,7 @@ namespace SensorClass
                 NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_READ;
                 NewUpdate.ReturnValue = 0;
                 NewUpdate.SendParameter = Parameter.CONFIGOUTPUTVARIABLE2;
-                NewUpdate.ParamNumber = (int)Parameter.CONFIGOUTPUTVARIABLE2;
+                NewUpdate.ParamNumber = 120;
                 NewUpdate.ExtraParameter = null;
                 taskqueue.Add(NewUpdate);
 
@@ -862,7 +863,7 @@ namespace SensorClass
                 {
                     // Sends the number with the cached outputmode2 letter, so
                     // ReadConfigOutput2Variable should run first to keep the sensor's mode.
-                    if (this.WriteToSensor((int)Parameter.CONFIGOUTPUTVARIABLE2, Number.ToString() + ' ' + outputmode2.ToString()) == HS_STATUS.HS_SUCCESS)
+                    if (this.WriteToSensor(120, Number.ToString() + ' ' + outputmode2.ToString()) == HS_STATUS.HS_SUCCESS)
                     {
                         output2variable = Number;
                         return HS_STATUS.HS_SUCCESS;
@@ -900,7 +901,7 @@ namespace SensorClass
                     NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                     NewUpdate.ReturnValue = Number;
                     NewUpdate.SendParameter = Parameter.CONFIGOUTPUTVARIABLE2;
-                    NewUpdate.ParamNumber = (int)Parameter.CONFIGOUTPUTVARIABLE2;
+                    NewUpdate.ParamNumber = 120;
                     NewUpdate.ExtraParameter = null;
                     taskqueue.Add(NewUpdate);
                 }
@@ -918,7 +919,7 @@ namespace SensorClass
         /// </summary>
         public double ReadOutputLowMoisture()
         {
-            outputlowmoisture = ReadSensorDouble((int)Parameter.OUTPUTLOWMOISTURE);
+            outputlowmoisture = ReadSensorDouble(6);
             return outputlowmoisture;
         }
         /// <summary>
@@ -936,7 +937,7 @@ namespace SensorClass
                 NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_READ;
                 NewUpdate.ReturnValue = 0.0;
                 NewUpdate.SendParameter = Parameter.OUTPUTLOWMOISTURE;
-                NewUpdate.ParamNumber = (int)Parameter.OUTPUTLOWMOISTURE;
+                NewUpdate.ParamNumber = 6;
                 NewUpdate.ExtraParameter = null;
                 taskqueue.Add(NewUpdate);
 
@@ -949,7 +950,7 @@ namespace SensorClass
         /// </summary>
         public HS_STATUS WriteOutputLowMoisture(double Number)
         {
-            if (this.WriteToSensor((int)Parameter.OUTPUTLOWMOISTURE, Number) == HS_STATUS.HS_SUCCESS)
+            if (this.WriteToSensor(6, Number) == HS_STATUS.HS_SUCCESS)
             {
                 outputlowmoisture = Number;
                 return HS_STATUS.HS_SUCCESS;
@@ -975,7 +976,7 @@ namespace SensorClass
                 NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                 NewUpdate.ReturnValue = Number;
                 NewUpdate.SendParameter = Parameter.OUTPUTLOWMOISTURE;
-                NewUpdate.ParamNumber = (int)Parameter.OUTPUTLOWMOISTURE;
+                NewUpdate.ParamNumber = 6;
                 NewUpdate.ExtraParameter = null;
                 taskqueue.Add(NewUpdate);
 
@@ -988,7 +989,7 @@ namespace SensorClass
         /// </summary>
         public double ReadOutputHighMoisture()
         {
-            outputhighmoisture = ReadSensorDouble((int)Parameter.OUTPUTHIGHMOISTURE);
+            outputhighmoisture = ReadSensorDouble(7);
             return outputhighmoisture;
         }
         /// <summary>
@@ -1006,7 +1007,7 @@ namespace SensorClass
                 NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_READ;
                 NewUpdate.ReturnValue = 0.0;
                 NewUpdate.SendParameter = Parameter.OUTPUTHIGHMOISTURE;
-                NewUpdate.ParamNumber = (int)Parameter.OUTPUTHIGHMOISTURE;
+                NewUpdate.ParamNumber = 7;
                 NewUpdate.ExtraParameter = null;
                 taskqueue.Add(NewUpdate);
 
@@ -1019,7 +1020,7 @@ namespace SensorClass
         /// </summary>
         public HS_STATUS WriteOutputHighMoisture(double Number)
         {
-            if (this.WriteToSensor((int)Parameter.OUTPUTHIGHMOISTURE, Number) == HS_STATUS.HS_SUCCESS)
+            if (this.WriteToSensor(7, Number) == HS_STATUS.HS_SUCCESS)
             {
                 outputhighmoisture = Number;
                 return HS_STATUS.HS_SUCCESS;
@@ -1044,7 +1045,7 @@ namespace SensorClass
                 NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                 NewUpdate.ReturnValue = Number;
                 NewUpdate.SendParameter = Parameter.OUTPUTHIGHMOISTURE;
-                NewUpdate.ParamNumber = (int)Parameter.OUTPUTHIGHMOISTURE;
+                NewUpdate.ParamNumber = 7;
                 NewUpdate.ExtraParameter = null;
                 taskqueue.Add(NewUpdate);
 
@@ -1056,7 +1057,7 @@ namespace SensorClass
         /// </summary>
         public int ReadInputUse()
         {
-            inputuse = ReadSensorInt((int)Parameter.INPUTUSE);
+            inputuse = ReadSensorInt(8);
             return inputuse;
         }
         /// <summary>
@@ -1074,7 +1075,7 @@ namespace SensorClass
                 NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_READ;
                 NewUpdate.ReturnValue = 0;
                 NewUpdate.SendParameter = Parameter.INPUTUSE;
-                NewUpdate.ParamNumber = (int)Parameter.INPUTUSE;
+                NewUpdate.ParamNumber = 8;
                 NewUpdate.ExtraParameter = null;
                 taskqueue.Add(NewUpdate);
 
@@ -1089,7 +1090,7 @@ namespace SensorClass
         {
             if (Number >= 0 && Number < 5)
             {
-                if (this.WriteToSensor((int)Parameter.INPUTUSE, Number) == HS_STATUS.HS_SUCCESS)
+                if (this.WriteToSensor(8, Number) == HS_STATUS.HS_SUCCESS)
                 {
                     inputuse = Number;
                     return HS_STATUS.HS_SUCCESS;
@@ -1122,7 +1123,7 @@ namespace SensorClass
                     NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                     NewUpdate.ReturnValue = Number;
                     NewUpdate.SendParameter = Parameter.INPUTUSE;
-                    NewUpdate.ParamNumber = (int)Parameter.INPUTUSE;
+                    NewUpdate.ParamNumber = 8;
                     NewUpdate.ExtraParameter = null;
                     taskqueue.Add(NewUpdate);
                 }
@@ -1142,7 +1143,7 @@ namespace SensorClass
             }
             else
             {
-                int io2used = ReadSensorInt((int)Parameter.IO2USE);
+                int io2used = ReadSensorInt(9);
                 try
                 {
                     if (io2used >= 0 && io2used < 9)
@@ -1176,7 +1177,7 @@ namespace SensorClass
                 NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_READ;
                 NewUpdate.ReturnValue = 0;
                 NewUpdate.SendParameter = Parameter.IO2USE;
-                NewUpdate.ParamNumber = (int)Parameter.IO2USE;
+                NewUpdate.ParamNumber = 9;
                 NewUpdate.ExtraParameter = null;
                 taskqueue.Add(NewUpdate);
 
@@ -1197,7 +1198,7 @@ namespace SensorClass
             {
                 if (Number >= 0 && Number <= 8)
                 {
-                    if (this.WriteToSensor((int)Parameter.IO2USE, Number) == HS_STATUS.HS_SUCCESS)
+                    if (this.WriteToSensor(9, Number) == HS_STATUS.HS_SUCCESS)
                     {
                         io2use = Number;
                         return HS_STATUS.HS_SUCCESS;
@@ -1231,7 +1232,7 @@ namespace SensorClass
                     NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                     NewUpdate.ReturnValue = Number;
                     NewUpdate.SendParameter = Parameter.IO2USE;
-                    NewUpdate.ParamNumber = (int)Parameter.IO2USE;
+                    NewUpdate.ParamNumber = 9;
                     NewUpdate.ExtraParameter = null;
                     taskqueue.Add(NewUpdate);
                 }
@@ -1245,7 +1246,7 @@ namespace SensorClass
         /// </summary>
         public double ReadFrequencyWaterCalibration()
         {
-            frequencywatercal = ReadSensorDouble((int)Parameter.FREQUENCYWATERCAL);
+            frequencywatercal = ReadSensorDouble(10);
             return frequencywatercal;
         }
         /// <summary>
@@ -1263,7 +1264,7 @@ namespace SensorClass
                 NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_READ;
                 NewUpdate.ReturnValue = 0.0;
                 NewUpdate.SendParameter = Parameter.FREQUENCYWATERCAL;
-                NewUpdate.ParamNumber = (int)Parameter.FREQUENCYWATERCAL;
+                NewUpdate.ParamNumber = 10;
                 NewUpdate.ExtraParameter = null;
                 taskqueue.Add(NewUpdate);
 
@@ -1278,7 +1279,7 @@ namespace SensorClass
         {
             if (Number > 0)
             {
-                if (this.WriteToSensor((int)Parameter.FREQUENCYWATERCAL, Number) == HS_STATUS.HS_SUCCESS)
+                if (this.WriteToSensor(10, Number) == HS_STATUS.HS_SUCCESS)
                 {
                     frequencywatercal = Number;
                     return HS_STATUS.HS_SUCCESS;
@@ -1310,7 +1311,7 @@ namespace SensorClass
                     NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                     NewUpdate.ReturnValue = Number;
                     NewUpdate.SendParameter = Parameter.FREQUENCYWATERCAL;
-                    NewUpdate.ParamNumber = (int)Parameter.FREQUENCYWATERCAL;
+                    NewUpdate.ParamNumber = 10;
                     NewUpdate.ExtraParameter = null;
                     taskqueue.Add(NewUpdate);
                 }

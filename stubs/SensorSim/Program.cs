@@ -8,7 +8,8 @@
  *
  * SensorSim.exe --port 10001 --sensor 1:HP04:Name1 --sensor 2:HM08:Name2
  * Lines "stop N" and "start N" on standard input take the sensor at address N off the bus and put
- * it back, as unplugging it would.
+ * it back, as unplugging it would. "set N P V" stores V in parameter P of that sensor, as a signal
+ * on its inputs would (32 is digital input 1, 35 digital I/O 2).
  */
 using System;
 using System.Collections.Generic;
@@ -66,7 +67,7 @@ namespace SensorSim
             while ((Line = Console.ReadLine()) != null)
             {
                 string[] Words = Line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                int Address;
+                int Address, Number;
                 if (Words.Length == 2 && (Words[0] == "stop" || Words[0] == "start") && int.TryParse(Words[1], out Address))
                     lock (Sensors)
                         foreach (SimSensor S in Sensors.Where(S => S.Address == Address))
@@ -74,6 +75,11 @@ namespace SensorSim
                             S.Online = Words[0] == "start";
                             Log("sensor " + Address + (S.Online ? " started" : " stopped"));
                         }
+                else if (Words.Length == 4 && Words[0] == "set" && int.TryParse(Words[1], out Address) && int.TryParse(Words[2], out Number))
+                    lock (Sensors)
+                        foreach (SimSensor S in Sensors.Where(S => S.Address == Address))
+                            Log("sensor " + Address + " set " + Words[2] + " " + Words[3] + " -> ["
+                                + S.Handle(new Frame { Type = 'W', Number = Number, Params = Words[3] }, A => false) + "]");
             }
             // Without standard input (started in the background) it runs until it is killed.
             Thread.Sleep(Timeout.Infinite);
