@@ -684,9 +684,9 @@ namespace HydroView_IV
             // The node name sent is the selected address text, a space, then the sensor name, for
             // example "4 Pump". The loop below polls every 100 ms for up to 70 ticks, about 7
             // seconds.
+            startrequests = (SensorComms.RequestsComplete + SensorComms.RequestsPending);
             SensorComms.AddRequest(thissensor, HydroLinkProtocol.HydroLink.MessageType.Unannounced, Sensor.Parameter.Node_Name, sbAddress.Text + " " + tbSensorName.Text);
             timeout = 70;
-            startrequests = (SensorComms.RequestsComplete + SensorComms.RequestsPending);
             while (SensorComms.RequestsComplete < (startrequests + 1) && (timeout > 0))
             { System.Threading.Thread.Sleep(100); timeout--; }
 
