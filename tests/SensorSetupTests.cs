@@ -44,18 +44,15 @@ namespace Tests
         }
 
         /// <summary>
-        /// Logs in as an engineer (as UserAccountsForm does), goes from the overview to the menu,
+        /// Logs in as an engineer, goes from the overview to the menu as a tap on a tile does,
         /// chooses the sensor at Address on SelectSensorForm and opens the page behind the
         /// sensor menu's button, waiting until its settings have been read.
         /// </summary>
         void Open(int address, string button, string lastRead)
         {
+            LogIn(ClassGlobal.AccessLevel.Engineer);
             app.OnUi(() =>
             {
-                ClassGlobal.CurrentUser = ClassGlobal.AccessLevel.Engineer;
-                foreach (Form f in new Form[] { ClassGlobal.Sensor0, ClassGlobal.Sensor1, ClassGlobal.Sensor2 })
-                    f.GetType().GetMethod("SetupControls").Invoke(f, null);
-                ClassGlobal.Menu.SetupControls();
                 ClassGlobal.Overview.Hide();
                 ClassGlobal.Menu.Show();
             });
@@ -83,12 +80,21 @@ namespace Tests
             Assert.True(Shown(ClassGlobal.Menu));
             Tap(Find(ClassGlobal.Menu, "btnOverview"));
             Assert.True(Shown(ClassGlobal.Overview));
+            LogIn(ClassGlobal.AccessLevel.Operator);
+        }
+
+        /// <summary>
+        /// The level set and the pages rebuilt for it, as UserAccountsForm's log-in and log-out do.
+        /// </summary>
+        void LogIn(ClassGlobal.AccessLevel level)
+        {
             app.OnUi(() =>
             {
-                ClassGlobal.CurrentUser = ClassGlobal.AccessLevel.Operator;
-                foreach (Form f in new Form[] { ClassGlobal.Sensor0, ClassGlobal.Sensor1, ClassGlobal.Sensor2 })
-                    f.GetType().GetMethod("SetupControls").Invoke(f, null);
+                ClassGlobal.CurrentUser = level;
                 ClassGlobal.Menu.SetupControls();
+                ClassGlobal.Sensor0.SetupControls();
+                ClassGlobal.Sensor1.SetupControls();
+                ClassGlobal.Sensor2.SetupControls();
             });
         }
 
@@ -116,7 +122,19 @@ namespace Tests
             Tap(Find(ClassGlobal.Sensor2, "btnNext"));
             Assert.True(Shown(ClassGlobal.Sensor1));
             Assert.False(app.OnUi(() => ClassGlobal.Sensor2.Visible || ClassGlobal.SensorMenu.Visible));
-            Close(ClassGlobal.Sensor1);
+            Tap(Find(ClassGlobal.Sensor1, "btnMenu"));
+            Assert.True(Shown(ClassGlobal.SensorMenu));
+            Tap(Find(ClassGlobal.SensorMenu, "btnSensor"));
+            Assert.True(Shown(ClassGlobal.Sensor0));
+            Tap(Find(ClassGlobal.Sensor0, "btnNext"));
+            Assert.True(Shown(ClassGlobal.Sensor0a));
+            Tap(Find(ClassGlobal.Sensor0a, "btnNext"));
+            Assert.True(Shown(ClassGlobal.Sensor0b));
+            Tap(Find(ClassGlobal.Sensor0b, "btnNext"));
+            Assert.True(Shown(ClassGlobal.Sensor0));
+            Assert.False(app.OnUi(() => ClassGlobal.Sensor0b.Visible));
+            Assert.True(App.WaitFor(() => ClassGlobal.SensorConfigRead, 10000));
+            Close(ClassGlobal.Sensor0);
         }
 
         [Fact]

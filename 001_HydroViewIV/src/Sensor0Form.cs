@@ -215,7 +215,7 @@ namespace HydroView_IV
             this.lblHardwareID.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblHardwareID.Location = new System.Drawing.Point(11, 233);
             this.lblHardwareID.Name = "lblHardwareID";
-            this.lblHardwareID.Size = new System.Drawing.Size(149, 20);
+            this.lblHardwareID.Size = new System.Drawing.Size(149, 25);
             this.lblHardwareID.Text = "lblHardwareID";
             // 
             // lblAddress
@@ -249,7 +249,7 @@ namespace HydroView_IV
             this.lblFirmwareVersion.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblFirmwareVersion.Location = new System.Drawing.Point(166, 144);
             this.lblFirmwareVersion.Name = "lblFirmwareVersion";
-            this.lblFirmwareVersion.Size = new System.Drawing.Size(152, 20);
+            this.lblFirmwareVersion.Size = new System.Drawing.Size(152, 25);
             this.lblFirmwareVersion.Text = "lblFirmwareVersion";
             // 
             // lblChecksumValue
@@ -257,7 +257,7 @@ namespace HydroView_IV
             this.lblChecksumValue.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblChecksumValue.Location = new System.Drawing.Point(166, 177);
             this.lblChecksumValue.Name = "lblChecksumValue";
-            this.lblChecksumValue.Size = new System.Drawing.Size(152, 20);
+            this.lblChecksumValue.Size = new System.Drawing.Size(152, 25);
             this.lblChecksumValue.Text = "lblChecksumValue";
             // 
             // lblHardwareIDValue
@@ -265,7 +265,7 @@ namespace HydroView_IV
             this.lblHardwareIDValue.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblHardwareIDValue.Location = new System.Drawing.Point(166, 233);
             this.lblHardwareIDValue.Name = "lblHardwareIDValue";
-            this.lblHardwareIDValue.Size = new System.Drawing.Size(152, 20);
+            this.lblHardwareIDValue.Size = new System.Drawing.Size(152, 25);
             this.lblHardwareIDValue.Text = "lblHardwareIDValue";
             // 
             // sbAddress
