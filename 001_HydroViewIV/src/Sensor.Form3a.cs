@@ -29,6 +29,8 @@ namespace HydroView_IV {
         public Sensor3Form()
         {
             InitializeComponent();
+            // Under Mono a form gets its window only when first shown; the read threads Invoke on it before.
+            CreateHandle();
             // These four handlers fire on every text change, including changes made by
             // SetupControls and ReadSensorConfig. That is why each handler checks readingconfig.
             btnMoisHi.TextChanged += new EventHandler(btnMoisHi_TextChanged);

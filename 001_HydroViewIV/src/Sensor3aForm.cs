@@ -32,6 +32,8 @@ namespace HydroView_IV
         public Sensor3aForm()
         {
             InitializeComponent();
+            // Under Mono a form gets its window only when first shown; the read threads Invoke on it before.
+            CreateHandle();
             // These subscriptions catch every later Text change, whether it comes from the keypad
             // or from code, so any code that fills these buttons must set readingconfig first.
             btnATDevThresh.TextChanged += new EventHandler(btnATDevThresh_TextChanged);

@@ -100,6 +100,8 @@ namespace HydroView_IV
 			// after it, so they react only to text set later, by SetupControls, ReadSensorConfig,
 			// btnModeSel_Click or an edit.
 			InitializeComponent();
+			// Under Mono a form gets its window only when first shown; the read threads Invoke on it before.
+			CreateHandle();
 			btnA.TextChanged += new EventHandler(btnA_TextChanged);
             btnB.TextChanged += new EventHandler(btnB_TextChanged);
             btnC.TextChanged += new EventHandler(btnC_TextChanged);

@@ -82,6 +82,8 @@ namespace HydroView_IV
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+			// Under Mono a form gets its window only when first shown; the read threads Invoke on it before.
+			CreateHandle();
 
 			// Attached here, after InitializeComponent, which wires only Click for this button.
 			// Any Text change made while readingconfig is false is sent to the sensor.

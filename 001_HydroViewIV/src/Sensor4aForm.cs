@@ -765,6 +765,8 @@ namespace HydroView_IV
         public Sensor4aForm()
         {
             InitializeComponent();
+            // Under Mono a form gets its window only when first shown; the read threads Invoke on it before.
+            CreateHandle();
 
             btnMatTempAlarmLo.TextChanged += new EventHandler(btnMatTempAlarmLo_TextChanged);
             btnMatTempAlarmHi.TextChanged += new EventHandler(btnMatTempAlarmHi_TextChanged);

@@ -81,6 +81,8 @@ namespace HydroView_IV
         public Sensor5Form()
         {
             InitializeComponent();
+            // Under Mono a form gets its window only when first shown; the read threads Invoke on it before.
+            CreateHandle();
             btnElecOff.TextChanged += new EventHandler(btnElecOff_TextChanged);
             btnResOff.TextChanged += new EventHandler(btnResOff_TextChanged);
             btnMatOff.TextChanged += new EventHandler(btnMatOff_TextChanged);

@@ -71,6 +71,8 @@ namespace HydroView_IV
         public Sensor6Form()
         {
             InitializeComponent();
+            // Under Mono a form gets its window only when first shown; the read threads Invoke on it before.
+            CreateHandle();
             // The four handlers are attached here rather than in InitializeComponent. Each turns a
             // text change on a value button into a sensor write unless readingconfig is set.
             btnFreqAir.TextChanged += new EventHandler(btnFreqAir_TextChanged);

@@ -1240,12 +1240,12 @@ namespace SensorClass
             }
         }
         /// <summary>
-        /// Reads the water calibration frequency as a double, with no model check, and caches it in
-        /// frequencywatercal.
+        /// Reads the water calibration frequency (parameter 10, before the air frequency's 11) as a
+        /// double, with no model check, and caches it in frequencywatercal.
         /// </summary>
         public double ReadFrequencyWaterCalibration()
         {
-            frequencywatercal = ReadSensorDouble((int)Parameter.FREQUENCYWATERCAL);
+            frequencywatercal = ReadSensorDouble(10);
             return frequencywatercal;
         }
         /// <summary>
@@ -1263,7 +1263,7 @@ namespace SensorClass
                 NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_READ;
                 NewUpdate.ReturnValue = 0.0;
                 NewUpdate.SendParameter = Parameter.FREQUENCYWATERCAL;
-                NewUpdate.ParamNumber = (int)Parameter.FREQUENCYWATERCAL;
+                NewUpdate.ParamNumber = 10;
                 NewUpdate.ExtraParameter = null;
                 taskqueue.Add(NewUpdate);
 
@@ -1278,7 +1278,7 @@ namespace SensorClass
         {
             if (Number > 0)
             {
-                if (this.WriteToSensor((int)Parameter.FREQUENCYWATERCAL, Number) == HS_STATUS.HS_SUCCESS)
+                if (this.WriteToSensor(10, Number) == HS_STATUS.HS_SUCCESS)
                 {
                     frequencywatercal = Number;
                     return HS_STATUS.HS_SUCCESS;
@@ -1310,7 +1310,7 @@ namespace SensorClass
                     NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                     NewUpdate.ReturnValue = Number;
                     NewUpdate.SendParameter = Parameter.FREQUENCYWATERCAL;
-                    NewUpdate.ParamNumber = (int)Parameter.FREQUENCYWATERCAL;
+                    NewUpdate.ParamNumber = 10;
                     NewUpdate.ExtraParameter = null;
                     taskqueue.Add(NewUpdate);
                 }
