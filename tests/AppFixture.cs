@@ -97,7 +97,7 @@ namespace Tests
 
         public void Dispose()
         {
-            try { sim.Kill(); } catch (Exception) { }
+            try { sim.Kill(); sim.WaitForExit(); } catch (Exception) { }
         }
     }
 

@@ -13,13 +13,15 @@ namespace Tests
 {
     /// <summary>
     /// A HydroLink peer inside the test: the adapter query on 30718 and one bus connection per
-    /// request on its own port. Reply builds the answer to each frame received.
+    /// request on its own port, on 127.0.0.2 so that the program's own bus on 127.0.0.1 stays
+    /// apart. Reply builds the answer to each frame received.
     /// </summary>
     public sealed class BusPeer : IDisposable
     {
         public const byte STX = 2, ETX = 3, DLE = 0x10;
-        readonly TcpListener adapter = new TcpListener(IPAddress.Loopback, 30718);
-        readonly TcpListener bus = new TcpListener(IPAddress.Loopback, 0);
+        static readonly IPAddress Host = IPAddress.Parse("127.0.0.2");
+        readonly TcpListener adapter = new TcpListener(Host, 30718);
+        readonly TcpListener bus = new TcpListener(Host, 0);
         public readonly List<byte[]> Frames = new List<byte[]>();
         public Func<byte[], byte[]> Reply;
         public int Port { get { return ((IPEndPoint)bus.LocalEndpoint).Port; } }
@@ -94,7 +96,7 @@ namespace Tests
         {
             HydroLink link = new HydroLink();
             link.SetChannelType(HydroLink.IfaceType.Socket);
-            Assert.Equal(HydroLink.HLSTATUS.HL_OK, link.OpenChannel("127.0.0.1:" + Port));
+            Assert.Equal(HydroLink.HLSTATUS.HL_OK, link.OpenChannel(Host + ":" + Port));
             return link;
         }
 
