@@ -34,6 +34,8 @@ namespace HydroView_IV
         public Sensor0Form()
         {
             InitializeComponent();
+            // Under Mono a form gets its window only when first shown; the read threads Invoke on it before.
+            CreateHandle();
         }
         
         #endregion Constructors and Destructors

@@ -72,6 +72,8 @@ namespace HydroView_IV
         public Sensor1Form()
         {
             InitializeComponent();
+            // Under Mono a form gets its window only when first shown; the read threads Invoke on it before.
+            CreateHandle();
         }
 
         /// <summary>

@@ -1241,8 +1241,8 @@ namespace SensorClass
             }
         }
         /// <summary>
-        /// Reads the water calibration frequency as a double, with no model check, and caches it in
-        /// frequencywatercal.
+        /// Reads the water calibration frequency (parameter 10, before the air frequency's 11) as a
+        /// double, with no model check, and caches it in frequencywatercal.
         /// </summary>
         public double ReadFrequencyWaterCalibration()
         {
