@@ -47,6 +47,8 @@ namespace HydroView_IV
         public Sensor0bForm()
         {
             InitializeComponent();
+            // Under Mono a form gets its window only when first shown; the read threads Invoke on it before.
+            CreateHandle();
         }
 
 
