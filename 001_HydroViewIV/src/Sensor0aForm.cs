@@ -220,10 +220,10 @@ namespace HydroView_IV
                             {
                                 if (Files[Index].ToUpper().EndsWith(Extension.ToUpper()))
                                 {
-                                    // Everything after the last backslash is the file name: for
+                                    // Everything after the last folder separator is the file name: for
                                     // ...\FirmwareFiles\A.ZIP, Index2 points at that backslash and
                                     // the Substring returns A.ZIP.
-                                    Index2 = Files[Index].LastIndexOf(Convert.ToChar("\\"));
+                                    Index2 = Files[Index].LastIndexOf(Path.DirectorySeparatorChar);
                                     PosName = Files[Index].Substring(Index2 + 1, Files[Index].Length - Index2 - 1);
                                     FileNames.Add(PosName);
                                 }
@@ -235,7 +235,7 @@ namespace HydroView_IV
                                 // HydroView_IV\FirmwareFiles does.
                                 if (!Files[Index].Contains("."))
                                 {
-                                    Index2 = Files[Index].LastIndexOf(Convert.ToChar("\\"));
+                                    Index2 = Files[Index].LastIndexOf(Path.DirectorySeparatorChar);
                                     PosName = Files[Index].Substring(Index2 + 1, Files[Index].Length - Index2 - 1);
                                     FileNames.Add(PosName);
                                 }

@@ -265,10 +265,11 @@ namespace HydroView_IV
             if (ClassGlobal.CustomMessageBox.Show(this, resources.GetString("LblEnterFileNameText", ClassGlobal.Culture), filename, out backupfilename, false) == DialogResult.OK)
             {
                 // An empty name does nothing. Otherwise the backup runs on its own named thread,
-                // so the UI keeps responding, unlike the memory commands.
+                // so the UI keeps responding, unlike the memory commands. A name ending in .txt
+                // gets the text backup, any other the XML one, as the restore picks its routine.
                 if (backupfilename != "")
                 {
-                    Thread backupthread = new Thread(new ThreadStart(BackupSensorToXML));
+                    Thread backupthread = new Thread(new ThreadStart(backupfilename.EndsWith(".txt") ? (ThreadStart)BackupSensor : BackupSensorToXML));
                     backupthread.Name = "Sensor Backup";
                     backupthread.Start();
                 }

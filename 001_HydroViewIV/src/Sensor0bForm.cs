@@ -287,7 +287,7 @@ namespace HydroView_IV
                                 // ".cfg".
                                 if (AllFiles[i].EndsWith(Extension))
                                 {
-                                    int index = AllFiles[i].LastIndexOf(Convert.ToChar("\\"));
+                                    int index = AllFiles[i].LastIndexOf(Path.DirectorySeparatorChar);
                                     string SubStr = AllFiles[i].Substring(index + 1, AllFiles[i].Length - index - 1);
                                     temp.Add(SubStr);
                                 }
@@ -298,7 +298,7 @@ namespace HydroView_IV
                                 // contains no '.' at all.
                                 if (!(AllFiles[i].Contains(".")))
                                 {
-                                    int index = AllFiles[i].LastIndexOf(Convert.ToChar("\\"));
+                                    int index = AllFiles[i].LastIndexOf(Path.DirectorySeparatorChar);
                                     string SubStr = AllFiles[i].Substring(index + 1, AllFiles[i].Length - index - 1);
                                     temp.Add(SubStr);
                                 }

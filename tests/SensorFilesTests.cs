@@ -1,0 +1,216 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using HydroView_IV;
+using HydroView_IV.Classes;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("app")]
+    public class SensorFilesTests
+    {
+        const string Folder = "/Hard Disk/HydroView_IV/";
+        readonly App app;
+        public SensorFilesTests(App app) { this.app = app; }
+
+        // A tap on the named button of a form, or on the control itself when Button is null.
+        static void Tap(Control form, string button)
+        {
+            Control c = button == null ? form : form.Controls.Find(button, true)[0];
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        // A tap whose work runs later on the UI thread, leaving this thread free to answer its dialogs.
+        void TapLater(Form form, string button)
+        {
+            app.OnUi(() => { form.BeginInvoke((Action)(() => Tap(form, button))); });
+        }
+
+        // Answers the program's message box: types the text or picks the list entry, then OK/Yes.
+        void Answer(string input = null)
+        {
+            CustomMessageBoxForm box = ClassGlobal.CustomMessageBox;
+            Assert.True(App.WaitFor(() => app.OnUi(() => box.Visible), 30000), "no message box");
+            string message = app.OnUi(() => box.Controls["lblMessage"].Text);
+            app.OnUi(() =>
+            {
+                Control text = box.Controls["tbInput"], list = box.Controls["sbInput"];
+                if (input != null && text.Visible) text.Text = input;
+                if (input != null && list.Visible)
+                {
+                    CustomControls.SelectionBox s = (CustomControls.SelectionBox)list;
+                    s.SelectedIndex = s.Items.IndexOf(input);
+                }
+                Tap(box, box.Controls["btnYes"].Visible ? "btnYes" : "btnOK");
+            });
+            Assert.True(App.WaitFor(() => app.OnUi(() => !box.Visible || box.Controls["lblMessage"].Text != message), 10000));
+        }
+
+        static Control Find(Form form, string name)
+        {
+            return form.Controls.Find(name, true)[0];
+        }
+
+        bool Shown(Form form)
+        {
+            return App.WaitFor(() => app.OnUi(() => form.Visible), 10000);
+        }
+
+        void LogIn(ClassGlobal.AccessLevel level)
+        {
+            app.OnUi(() =>
+            {
+                ClassGlobal.CurrentUser = level;
+                ClassGlobal.Menu.SetupControls();
+                ClassGlobal.Sensor0a.SetupControls();
+                ClassGlobal.Sensor0b.SetupControls();
+            });
+        }
+
+        /// <summary>
+        /// Logged in as an engineer, from the menu to the sensor at Address and its identity
+        /// pages, on to Page (Sensor0a or Sensor0b) once they have been read.
+        /// </summary>
+        void Open(int address, Form page)
+        {
+            LogIn(ClassGlobal.AccessLevel.Engineer);
+            app.OnUi(() =>
+            {
+                ClassGlobal.Overview.Hide();
+                ClassGlobal.Menu.Show();
+                Tap(ClassGlobal.Menu, "btnSensorConfig");
+                Tap(ClassGlobal.SelectSensor.Controls[1 + address], null);
+                Tap(ClassGlobal.SensorMenu, "btnSensor");
+            });
+            Assert.True(Shown(ClassGlobal.Sensor0));
+            Thread.Sleep(500);
+            Assert.True(App.WaitFor(() => ClassGlobal.SensorConfigRead, 20000));
+            app.OnUi(() => Tap(ClassGlobal.Sensor0, "btnNext"));
+            if (page == ClassGlobal.Sensor0b) app.OnUi(() => Tap(ClassGlobal.Sensor0a, "btnNext"));
+            Assert.True(Shown(page));
+        }
+
+        void Close(Form page)
+        {
+            app.OnUi(() =>
+            {
+                Tap(page, "btnMenu");
+                Tap(ClassGlobal.SensorMenu, "btnMenu");
+                Tap(ClassGlobal.Menu, "btnOverview");
+            });
+            Assert.True(Shown(ClassGlobal.Overview));
+            LogIn(ClassGlobal.AccessLevel.Operator);
+        }
+
+        // Waits until the page's work is over, answering OK to the message boxes it shows meanwhile.
+        void Finish(Form page)
+        {
+            Thread.Sleep(1000);
+            Assert.True(App.WaitFor(() =>
+            {
+                if (app.OnUi(() => ClassGlobal.CustomMessageBox.Visible)) Answer();
+                return app.OnUi(() => Find(page, "btnMenu").Enabled && !ClassGlobal.CustomMessageBox.Visible);
+            }, 60000));
+        }
+
+        void Backup(int address, string name)
+        {
+            Open(address, ClassGlobal.Sensor0b);
+            TapLater(ClassGlobal.Sensor0b, "btnBackupToFile");
+            Answer(name);
+            Finish(ClassGlobal.Sensor0b);
+            Close(ClassGlobal.Sensor0b);
+        }
+
+        void Restore(int address, string name)
+        {
+            Open(address, ClassGlobal.Sensor0b);
+            TapLater(ClassGlobal.Sensor0b, "btnRestoreFromFile");
+            Answer(name);
+            Finish(ClassGlobal.Sensor0b);
+            Close(ClassGlobal.Sensor0b);
+        }
+
+        // Queues a read of the sensor's smoothing time, as the pages do, and waits for the answer.
+        bool SmoothTime(int address, string value)
+        {
+            int mark = app.SimMark();
+            SensorComms.AddRequest(ClassGlobal.SensorList[address - 1], HydroLinkProtocol.HydroLink.MessageType.Read, SensorClass.Sensor.Parameter.SmoothTime);
+            return app.WaitForSim(mark, "addr " + address + " R 14 [] -> [" + value + "]");
+        }
+
+        [Fact]
+        public void FirmwareFromAZipReachesTheSensorAndItsEventLogIsSaved()
+        {
+            byte[] image = Enumerable.Range(0, 512).Select(i => (byte)(i * 7)).ToArray();
+            using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile())
+            {
+                zip.AddEntry("HS0102.rom", image);
+                zip.Save(Folder + "FirmwareFiles/probe.zip");
+            }
+            int mark = app.SimMark();
+            Open(1, ClassGlobal.Sensor0a);
+            TapLater(ClassGlobal.Sensor0a, "btnUpgrade");
+            Answer("probe.zip");
+            Answer();
+            Finish(ClassGlobal.Sensor0a);
+            string sum = (image.Sum(b => b) & 0xFFFF).ToString("X4");
+            Assert.True(app.WaitForSim(mark, "addr 1 P 18 [00003,"));
+            Assert.True(app.WaitForSim(mark, "sensor 1 firmware updated (HANG ON EVERYBODY): blocks 0 to 3, 512 bytes, checksum " + sum));
+            Assert.Equal(sum, ClassGlobal.SensorList[0].FirmwareChecksum);
+            File.Delete("HS0102.rom");
+
+            TapLater(ClassGlobal.Sensor0a, "btnEventLog");
+            Answer("probe events");
+            Finish(ClassGlobal.Sensor0a);
+            string[] log = File.ReadAllLines(Folder + "EventLogFiles/probe events.txt", System.Text.Encoding.Unicode);
+            Assert.Contains("Probe\t12340001", log);
+            Assert.Contains(log, l => l.EndsWith("\t2\tWatchdog reset"));
+            Close(ClassGlobal.Sensor0a);
+        }
+
+        [Fact]
+        public void BackupsOfOneSensorRestoreItsSettingsOntoTheOtherFromEitherFileAndFromMemory()
+        {
+            Backup(2, "mixer.xml");
+            app.SimCommand("set 1 14 3");
+            app.SimCommand("set 1 21 80.00");
+            Backup(1, "probe.xml");
+            Backup(1, "probe.txt");
+            app.SimCommand("set 1 14 1");
+            app.SimCommand("set 1 21 100.00");
+            foreach (string file in new[] { "probe.xml", "probe.txt" })
+            {
+                int mark = app.SimMark();
+                Restore(2, file);
+                Assert.True(app.WaitForSim(mark, "addr 2 W 14 [3] -> [!]"));
+                Assert.True(app.WaitForSim(mark, "addr 2 W 21 [80] -> [!]"));
+                Assert.True(app.WaitForSim(mark, "addr 2 A 1 [] -> [!]"));
+                Assert.True(SmoothTime(2, "3"));
+                if (file == "probe.xml") Restore(2, "mixer.xml");
+            }
+
+            // The sensor keeps these settings in its memory, is reset to its factory settings and gets them back.
+            Open(2, ClassGlobal.Sensor0b);
+            TapLater(ClassGlobal.Sensor0b, "btnBackupToMemory");
+            Finish(ClassGlobal.Sensor0b);
+            TapLater(ClassGlobal.Sensor0b, "btnResetFactory");
+            Answer();
+            Finish(ClassGlobal.Sensor0b);
+            Assert.True(SmoothTime(2, "1"));
+            TapLater(ClassGlobal.Sensor0b, "btnRestoreFromMemory");
+            Answer();
+            Finish(ClassGlobal.Sensor0b);
+            Assert.True(SmoothTime(2, "3"));
+            Close(ClassGlobal.Sensor0b);
+
+            Restore(2, "mixer.xml");
+            Assert.True(SmoothTime(2, "1"));
+            Assert.Equal("Mixer", ClassGlobal.SensorList[1].SensorName);
+        }
+    }
+}
