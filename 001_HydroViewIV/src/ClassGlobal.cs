@@ -446,7 +446,7 @@ namespace HydroView_IV
 
 			public static int SystemConfigPageCount
 			{
-				get { return 3; }
+				get { return 4; }
 			}
 
             public static string HydroViewVersion

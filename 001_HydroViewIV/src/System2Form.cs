@@ -117,10 +117,10 @@ namespace HydroView_IV
             Hide();
 
             // Refreshes the next page's texts and colours from the current globals before it
-            // becomes visible.
-            Classes.ClassGlobal.System1.SetupControls();
-
-            Classes.ClassGlobal.System1.Show();
+            // becomes visible; its timer watches the SIM01 module while it is up.
+            Classes.ClassGlobal.System4.SetupControls();
+            Classes.ClassGlobal.System4.tmrCheckUSB.Enabled = true;
+            Classes.ClassGlobal.System4.Show();
         }
 
         #endregion

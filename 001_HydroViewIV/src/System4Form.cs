@@ -73,7 +73,7 @@ namespace HydroView_IV
             lblEthernetStream.ForeColor = ClassGlobal.ControlFontColour;
             lblEthernetStream.Font = new Font(ClassGlobal.ControlFontName, ClassGlobal.ControlFontSize);
             lblEthernetStream.Text = "#Stream on Ethernet (Port 18)";
-            if (ClassGlobal.FindMyIPAddress().StartsWith("127.0"))
+            if (ClassGlobal.FindMyIPAddress() == "")
             {
                 cbEthernetStream.Enabled = lblEthernetStream.Enabled = false;;
             }

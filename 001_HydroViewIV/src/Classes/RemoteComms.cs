@@ -109,7 +109,7 @@ namespace HydroView_IV.Classes
                 string[] devices;
 
                 //start listening on port 18
-                if ((ethernetlistener == null) && (!myipaddressstring.StartsWith("127.0")))
+                if ((ethernetlistener == null))
                 {
                     try
                     {
@@ -126,7 +126,7 @@ namespace HydroView_IV.Classes
                 }
 
                 //start listening on port 23
-                if ((ethernetlistenerstream == null) && (!myipaddressstring.StartsWith("127.0")))
+                if ((ethernetlistenerstream == null))
                 {
                     try
                     {
@@ -446,7 +446,7 @@ namespace HydroView_IV.Classes
                     // ActiveSensors[0], which in turn indexes SensorList.
                     case 5: if ((argument > 0) && (argument <= ClassGlobal.MainViewCount))
                         {
-                            if (ClassGlobal.SensorList[ClassGlobal.ActiveSensors[argument - 1]] != null)
+                            if ((ClassGlobal.ActiveSensors[argument - 1] > -1) && (ClassGlobal.SensorList[ClassGlobal.ActiveSensors[argument - 1]] != null))
                             { Reply = "\n\r" + ClassGlobal.SensorList[ClassGlobal.ActiveSensors[argument - 1]].SensorName.Trim() + "\n\r"; }
                             else
                             { Reply = "\n\r" + "---" + "\n\r"; }
@@ -648,7 +648,7 @@ namespace HydroView_IV.Classes
                 StreamBuffer[1] = (byte)'\f';    //clear screen
                 StreamBuffer[2] = (byte)'\r';    //CR
                 StreamBuffer[3] = (byte)'\n';    //LF
-                Streamindex = Streamindex + 3;
+                Streamindex = Streamindex + 4;
                 StreamBuffer[Streamindex] = 3;         //ETX End of text
                 StreamBuffer[++Streamindex] = (byte)'\r';    //CR
                 StreamBuffer[++Streamindex] = (byte)'\n';    //LF
