@@ -458,7 +458,7 @@ namespace HydroView_IV
 									case ClassGlobal.DisplayMode.ModeE:
 										sbMode.SelectedIndex = 2; break;
 									default:
-										sbMode.SelectedIndex = 3; break;
+										sbMode.SelectedIndex = -1; break;
 								}
 								break;
 							default:
@@ -1063,6 +1063,9 @@ namespace HydroView_IV
 			int i = 0;
 			ResourceManager rwm = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig1.LanguageStrings",
 				System.Reflection.Assembly.GetExecutingAssembly());
+			// The selection SetupControls clears before refilling leaves the panel's sensor as it is.
+			if(sbSensor.SelectedIndex < 0)
+				return;
 
 			// Counts occupied slots until the count reaches the selected position, leaving i one
 			// past the matching slot. With slots 0, 3 and 5 in use and item 1 chosen, Count
@@ -1072,9 +1075,8 @@ namespace HydroView_IV
 				if(ClassGlobal.SensorList[i++] != null)
 					Count++;
 			}
-			// With no selection (-1), the loop never runs because Count starts equal to it, so -1
-			// is stored. A position past the last sensor ends the loop at i = 16 with Count short
-			// of it, which also stores -1.
+			// A position past the last sensor ends the loop at i = 16 with Count short of it,
+			// which stores -1.
 			if(Count == sbSensor.SelectedIndex)
 				ClassGlobal.ActiveSensors[WhichPanel - 1] = i - 1;
 			else

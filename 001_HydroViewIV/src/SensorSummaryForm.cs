@@ -413,12 +413,12 @@ namespace HydroView_IV
             // so the wait loops below end once every earlier request has completed.
             int i = SensorComms.RequestsComplete + SensorComms.RequestsPending;
 
-            // A status of 1 sends AveragingOn and labels the button with BtnAverageText1; any
-            // other status sends AveragingReset and uses BtnAverageText2.
+            // A status of 1 (averaging) sends AveragingReset and labels the button with
+            // BtnAverageText1; any other status sends AveragingOn and uses BtnAverageText2.
             if (sn.AveragingStatus == 1)
             {
-                // Set Averaging On
-                SensorComms.AddRequest(sn, HydroLink.MessageType.Configuration_Set, Sensor.Parameter.AveragingOn);
+                // Set Averaging Off
+                SensorComms.AddRequest(sn, HydroLink.MessageType.Configuration_Set, Sensor.Parameter.AveragingReset);
                 btnAverage.Enabled = false;
                 // Blocks the UI thread in 500 ms steps with no timeout until the completed count
                 // reaches the snapshot.
@@ -431,8 +431,8 @@ namespace HydroView_IV
             }
             else
             {
-                // Same request and wait pattern as above, but with the reset parameter.
-                SensorComms.AddRequest(sn, HydroLink.MessageType.Configuration_Set, Sensor.Parameter.AveragingReset);
+                // Same request and wait pattern as above, but with the start parameter.
+                SensorComms.AddRequest(sn, HydroLink.MessageType.Configuration_Set, Sensor.Parameter.AveragingOn);
                 btnAverage.Enabled = false;
                 while (SensorComms.RequestsComplete < i)
                 {
