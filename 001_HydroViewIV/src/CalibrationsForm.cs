@@ -683,6 +683,8 @@ namespace HydroView_IV
         public CalibrationsForm()
         {
             InitializeComponent();
+            // Under Mono a form gets its window only when first shown; calibration writes Invoke on it before.
+            CreateHandle();
         }
 
         /// <summary>

@@ -42,6 +42,8 @@ namespace HydroView_IV
         public MenuForm()
         {
             InitializeComponent();
+            // Under Mono a form gets its window only when first shown; the comms thread Invokes on it before.
+            CreateHandle();
         }
 
         /// <summary>

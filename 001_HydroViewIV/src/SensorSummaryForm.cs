@@ -283,8 +283,8 @@ namespace HydroView_IV
         {
             ResourceManager ResCMB = new ResourceManager("HydroView_IV.LanguagesFolder.Common_Controls.FrmCustomMessageBox.LanguageStrings", System.Reflection.Assembly.GetExecutingAssembly());
             // A SelectedIndex of -1, as set by Show and by a name that could not be matched, does
-            // nothing.
-            if (sbCurrentCalibration.SelectedIndex > -1)
+            // nothing, and neither does the current calibration set while the box is disabled.
+            if ((sbCurrentCalibration.SelectedIndex > -1) && sbCurrentCalibration.Enabled)
             {
                 // All controls are disabled while the confirmation is up and are enabled again
                 // below whatever the answer.
