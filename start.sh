@@ -8,6 +8,10 @@ exe=001_HydroViewIV/bin/Debug/net48/HydroView_IV.exe
 sim=stubs/SensorSim/bin/Debug/net48/SensorSim.exe
 [ -f "$exe" ] && [ -f "$sim" ] || dotnet build HydroView.sln -nologo -v q
 mkdir -p "/Hard Disk/HydroView_IV/"{LogFiles,BackupFiles,CalibrationFiles,EventLogFiles,FirmwareFiles} "/My Documents"
+# The device's registry (Mono keeps it as files): its font link for Tahoma names no Chinese or
+# Korean font until the language page rewrites it; kept from one start to the next.
+reg="${MONO_REGISTRY_PATH:-/etc/mono/registry}/LocalMachine/software/microsoft/fontlink/systemlink"
+[ -f "$reg/values.xml" ] || { mkdir -p "$reg" && echo '<values><value name="Tahoma" type="string">\Windows\arialuni.ttf,Arial Unicode MS</value></values>' > "$reg/values.xml"; }
 export MONO_IOMAP=all PATH="$PWD/stubs/explorer:$PATH" HYDROVIEW_BUS=127.0.0.1:10001
 rm -f /tmp/hv-sensors && mkfifo /tmp/hv-sensors
 tail -f /tmp/hv-sensors | mono "$sim" --port 10001 --sensor 1:HP04:Probe --sensor 2:HM08:Mixer > /tmp/hv-sensorsim.log 2>&1 &

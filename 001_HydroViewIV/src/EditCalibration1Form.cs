@@ -1219,7 +1219,7 @@ namespace HydroView_IV
             sbCaltype.Items.Add(resMan1.GetString("LblLinearText", ClassGlobal.Culture));
             sbCaltype.Items.Add(resMan1.GetString("LblQuadraticText", ClassGlobal.Culture));
             sbCaltype.Items.Add("Brix");
-            sbCaltype.SelectedIndex = editingcal.CalType;
+            sbCaltype.SelectedIndex = editingcal.CalType - 1;
 
 
             //Cal Ruleslabel

@@ -245,6 +245,7 @@ namespace HydroView_IV
             ClassGlobal.Logging2.SetupControls();
 
             lblSystemColour.Text = "69%"; lblSystemColour.Refresh();
+            ClassGlobal.Sensor0b.SetupControls();
 
             lblSystemColour.Text = "72%"; lblSystemColour.Refresh();
             ClassGlobal.Calibrations.SetupControls();
