@@ -324,9 +324,18 @@ namespace Tests
             });
             Assert.Equal("12", target.Text);
             Assert.True(Ui(() => C(sender, "btnOverview").Enabled));
-            app.OnUi(() => { ClassGlobal.Keypad.Target = target; ClassGlobal.Keypad.Show(sender); });
-            Keypad("7.5\u00B1");
-            Assert.Equal("-7.5", target.Text);
+            // A quick second tap on a key, which Mono counts as a double click, types it again.
+            MouseEventArgs quick = new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0);
+            app.OnUi(() =>
+            {
+                ClassGlobal.Keypad.Target = target;
+                ClassGlobal.Keypad.Show(sender);
+                Click(key("7"));
+                foreach (string e in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(e, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(key("7"), new object[] { quick });
+            });
+            Keypad(".5\u00B1");
+            Assert.Equal("-77.5", target.Text);
 
             Form alpha = ClassGlobal.AlphaKeypad;
             app.OnUi(() =>
@@ -335,7 +344,7 @@ namespace Tests
                 ClassGlobal.AlphaKeypad.Show(sender);
                 foreach (string k in new[] { "btnA", "btnNextPage", "btnA", "btnOK" }) Click(C(alpha, k));
             });
-            Assert.Equal("-7.5AP", target.Text);
+            Assert.Equal("-77.5AP", target.Text);
 
             CustomMessageBoxForm box = ClassGlobal.CustomMessageBox;
             DialogResult result = DialogResult.None;
