@@ -1524,9 +1524,9 @@ namespace HydroView_IV
 				if (bMustRestart)
 				{
 					// As in GlobalStart, the thread spins forever after the message and the forms
-					// are never rebuilt.
+					// are never rebuilt; it keeps the message painted meanwhile.
 					CustomMessageBox.Show(System1, "Turn off the Hydro-View to change language");
-					while (true) { }
+					while (true) { Application.DoEvents(); }
 				}
 
 				// Set up control displays
