@@ -50,7 +50,7 @@ namespace HydroView_IV
             this.lblVersionTitle.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblVersionTitle.Location = new System.Drawing.Point(8, 59);
             this.lblVersionTitle.Name = "lblVersionTitle";
-            this.lblVersionTitle.Size = new System.Drawing.Size(135, 22);
+            this.lblVersionTitle.Size = new System.Drawing.Size(135, 24);
             this.lblVersionTitle.Text = "lblVersionTitle";
             // 
             // lblVersion
@@ -130,7 +130,7 @@ namespace HydroView_IV
             this.lblIPValue.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblIPValue.Location = new System.Drawing.Point(179, 129);
             this.lblIPValue.Name = "lblIPValue";
-            this.lblIPValue.Size = new System.Drawing.Size(139, 22);
+            this.lblIPValue.Size = new System.Drawing.Size(139, 24);
             this.lblIPValue.Text = "lblIPValue";
             this.lblIPValue.TextAlign = System.Drawing.ContentAlignment.TopRight;
             // 
@@ -139,7 +139,7 @@ namespace HydroView_IV
             this.lblIPTitle.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblIPTitle.Location = new System.Drawing.Point(8, 129);
             this.lblIPTitle.Name = "lblIPTitle";
-            this.lblIPTitle.Size = new System.Drawing.Size(162, 22);
+            this.lblIPTitle.Size = new System.Drawing.Size(162, 24);
             this.lblIPTitle.Text = "lblIPTitle";
             // 
             // tbTitle
@@ -162,7 +162,7 @@ namespace HydroView_IV
             this.lblSerialNoTitle.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblSerialNoTitle.Location = new System.Drawing.Point(8, 95);
             this.lblSerialNoTitle.Name = "lblSerialNoTitle";
-            this.lblSerialNoTitle.Size = new System.Drawing.Size(162, 22);
+            this.lblSerialNoTitle.Size = new System.Drawing.Size(162, 24);
             this.lblSerialNoTitle.Text = "lblSerialNoTitle";
             // 
             // lblSerialNoValue
@@ -170,7 +170,7 @@ namespace HydroView_IV
             this.lblSerialNoValue.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblSerialNoValue.Location = new System.Drawing.Point(179, 93);
             this.lblSerialNoValue.Name = "lblSerialNoValue";
-            this.lblSerialNoValue.Size = new System.Drawing.Size(139, 22);
+            this.lblSerialNoValue.Size = new System.Drawing.Size(139, 24);
             this.lblSerialNoValue.Text = "lblSerialNoValue";
             this.lblSerialNoValue.TextAlign = System.Drawing.ContentAlignment.TopRight;
             // 
