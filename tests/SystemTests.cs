@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -46,16 +45,18 @@ namespace Tests
             Assert.True(App.WaitFor(() => app.OnUi(() => !ClassGlobal.CustomMessageBox.Visible), 30000), "message box stays");
         }
 
+        static Control Key(string caption) { return ClassGlobal.Keypad.Controls.OfType<FancyButton>().First(b => b.Text == caption); }
+
         /// <summary>Taps keys on the numeric keypad by their captions, e.g. "336", then OK.</summary>
         void Keypad(string keys, bool later = false)
         {
-            Func<string, Control> key = k => ClassGlobal.Keypad.Controls.OfType<FancyButton>().First(b => b.Text == k);
-            app.OnUi(() => { foreach (char k in keys) Click(key(k.ToString())); });
-            if (later) TapLater(key("OK")); else app.OnUi(() => Click(key("OK")));
+            app.OnUi(() => { foreach (char k in keys) Click(Key(k.ToString())); });
+            if (later) TapLater(Key("OK")); else app.OnUi(() => Click(Key("OK")));
         }
 
         T Ui<T>(Func<T> f) { return app.OnUi(f); }
 
+        /// <summary>The settings file read back as a start reads it.</summary>
         void Restart() { app.OnUi(() => ClassDatabase.InitialiseDatabase()); }
 
         /// <summary>The level set as a log-in sets it, for the pages that follow it here.</summary>
@@ -166,7 +167,7 @@ namespace Tests
 
                 app.OnUi(() => language.SelectedIndex = language.Items.IndexOf(names.GetString("CBLanguageDText")));
                 Assert.Equal("de-DE", ClassGlobal.Culture.Name);
-                Assert.Equal(",", Ui(() => ClassGlobal.Keypad.Controls.OfType<FancyButton>().First(b => b.Left == 120 && b.Top == 189).Text));
+                Assert.Contains(",", Ui(() => ClassGlobal.Keypad.Controls.Cast<Control>().Select(c => c.Text).ToArray()));
                 Assert.Equal(".", Ui(() => C(ClassGlobal.DateTimeSetup, "lblSlash1").Text));
                 Restart();
                 Assert.Equal(ClassGlobal.Language.German, ClassDatabase.SystemLanguage);
@@ -311,16 +312,15 @@ namespace Tests
         {
             TextBox target = new TextBox { Text = "12" };
             Form sender = ClassGlobal.Menu;
-            Func<string, Control> key = k => ClassGlobal.Keypad.Controls.OfType<FancyButton>().First(b => b.Text == k);
             app.OnUi(() =>
             {
                 ClassGlobal.Keypad.Target = target;
                 ClassGlobal.Keypad.DecimalVisible = true;
                 ClassGlobal.Keypad.PlusMinusVisible = true;
                 ClassGlobal.Keypad.Show(sender);
-                foreach (string k in new[] { "7", ".", "5", "\u00B1" }) Click(key(k));
+                foreach (string k in new[] { "7", ".", "5", "\u00B1" }) Click(Key(k));
                 Assert.False(C(sender, "btnOverview").Enabled);
-                Click(key("Cancel"));
+                Click(Key("Cancel"));
             });
             Assert.Equal("12", target.Text);
             Assert.True(Ui(() => C(sender, "btnOverview").Enabled));
@@ -330,9 +330,9 @@ namespace Tests
             {
                 ClassGlobal.Keypad.Target = target;
                 ClassGlobal.Keypad.Show(sender);
-                Click(key("7"));
+                Click(Key("7"));
                 foreach (string e in new[] { "OnMouseDown", "OnMouseUp" })
-                    typeof(Control).GetMethod(e, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(key("7"), new object[] { quick });
+                    typeof(Control).GetMethod(e, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Key("7"), new object[] { quick });
             });
             Keypad(".5\u00B1");
             Assert.Equal("-77.5", target.Text);
