@@ -14,7 +14,9 @@ reg="${MONO_REGISTRY_PATH:-/etc/mono/registry}/LocalMachine/software/microsoft/f
 [ -f "$reg/values.xml" ] || { mkdir -p "$reg" && echo '<values><value name="Tahoma" type="string">\Windows\arialuni.ttf,Arial Unicode MS</value></values>' > "$reg/values.xml"; }
 export MONO_IOMAP=all PATH="$PWD/stubs/explorer:$PATH" HYDROVIEW_BUS=127.0.0.1:10001
 rm -f /tmp/hv-sensors && mkfifo /tmp/hv-sensors
-tail -f /tmp/hv-sensors | mono "$sim" --port 10001 --sensor 1:HP04:Probe --sensor 2:HM08:Mixer > /tmp/hv-sensorsim.log 2>&1 &
+exec 3<>/tmp/hv-sensors
+mono "$sim" --port 10001 --sensor 1:HP04:Probe --sensor 2:HM08:Mixer <&3 > /tmp/hv-sensorsim.log 2>&1 &
+sim_pid=$!
 sleep 1
 if [ -n "$DISPLAY" ]; then mono "$exe"; else xvfb-run -a -s "-screen 0 640x480x24" mono "$exe"; fi
-pkill -f "$sim" || true; pkill -f "tail -f /tmp/hv-sensors" || true
+kill "$sim_pid"
