@@ -34,6 +34,8 @@ namespace HydroView_IV
         public Sensor0Form()
         {
             InitializeComponent();
+            // Under Mono a form gets its window only when first shown; the read threads Invoke on it before.
+            CreateHandle();
         }
         
         #endregion Constructors and Destructors
@@ -215,7 +217,7 @@ namespace HydroView_IV
             this.lblHardwareID.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblHardwareID.Location = new System.Drawing.Point(11, 233);
             this.lblHardwareID.Name = "lblHardwareID";
-            this.lblHardwareID.Size = new System.Drawing.Size(149, 20);
+            this.lblHardwareID.Size = new System.Drawing.Size(149, 25);
             this.lblHardwareID.Text = "lblHardwareID";
             // 
             // lblAddress
@@ -249,7 +251,7 @@ namespace HydroView_IV
             this.lblFirmwareVersion.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblFirmwareVersion.Location = new System.Drawing.Point(166, 144);
             this.lblFirmwareVersion.Name = "lblFirmwareVersion";
-            this.lblFirmwareVersion.Size = new System.Drawing.Size(152, 20);
+            this.lblFirmwareVersion.Size = new System.Drawing.Size(152, 25);
             this.lblFirmwareVersion.Text = "lblFirmwareVersion";
             // 
             // lblChecksumValue
@@ -257,7 +259,7 @@ namespace HydroView_IV
             this.lblChecksumValue.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblChecksumValue.Location = new System.Drawing.Point(166, 177);
             this.lblChecksumValue.Name = "lblChecksumValue";
-            this.lblChecksumValue.Size = new System.Drawing.Size(152, 20);
+            this.lblChecksumValue.Size = new System.Drawing.Size(152, 25);
             this.lblChecksumValue.Text = "lblChecksumValue";
             // 
             // lblHardwareIDValue
@@ -265,7 +267,7 @@ namespace HydroView_IV
             this.lblHardwareIDValue.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblHardwareIDValue.Location = new System.Drawing.Point(166, 233);
             this.lblHardwareIDValue.Name = "lblHardwareIDValue";
-            this.lblHardwareIDValue.Size = new System.Drawing.Size(152, 20);
+            this.lblHardwareIDValue.Size = new System.Drawing.Size(152, 25);
             this.lblHardwareIDValue.Text = "lblHardwareIDValue";
             // 
             // sbAddress
@@ -684,9 +686,9 @@ namespace HydroView_IV
             // The node name sent is the selected address text, a space, then the sensor name, for
             // example "4 Pump". The loop below polls every 100 ms for up to 70 ticks, about 7
             // seconds.
+            startrequests = (SensorComms.RequestsComplete + SensorComms.RequestsPending);
             SensorComms.AddRequest(thissensor, HydroLinkProtocol.HydroLink.MessageType.Unannounced, Sensor.Parameter.Node_Name, sbAddress.Text + " " + tbSensorName.Text);
             timeout = 70;
-            startrequests = (SensorComms.RequestsComplete + SensorComms.RequestsPending);
             while (SensorComms.RequestsComplete < (startrequests + 1) && (timeout > 0))
             { System.Threading.Thread.Sleep(100); timeout--; }
 

@@ -48,6 +48,8 @@ namespace HydroView_IV
         public Sensor1aForm()
         {
             InitializeComponent();
+            // Under Mono a form gets its window only when first shown; the read threads Invoke on it before.
+            CreateHandle();
             btnMoisHi.TextChanged += new EventHandler(btnMoisHi_TextChanged);
             btnMoisLo.TextChanged += new EventHandler(btnMoisLo_TextChanged);
         }
