@@ -1022,7 +1022,7 @@ namespace HydroView_IV
         /// </summary>
         private void sbCalRules_SelectedIndexChanged(object sender, EventArgs e)
         {
-            editingcal.CalRules = sbCalRules.SelectedIndex;
+            editingcal.CalRules = Math.Max(sbCalRules.SelectedIndex, 0);
 
             ClassCalibrations.CoeffCalcReq = true;
             ClassGlobal.EditCalibration3.CalculateCoefficients(ref editingcal);

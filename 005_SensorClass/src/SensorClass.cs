@@ -45,7 +45,7 @@ namespace SensorClass
                     if (NewRules >= 0 && NewRules < 6)//Max 6 rules.
                     {
                         string NewValue = Calibration.ToString() + " " + NewRules.ToString();
-                        if (this.WriteToSensor((int)Parameter.CALIBRATIONRULES, NewValue) == HS_STATUS.HS_SUCCESS)
+                        if (this.WriteToSensor(324, NewValue) == HS_STATUS.HS_SUCCESS)
                         {
                             calibrules = NewRules;
                             ReturnValue = HS_STATUS.HS_SUCCESS;
@@ -103,7 +103,7 @@ namespace SensorClass
                             NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                             NewUpdate.ReturnValue = NewValue;
                             NewUpdate.SendParameter = Parameter.CALIBRATIONRULES;
-                            NewUpdate.ParamNumber = (int)Parameter.CALIBRATIONRULES;
+                            NewUpdate.ParamNumber = 324;
                             NewUpdate.ExtraParameter = null;
                             // taskqueue is shared by every queued read and write of this sensor,
                             // and entries are appended in the order the calls are made.

@@ -1812,22 +1812,22 @@ namespace HydroView_IV.Classes
                         //===================================================
                         switch (sensorcal.CalMode)
                         {
-                            // Writes the unscaled type letter for CalMode 0 to 4. CalMode 5 sends
+                            // Writes the unscaled type number for CalMode 0 to 4. CalMode 5 sends
                             // nothing.
                             case 0:
-                                SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Write, Sensor.Parameter.UnscaledType, "F");
+                                SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Write, Sensor.Parameter.UnscaledType, "0");
                                 break;
                             case 1:
-                                SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Write, Sensor.Parameter.UnscaledType, "A");
+                                SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Write, Sensor.Parameter.UnscaledType, "1");
                                 break;
                             case 2:
-                                SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Write, Sensor.Parameter.UnscaledType, "V");
+                                SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Write, Sensor.Parameter.UnscaledType, "2");
                                 break;
                             case 3:
-                                SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Write, Sensor.Parameter.UnscaledType, "E");
+                                SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Write, Sensor.Parameter.UnscaledType, "3");
                                 break;
                             case 4:
-                                SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Write, Sensor.Parameter.UnscaledType, "I");
+                                SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Write, Sensor.Parameter.UnscaledType, "4");
                                 break;
                         }
                         //===================================================

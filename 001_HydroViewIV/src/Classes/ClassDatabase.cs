@@ -3068,6 +3068,8 @@ namespace HydroView_IV.Classes
         /// </summary>
         public static void AddCalibration(ClassCalibrations._cal NewCal)
         {
+            // Waits for a save in progress, whose AcceptChanges would otherwise mark this change saved.
+            lock (DatabaseLock)
             try
             {
                 // The next CalNum is one above the highest number among rows not marked Deleted.
@@ -3196,6 +3198,7 @@ namespace HydroView_IV.Classes
             // CalIndex is a CalNum value, not a row position as in ReadCalibration. The loop
             // records the position of the live row that has that number.
             int CalNumIndex = -1;
+            lock (DatabaseLock)
             try
             {
                 for (int i = 0; i < hv04dataset.Tables["Calibrations"].Rows.Count; i++)
@@ -3248,6 +3251,7 @@ namespace HydroView_IV.Classes
             // Position of the live row whose CalNum matches EditedCalibration.CalNum, or -1 when
             // none does.
             int CalIndex = -1;
+            lock (DatabaseLock)
             try
             {
                 for (int i = 0; i < hv04dataset.Tables["Calibrations"].Rows.Count; i++)
