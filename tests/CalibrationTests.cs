@@ -96,14 +96,8 @@ namespace Tests
             Row("Sand" + tag);
 
             // New: named on the edit page and saved.
-            TapLater(Get<Control>(ClassGlobal.Calibrations, "btnNewCalibration"));
-            Assert.True(App.WaitFor(() => app.OnUi(() => ClassGlobal.EditCalibration1.Visible && Get<Control>(ClassGlobal.EditCalibration1, "btnEditPoints").Enabled), 30000), "edit1");
-            app.OnUi(() =>
-            {
-                Get<Control>(ClassGlobal.EditCalibration1, "btnName").Text = "Clay" + tag;
-                Get<CustomControls.SelectionBox>(ClassGlobal.EditCalibration1, "sbCaltype").SelectedIndex = 0;
-                Tap(Get<Control>(ClassGlobal.EditCalibration1, "btnOK"));
-            });
+            NewCalibration("Clay" + tag);
+            app.OnUi(() => Tap(Get<Control>(ClassGlobal.EditCalibration1, "btnOK")));
             Assert.True(App.WaitFor(() => app.OnUi(() => ClassGlobal.Calibrations.Visible), 10000), "back");
 
             // Written to the sensor: its name goes out last, after the coefficients and points.
@@ -131,6 +125,146 @@ namespace Tests
             Assert.DoesNotContain(ClassCalibrations.CalibrationsList, c => c.CalGUID == guid);
             Close();
             } finally { File.WriteAllLines("/tmp/cal/simtest.log", app.SimLogSince(m0)); }
+        }
+        // New on the Calibrations page: named and made linear on the first edit page.
+        void NewCalibration(string name)
+        {
+            TapLater(Get<Control>(ClassGlobal.Calibrations, "btnNewCalibration"));
+            Assert.True(App.WaitFor(() => app.OnUi(() => ClassGlobal.EditCalibration1.Visible && Get<Control>(ClassGlobal.EditCalibration1, "btnEditPoints").Enabled), 30000), "no edit page");
+            app.OnUi(() =>
+            {
+                Get<Control>(ClassGlobal.EditCalibration1, "btnName").Text = name;
+                Get<CustomControls.SelectionBox>(ClassGlobal.EditCalibration1, "sbCaltype").SelectedIndex = 0;
+            });
+        }
+
+        void Step(string t) { File.AppendAllText("/tmp/cal/progress", DateTime.Now.ToString("HH:mm:ss ") + t + "\n"); File.WriteAllLines("/tmp/cal/simtest2.log", app.SimLogSince(0)); }
+
+        ucCalPointDisplay PointRow(int i)
+        {
+            return app.OnUi(() => (ucCalPointDisplay)Get<Control>(ClassGlobal.EditCalibration2, "pnlCalPoints").Controls[i]);
+        }
+
+        // A point typed in on the point page, opened from the blank last row, and ticked to be included.
+        void AddPoint(double unscaled, double moisture, bool include)
+        {
+            int last = app.OnUi(() => Get<Control>(ClassGlobal.EditCalibration2, "pnlCalPoints").Controls.Count - 1);
+            ucCalPointDisplay row = PointRow(last);
+            app.OnUi(() =>
+            {
+                Tap(row.btnUnscaled);
+                Get<Control>(ClassGlobal.EditCalPoint, "btnUnscaledF").Text = unscaled.ToString(ClassGlobal.Culture);
+                Get<Control>(ClassGlobal.EditCalPoint, "btnMoistureValue").Text = moisture.ToString(ClassGlobal.Culture);
+                Tap(Get<Control>(ClassGlobal.EditCalPoint, "btnOK"));
+                if (include) Tap(row.cbInclude);
+            });
+        }
+
+        [Fact]
+        public void EditedCalibrationFitsItsPointsTakesAnAverageAndIsStored()
+        {
+            int m0 = app.SimMark();
+            Step("1");
+            try {
+            string tag = DateTime.Now.ToString("HHmmss");
+            Step("2");
+            OpenCalibrations(Mixer);
+            Step("3");
+            NewCalibration("Fit" + tag);
+            Step("4");
+            app.OnUi(() => Tap(Get<Control>(ClassGlobal.EditCalibration1, "btnEditPoints")));
+            Step("5");
+            Assert.True(app.OnUi(() => ClassGlobal.EditCalibration2.Visible));
+            Step("6");
+
+            // Three points on moisture = 0.2 x unscaled - 2, one left out, one deleted again.
+            AddPoint(30, 4, true);
+            Step("7");
+            AddPoint(40, 6, true);
+            Step("8");
+            AddPoint(50, 8, true);
+            Step("9");
+            AddPoint(45, 20, false);
+            Step("10");
+            AddPoint(55, 30, true);
+            Step("11");
+            ucCalPointDisplay doomed = PointRow(4);
+            Step("12");
+            app.OnUi(() => Tap(doomed.btnMoisture));
+            Step("13");
+            TapLater(Get<Control>(ClassGlobal.EditCalPoint, "btnDelete"));
+            Step("14");
+            Answer();
+            Step("15");
+            Assert.Equal(5, app.OnUi(() => Get<Control>(ClassGlobal.EditCalibration2, "pnlCalPoints").Controls.Count));
+            Step("16");
+
+            // An average of the sensor's live readings taken by hand and added as a point.
+            int mark = app.SimMark();
+            Step("17");
+            app.OnUi(() => Tap(Get<Control>(ClassGlobal.EditCalibration2, "btnRemoteAverage")));
+            Step("18");
+            Assert.True(app.OnUi(() => ClassGlobal.RemoteAveraging.Visible), "no averaging page");
+            Step("19");
+            app.OnUi(() => Tap(Get<Control>(ClassGlobal.RemoteAveraging, "btnStart")));
+            Step("20");
+            Thread.Sleep(3000); Step("slept");
+            Step("21");
+            TapLater(Get<Control>(ClassGlobal.RemoteAveraging, "btnStart"));
+            Step("22");
+            Answer();
+            Step("23");
+            app.OnUi(() => Tap(Get<Control>(ClassGlobal.RemoteAveraging, "btnOK")));
+            Step("24");
+            Assert.True(app.WaitForSim(mark, "addr 2 A 3 ", 1000), "averaging not started");
+            Step("25");
+            Assert.True(app.WaitForSim(mark, "addr 2 A 2 ", 1000), "averaging not stopped");
+            Step("26");
+            ClassCalibrations._cal editing = Get<ClassCalibrations._cal>(ClassGlobal.EditCalibration2, "editingcal");
+            Step("27");
+            ClassCalibrations._calpoint averaged = editing.Points.Last();
+            Step("28");
+            Assert.InRange(averaged.Unscaled[0], 20, 60);
+            Step("29");
+            Assert.Equal(-99, averaged.Moisture);
+            Step("30");
+
+            // The graph fits the included points; the coefficients follow them back to the first page.
+            app.OnUi(() => Tap(Get<Control>(ClassGlobal.EditCalibration2, "btnShowGraph")));
+            Step("31");
+            Assert.Equal(0.2, editing.CoeffB[0], 6);
+            Step("32");
+            Assert.Equal(-2, editing.CoeffC[0], 6);
+            Step("33");
+            app.OnUi(() =>
+            {
+                Tap(Get<Control>(ClassGlobal.EditCalibration3, "btnShowList"));
+                Tap(Get<Control>(ClassGlobal.EditCalibration2, "btnOK"));
+            });
+            Step("34");
+            Assert.Equal("0.20", app.OnUi(() => Get<Control>(ClassGlobal.EditCalibration1, "tbB").Text));
+            Step("35");
+            app.OnUi(() => Tap(Get<Control>(ClassGlobal.EditCalibration1, "btnOK")));
+            Step("36");
+
+            // Stored: read back from the database file as a restart does.
+            Assert.True(App.WaitFor(() => app.OnUi(() => ClassGlobal.Calibrations.Visible), 10000));
+            Step("37");
+            Thread.Sleep(1000);
+            Step("38");
+            app.OnUi(() => { ClassDatabase.InitialiseDatabase(); ClassCalibrations.InitialiseCalibrations(); });
+            Step("39");
+            ClassCalibrations._cal stored = ClassCalibrations.CalibrationsList.Single(c => c.CalName == "Fit" + tag);
+            Step("40");
+            Assert.Equal(0.2, stored.CoeffB[0], 6);
+            Step("41");
+            Assert.Equal(5, stored.Points.Count);
+            Step("42");
+            Assert.Equal(3, stored.Points.Count(p => p.Include != 0));
+            Step("43");
+            Close();
+            Step("44");
+            } finally { File.WriteAllLines("/tmp/cal/simtest2.log", app.SimLogSince(m0)); }
         }
     }
 }
