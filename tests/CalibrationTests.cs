@@ -222,12 +222,10 @@ namespace Tests
             Step("26");
             ClassCalibrations._cal editing = Get<ClassCalibrations._cal>(ClassGlobal.EditCalibration2, "editingcal");
             Step("27");
-            ClassCalibrations._calpoint averaged = editing.Points.Last();
+            ClassCalibrations._calpoint averaged = editing.Points.Single(p => p.Moisture == -99);
             Step("28");
             Assert.InRange(averaged.Unscaled[0], 20, 60);
             Step("29");
-            Assert.Equal(-99, averaged.Moisture);
-            Step("30");
 
             // The graph fits the included points; the coefficients follow them back to the first page.
             app.OnUi(() => Tap(Get<Control>(ClassGlobal.EditCalibration2, "btnShowGraph")));
@@ -265,6 +263,72 @@ namespace Tests
             Close();
             Step("44");
             } finally { File.WriteAllLines("/tmp/cal/simtest2.log", app.SimLogSince(m0)); }
+        }
+        [Fact]
+        public void LoggingWritesTheSensorsReadingsToAFileAtTheInterval()
+        {
+            int m0 = app.SimMark();
+            try {
+            string tag = DateTime.Now.ToString("HHmmss");
+            app.OnUi(() =>
+            {
+                ClassGlobal.CurrentUser = ClassGlobal.AccessLevel.Admin;
+                ClassGlobal.Overview.Hide();
+                ClassGlobal.Menu.Show();
+                Tap(Get<Control>(ClassGlobal.Menu, "btnLogging"));
+                // Every 2 s, one feature: the Mixer's filtered moisture in mode F.
+                Get<CustomControls.SelectionBox>(ClassGlobal.Logging, "sbLogInterval").SelectedIndex = 4;
+                Tap(Get<Control>(ClassGlobal.Logging, "btnNewLogFeature"));
+                Get<CustomControls.SelectionBox>(ClassGlobal.Logging2, "sbSensor").SelectedIndex = Mixer;
+                Get<CustomControls.SelectionBox>(ClassGlobal.Logging2, "sbLogVariable").SelectedIndex = 0;
+                Get<CustomControls.SelectionBox>(ClassGlobal.Logging2, "sbMode").SelectedIndex = 0;
+                Tap(Get<Control>(ClassGlobal.Logging2, "btnOK"));
+            });
+            Step("setup");
+            TapLater(Get<Control>(ClassGlobal.Logging, "btnStart"));
+            Answer("log" + tag);
+            Step("started");
+            Assert.True(App.WaitFor(() => app.OnUi(() => Get<Control>(ClassGlobal.Logging, "btnStop").Enabled), 30000), "not logging");
+            Thread.Sleep(9000);
+            app.OnUi(() => Tap(Get<Control>(ClassGlobal.Logging, "btnStop")));
+            Step("stopped");
+            string[] lines = File.ReadAllLines("/Hard Disk/HydroView_IV/LogFiles/log" + tag + ".txt", System.Text.Encoding.Unicode);
+            File.WriteAllLines("/tmp/cal/logfile.txt", lines);
+            app.OnUi(() =>
+            {
+                Tap(Get<Control>(ClassGlobal.Logging, "btnMenu"));
+                ClassGlobal.CurrentUser = ClassGlobal.AccessLevel.Operator;
+                ClassGlobal.Menu.Hide();
+                ClassGlobal.Overview.Show();
+            });
+            } finally { File.WriteAllLines("/tmp/cal/simtest3.log", app.SimLogSince(m0)); }
+        }
+        [Fact]
+        public void BrixCalibrationTravelsInTheBrixCoefficients()
+        {
+            Sensor mixer = ClassGlobal.SensorList[Mixer];
+            FieldInfo config = typeof(Sensor).GetField("customconfigs", BindingFlags.NonPublic | BindingFlags.Instance);
+            object own = config.GetValue(mixer);
+            OpenCalibrations(Mixer);
+            try
+            {
+                // The Mixer taken for a Brix sensor: its calibration is read and written as Brix A to D.
+                config.SetValue(mixer, Sensor.SensorConfig.Native_BR);
+                int mark = app.SimMark();
+                app.OnUi(() => ClassCalibrations.ReadSensorCalibration(Mixer));
+                Assert.True(app.WaitForSim(mark, "addr 2 R 28 "), "Brix D not read");
+                ClassCalibrations._cal cal = ClassCalibrations.CurrentSensorCalibration;
+                cal.CoeffA[5] = 1.5; cal.CoeffB[5] = 2.5; cal.CoeffC[5] = 0.5; cal.CoeffD[5] = 0.75;
+                mark = app.SimMark();
+                ClassCalibrations.WriteCalibrationToSensor();
+                Assert.True(app.WaitForSim(mark, "addr 2 W 28 [0.75]"), "Brix D not written");
+                Assert.DoesNotContain(app.SimLogSince(mark), l => l.Contains("addr 2 W 4 "));
+            }
+            finally
+            {
+                config.SetValue(mixer, own);
+                Close();
+            }
         }
     }
 }

@@ -73,7 +73,7 @@ namespace HydroView_IV.Classes
             public double[] CoeffB;        //Coefficient B
             public double[] CoeffC;        //Coefficient C
             /// <summary>
-            /// Sent to the sensor as SSD or Calibration_SSD. The default branch of
+            /// Sent to the sensor as SSD or Brix coefficient D. The default branch of
             /// ReadSensorCalibration fills all six slots with the one CalibrationSSD value the
             /// sensor reports.
             /// </summary>
@@ -687,7 +687,7 @@ namespace HydroView_IV.Classes
                             SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Property, SensorClass.Sensor.Parameter.Calibration_A, "");
                             SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Property, SensorClass.Sensor.Parameter.Calibration_B, "");
                             SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Property, SensorClass.Sensor.Parameter.Calibration_C, "");
-                            SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Property, SensorClass.Sensor.Parameter.Calibration_SSD, "");
+                            SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Property, SensorClass.Sensor.Parameter.Brix_Coeff_D, "");
                             ReqTot = 4;
                             // MK3_Native_MultiCal also asks for name, GUID, type and rules with
                             // argument "0". The copy step below uses these for that configuration
@@ -708,7 +708,7 @@ namespace HydroView_IV.Classes
                             SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Property, SensorClass.Sensor.Parameter.Calibration_A, "");
                             SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Property, SensorClass.Sensor.Parameter.Calibration_B, "");
                             SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Property, SensorClass.Sensor.Parameter.Calibration_C, "");
-                            SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Property, SensorClass.Sensor.Parameter.Calibration_SSD, "");
+                            SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Property, SensorClass.Sensor.Parameter.Brix_Coeff_D, "");
                             SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Property, SensorClass.Sensor.Parameter.Coefficient_A, "");
                             SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Property, SensorClass.Sensor.Parameter.Coefficient_B, "");
                             SensorComms.AddRequest(Sens, HydroLink.MessageType.HL80_Property, SensorClass.Sensor.Parameter.Coefficient_C, "");
@@ -1025,7 +1025,7 @@ namespace HydroView_IV.Classes
                                                              ClassGlobal.Calibrations);
                             SensorComms.WriteSensorParameter(Sens,
                                                              "Brix Coefficient D",
-                                                             SensorClass.Sensor.Parameter.Calibration_SSD,
+                                                             SensorClass.Sensor.Parameter.Brix_Coeff_D,
                                                              (Math.Round(sensorcal.CoeffD[sensorcal.CalMode], 4)).ToString(),
                                                              ClassGlobal.Calibrations);
                         }
@@ -1250,7 +1250,7 @@ namespace HydroView_IV.Classes
                                                          ClassGlobal.Calibrations);
                         SensorComms.WriteSensorParameter(Sens,
                                                          "Brix Coefficient D",
-                                                         SensorClass.Sensor.Parameter.Calibration_SSD,
+                                                         SensorClass.Sensor.Parameter.Brix_Coeff_D,
                                                          (Math.Round(sensorcal.CoeffD[5], 4)).ToString(),
                                                          ClassGlobal.Calibrations);
                         break;
@@ -1276,7 +1276,7 @@ namespace HydroView_IV.Classes
                                                              ClassGlobal.Calibrations);
                             SensorComms.WriteSensorParameter(Sens,
                                                              "Brix Coefficient D",
-                                                             SensorClass.Sensor.Parameter.Calibration_SSD,
+                                                             SensorClass.Sensor.Parameter.Brix_Coeff_D,
                                                              (Math.Round(sensorcal.CoeffD[5], 4)).ToString(),
                                                              ClassGlobal.Calibrations);
                             SensorComms.WriteSensorParameter(Sens,
