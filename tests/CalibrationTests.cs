@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -59,8 +60,8 @@ namespace Tests
                 Tap(Get<Control>(ClassGlobal.Menu, "btnCalibrations"));
                 Tap(ClassGlobal.SelectSensor.Controls[2 + sensor]);
             });
-            Assert.True(App.WaitFor(() => app.OnUi(() => Get<Control>(ClassGlobal.Calibrations, "btnMenu").Enabled
-                && ClassGlobal.Calibrations.lblCurrentCalibration.Text.Contains(" : ")), 60000), "calibrations not loaded");
+            Assert.True(App.WaitFor(() => app.OnUi(() => !Get<System.Windows.Forms.Timer>(ClassGlobal.Calibrations, "tmrLoad").Enabled
+                && Get<Control>(ClassGlobal.Calibrations, "btnMenu").Enabled), 60000), "calibrations not loaded");
         }
 
         void Close()
@@ -82,8 +83,6 @@ namespace Tests
         [Fact]
         public void CalibrationsPageReadsTheSensorsCalibrationAndKeepsTheList()
         {
-            int m0 = app.SimMark();
-            try {
             Sensor mixer = ClassGlobal.SensorList[Mixer];
             string tag = DateTime.Now.ToString("HHmmss"), guid = Guid.NewGuid().ToString();
             SensorComms.WriteSensorParameter(mixer, "name", Sensor.Parameter.CalibrationName, "0", "Sand" + tag, null);
@@ -93,24 +92,24 @@ namespace Tests
             OpenCalibrations(Mixer);
             Assert.Contains("Sand" + tag, app.OnUi(() => ClassGlobal.Calibrations.lblCurrentCalibration.Text));
             Assert.Single(ClassCalibrations.CalibrationsList, c => c.CalGUID == guid && c.SensorNode == Mixer + 1);
-            Row("Sand" + tag);
+            Assert.NotNull(Row("Sand" + tag));
 
             // New: named on the edit page and saved.
             NewCalibration("Clay" + tag);
             app.OnUi(() => Tap(Get<Control>(ClassGlobal.EditCalibration1, "btnOK")));
-            Assert.True(App.WaitFor(() => app.OnUi(() => ClassGlobal.Calibrations.Visible), 10000), "back");
+            Assert.True(App.WaitFor(() => app.OnUi(() => ClassGlobal.Calibrations.Visible), 10000));
 
             // Written to the sensor: its name goes out last, after the coefficients and points.
             int mark = app.SimMark();
             app.OnUi(() => Tap(Row("Clay" + tag)));
             TapLater(Get<Control>(ClassGlobal.Calibrations, "btnWriteSensor"));
             Answer();
-            Assert.True(app.WaitForSim(mark, "addr 2 W 303 [0 Clay" + tag, 60000), "w303");
-            Assert.True(app.WaitForSim(mark, "addr 2 W 305 [0 19 ", 60000), "w305");
+            Assert.True(app.WaitForSim(mark, "addr 2 W 303 [0 Clay" + tag, 60000));
+            Assert.True(app.WaitForSim(mark, "addr 2 W 305 [0 19 ", 60000));
 
             // Exported to a text file holding both.
             string file = "/Hard Disk/HydroView_IV/CalibrationFiles/cal" + tag + ".txt";
-            Assert.True(App.WaitFor(() => app.OnUi(() => Get<Control>(ClassGlobal.Calibrations, "btnWriteSensor").Enabled), 60000), "wdone");
+            Assert.True(App.WaitFor(() => app.OnUi(() => Get<Control>(ClassGlobal.Calibrations, "btnWriteSensor").Enabled), 60000));
             TapLater(Get<Control>(ClassGlobal.Calibrations, "btnExportCalibrations"));
             Answer("cal" + tag);
             string text = File.ReadAllText(file);
@@ -121,11 +120,11 @@ namespace Tests
             app.OnUi(() => Tap(Row("Sand" + tag)));
             TapLater(Get<Control>(ClassGlobal.Calibrations, "btnDelCalibration"));
             Answer();
-            Assert.True(App.WaitFor(() => ClassDatabase.CalibrationCount == ClassCalibrations.CalibrationsList.Count, 10000), "del " + ClassDatabase.CalibrationCount + " " + string.Join(",", ClassCalibrations.CalibrationsList.Select(c => c.CalName + "/" + c.SensorNode + "/" + c.CalGUID)) + " forms:" + string.Join(",", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.Name + "=" + f.Text + "/" + string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text)))) + " box:" + app.OnUi(() => ClassGlobal.CustomMessageBox.Visible + ClassGlobal.CustomMessageBox.Message));
+            Assert.True(App.WaitFor(() => ClassDatabase.CalibrationCount == ClassCalibrations.CalibrationsList.Count, 10000));
             Assert.DoesNotContain(ClassCalibrations.CalibrationsList, c => c.CalGUID == guid);
             Close();
-            } finally { File.WriteAllLines("/tmp/cal/simtest.log", app.SimLogSince(m0)); }
         }
+
         // New on the Calibrations page: named and made linear on the first edit page.
         void NewCalibration(string name)
         {
@@ -137,8 +136,6 @@ namespace Tests
                 Get<CustomControls.SelectionBox>(ClassGlobal.EditCalibration1, "sbCaltype").SelectedIndex = 0;
             });
         }
-
-        void Step(string t) { File.AppendAllText("/tmp/cal/progress", DateTime.Now.ToString("HH:mm:ss ") + t + "\n"); File.WriteAllLines("/tmp/cal/simtest2.log", app.SimLogSince(0)); }
 
         ucCalPointDisplay PointRow(int i)
         {
@@ -163,112 +160,65 @@ namespace Tests
         [Fact]
         public void EditedCalibrationFitsItsPointsTakesAnAverageAndIsStored()
         {
-            int m0 = app.SimMark();
-            Step("1");
-            try {
             string tag = DateTime.Now.ToString("HHmmss");
-            Step("2");
             OpenCalibrations(Mixer);
-            Step("3");
             NewCalibration("Fit" + tag);
-            Step("4");
             app.OnUi(() => Tap(Get<Control>(ClassGlobal.EditCalibration1, "btnEditPoints")));
-            Step("5");
             Assert.True(app.OnUi(() => ClassGlobal.EditCalibration2.Visible));
-            Step("6");
 
             // Three points on moisture = 0.2 x unscaled - 2, one left out, one deleted again.
             AddPoint(30, 4, true);
-            Step("7");
             AddPoint(40, 6, true);
-            Step("8");
             AddPoint(50, 8, true);
-            Step("9");
             AddPoint(45, 20, false);
-            Step("10");
             AddPoint(55, 30, true);
-            Step("11");
             ucCalPointDisplay doomed = PointRow(4);
-            Step("12");
             app.OnUi(() => Tap(doomed.btnMoisture));
-            Step("13");
             TapLater(Get<Control>(ClassGlobal.EditCalPoint, "btnDelete"));
-            Step("14");
             Answer();
-            Step("15");
             Assert.Equal(5, app.OnUi(() => Get<Control>(ClassGlobal.EditCalibration2, "pnlCalPoints").Controls.Count));
-            Step("16");
 
             // An average of the sensor's live readings taken by hand and added as a point.
             int mark = app.SimMark();
-            Step("17");
             app.OnUi(() => Tap(Get<Control>(ClassGlobal.EditCalibration2, "btnRemoteAverage")));
-            Step("18");
             Assert.True(app.OnUi(() => ClassGlobal.RemoteAveraging.Visible), "no averaging page");
-            Step("19");
             app.OnUi(() => Tap(Get<Control>(ClassGlobal.RemoteAveraging, "btnStart")));
-            Step("20");
-            Thread.Sleep(3000); Step("slept");
-            Step("21");
+            Thread.Sleep(3000);
             TapLater(Get<Control>(ClassGlobal.RemoteAveraging, "btnStart"));
-            Step("22");
             Answer();
-            Step("23");
             app.OnUi(() => Tap(Get<Control>(ClassGlobal.RemoteAveraging, "btnOK")));
-            Step("24");
             Assert.True(app.WaitForSim(mark, "addr 2 A 3 ", 1000), "averaging not started");
-            Step("25");
             Assert.True(app.WaitForSim(mark, "addr 2 A 2 ", 1000), "averaging not stopped");
-            Step("26");
             ClassCalibrations._cal editing = Get<ClassCalibrations._cal>(ClassGlobal.EditCalibration2, "editingcal");
-            Step("27");
             ClassCalibrations._calpoint averaged = editing.Points.Single(p => p.Moisture == -99);
-            Step("28");
-            Assert.InRange(averaged.Unscaled[0], 20, 60);
-            Step("29");
+            string reply = app.SimLogSince(mark).Last(l => l.Contains("addr 2 R 321 [] -> ["));
+            Assert.Equal(double.Parse(reply.Split('[')[2].Split(' ')[2], CultureInfo.InvariantCulture), averaged.Unscaled[0], 6);
 
             // The graph fits the included points; the coefficients follow them back to the first page.
             app.OnUi(() => Tap(Get<Control>(ClassGlobal.EditCalibration2, "btnShowGraph")));
-            Step("31");
             Assert.Equal(0.2, editing.CoeffB[0], 6);
-            Step("32");
             Assert.Equal(-2, editing.CoeffC[0], 6);
-            Step("33");
             app.OnUi(() =>
             {
                 Tap(Get<Control>(ClassGlobal.EditCalibration3, "btnShowList"));
                 Tap(Get<Control>(ClassGlobal.EditCalibration2, "btnOK"));
             });
-            Step("34");
             Assert.Equal("0.20", app.OnUi(() => Get<Control>(ClassGlobal.EditCalibration1, "tbB").Text));
-            Step("35");
             app.OnUi(() => Tap(Get<Control>(ClassGlobal.EditCalibration1, "btnOK")));
-            Step("36");
 
             // Stored: read back from the database file as a restart does.
             Assert.True(App.WaitFor(() => app.OnUi(() => ClassGlobal.Calibrations.Visible), 10000));
-            Step("37");
             Thread.Sleep(1000);
-            Step("38");
             app.OnUi(() => { ClassDatabase.InitialiseDatabase(); ClassCalibrations.InitialiseCalibrations(); });
-            Step("39");
             ClassCalibrations._cal stored = ClassCalibrations.CalibrationsList.Single(c => c.CalName == "Fit" + tag);
-            Step("40");
             Assert.Equal(0.2, stored.CoeffB[0], 6);
-            Step("41");
             Assert.Equal(5, stored.Points.Count);
-            Step("42");
             Assert.Equal(3, stored.Points.Count(p => p.Include != 0));
-            Step("43");
             Close();
-            Step("44");
-            } finally { File.WriteAllLines("/tmp/cal/simtest2.log", app.SimLogSince(m0)); }
         }
         [Fact]
         public void LoggingWritesTheSensorsReadingsToAFileAtTheInterval()
         {
-            int m0 = app.SimMark();
-            try {
             string tag = DateTime.Now.ToString("HHmmss");
             app.OnUi(() =>
             {
@@ -276,7 +226,7 @@ namespace Tests
                 ClassGlobal.Overview.Hide();
                 ClassGlobal.Menu.Show();
                 Tap(Get<Control>(ClassGlobal.Menu, "btnLogging"));
-                // Every 2 s, one feature: the Mixer's filtered moisture in mode F.
+                // Every 2 s, one feature: the Mixer's raw unscaled reading in mode F.
                 Get<CustomControls.SelectionBox>(ClassGlobal.Logging, "sbLogInterval").SelectedIndex = 4;
                 Tap(Get<Control>(ClassGlobal.Logging, "btnNewLogFeature"));
                 Get<CustomControls.SelectionBox>(ClassGlobal.Logging2, "sbSensor").SelectedIndex = Mixer;
@@ -284,16 +234,26 @@ namespace Tests
                 Get<CustomControls.SelectionBox>(ClassGlobal.Logging2, "sbMode").SelectedIndex = 0;
                 Tap(Get<Control>(ClassGlobal.Logging2, "btnOK"));
             });
-            Step("setup");
+            int mark = app.SimMark();
             TapLater(Get<Control>(ClassGlobal.Logging, "btnStart"));
             Answer("log" + tag);
-            Step("started");
             Assert.True(App.WaitFor(() => app.OnUi(() => Get<Control>(ClassGlobal.Logging, "btnStop").Enabled), 30000), "not logging");
             Thread.Sleep(9000);
             app.OnUi(() => Tap(Get<Control>(ClassGlobal.Logging, "btnStop")));
-            Step("stopped");
+
+            // The header names the sensor; each row, 2 s after the last, holds a reading the sensor gave.
             string[] lines = File.ReadAllLines("/Hard Disk/HydroView_IV/LogFiles/log" + tag + ".txt", System.Text.Encoding.Unicode);
-            File.WriteAllLines("/tmp/cal/logfile.txt", lines);
+            Assert.Contains(lines, l => l.StartsWith("Sensor Name:") && l.Contains("Mixer"));
+            string[] readings = app.SimLogSince(mark).Where(l => l.Contains("addr 2 R 63 [F] -> [")).Select(l => double.Parse(l.Split('[')[2].TrimEnd(']'), CultureInfo.InvariantCulture).ToString("F1", CultureInfo.InvariantCulture)).ToArray();
+            string[][] rows = lines.SkipWhile(l => !l.StartsWith("Time\t")).Skip(1).Where(l => l.Trim() != "").Select(l => l.Split('\t')).ToArray();
+            Assert.InRange(rows.Length, 4, 6);
+            for (int i = 0; i < rows.Length; i++)
+            {
+                Assert.Contains(rows[i][2], readings);
+                Assert.InRange(double.Parse(rows[i][1], CultureInfo.InvariantCulture), 2 * i, 2 * i + 1);
+            }
+            TapLater(Get<Control>(ClassGlobal.Logging, "btnDelLogFeature"));
+            Answer();
             app.OnUi(() =>
             {
                 Tap(Get<Control>(ClassGlobal.Logging, "btnMenu"));
@@ -301,7 +261,6 @@ namespace Tests
                 ClassGlobal.Menu.Hide();
                 ClassGlobal.Overview.Show();
             });
-            } finally { File.WriteAllLines("/tmp/cal/simtest3.log", app.SimLogSince(m0)); }
         }
         [Fact]
         public void BrixCalibrationTravelsInTheBrixCoefficients()
@@ -329,6 +288,57 @@ namespace Tests
                 config.SetValue(mixer, own);
                 Close();
             }
+        }
+        static ClassCalibrations._cal Calibration(int type, int rules, params double[] unscaledMoistureInclude)
+        {
+            ClassCalibrations._cal cal = new ClassCalibrations._cal { CalType = type, CalRules = rules };
+            for (int i = 0; i < unscaledMoistureInclude.Length; i += 3)
+            {
+                ClassCalibrations._calpoint p = new ClassCalibrations._calpoint { Moisture = unscaledMoistureInclude[i + 1], Include = (int)unscaledMoistureInclude[i + 2] };
+                p.Unscaled[0] = unscaledMoistureInclude[i];
+                cal.Points.Add(p);
+            }
+            return cal;
+        }
+
+        [Fact]
+        public void CoefficientsFitTheIncludedPointsByType()
+        {
+            // Linear through (10, 1), (20, 3), (30, 5); the point left out would pull it away.
+            ClassCalibrations._cal linear = Calibration(1, 0, 10, 1, 1, 20, 3, 1, 30, 5, 1, 25, 50, 0);
+            // Quadratic: moisture = 0.01 u² - 0.1 u + 2.
+            ClassCalibrations._cal quadratic = Calibration(2, 0, 10, 2, 1, 20, 4, 1, 30, 8, 1, 40, 14, 1);
+            app.OnUi(() =>
+            {
+                ClassCalibrations.CoeffCalcReq = true;
+                ClassGlobal.EditCalibration3.CalculateCoefficients(ref linear);
+                ClassCalibrations.CoeffCalcReq = true;
+                ClassGlobal.EditCalibration3.CalculateCoefficients(ref quadratic);
+            });
+            Assert.Equal(new[] { 0, 0.2, -1 }, new[] { linear.CoeffA[0], linear.CoeffB[0], linear.CoeffC[0] }.Select(v => Math.Round(v, 6)));
+            Assert.Equal(new[] { 0.01, -0.1, 2 }, new[] { quadratic.CoeffA[0], quadratic.CoeffB[0], quadratic.CoeffC[0] }.Select(v => Math.Round(v, 6)));
+            // A mode with fewer than two points gets no line.
+            Assert.Equal(0, linear.CoeffB[5]);
+        }
+
+        [Fact]
+        public void CalibrationRulesBoundTheSlope()
+        {
+            // One point: the slope the rules name (2: 0.18) through that point.
+            ClassCalibrations._cal single = Calibration(1, 2, 30, 4, 1);
+            // Narrow spread with too steep a fit: the slope is held at 0.2857 through the points' centre.
+            ClassCalibrations._cal narrow = Calibration(1, 1, 20, 3, 1, 22, 4, 1);
+            narrow.CoeffB[0] = 0.5;
+            narrow.CoeffC[0] = -7;
+            app.OnUi(() =>
+            {
+                ClassGlobal.EditCalibration3.CheckCalibrationRules(ref single, 0);
+                ClassGlobal.EditCalibration3.CheckCalibrationRules(ref narrow, 0);
+            });
+            Assert.Equal(0.18, single.CoeffB[0], 6);
+            Assert.Equal(4 - 0.18 * 30, single.CoeffC[0], 6);
+            Assert.Equal(0.2857, narrow.CoeffB[0], 6);
+            Assert.Equal((3 + 4 - 0.2857 * 42) / 2, narrow.CoeffC[0], 6);
         }
     }
 }
