@@ -112,9 +112,9 @@ namespace HydroView_IV
             // lblCurrentCalibration
             // 
             this.lblCurrentCalibration.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
-            this.lblCurrentCalibration.Location = new System.Drawing.Point(8, 47);
+            this.lblCurrentCalibration.Location = new System.Drawing.Point(8, 45);
             this.lblCurrentCalibration.Name = "lblCurrentCalibration";
-            this.lblCurrentCalibration.Size = new System.Drawing.Size(307, 20);
+            this.lblCurrentCalibration.Size = new System.Drawing.Size(307, 25);
             this.lblCurrentCalibration.Text = "lblCurrentCalibration";
             // 
             // tmrLoad
