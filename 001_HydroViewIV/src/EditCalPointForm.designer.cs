@@ -127,7 +127,7 @@ namespace HydroView_IV
             this.lblF.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblF.Location = new System.Drawing.Point(7, 114);
             this.lblF.Name = "lblF";
-            this.lblF.Size = new System.Drawing.Size(23, 20);
+            this.lblF.Size = new System.Drawing.Size(23, 25);
             this.lblF.Text = "F";
             //
             //lblV
@@ -135,7 +135,7 @@ namespace HydroView_IV
             this.lblV.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblV.Location = new System.Drawing.Point(7, 158);
             this.lblV.Name = "lblV";
-            this.lblV.Size = new System.Drawing.Size(23, 20);
+            this.lblV.Size = new System.Drawing.Size(23, 25);
             this.lblV.Text = "V";
             //
             //lblE
@@ -143,7 +143,7 @@ namespace HydroView_IV
             this.lblE.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblE.Location = new System.Drawing.Point(7, 202);
             this.lblE.Name = "lblE";
-            this.lblE.Size = new System.Drawing.Size(23, 20);
+            this.lblE.Size = new System.Drawing.Size(23, 25);
             this.lblE.Text = "E";
             //
             //btnUnscaledF
