@@ -1022,7 +1022,7 @@ namespace HydroView_IV
         /// </summary>
         private void sbCalRules_SelectedIndexChanged(object sender, EventArgs e)
         {
-            editingcal.CalRules = sbCalRules.SelectedIndex;
+            editingcal.CalRules = Math.Max(sbCalRules.SelectedIndex, 0);
 
             ClassCalibrations.CoeffCalcReq = true;
             ClassGlobal.EditCalibration3.CalculateCoefficients(ref editingcal);
@@ -1219,7 +1219,7 @@ namespace HydroView_IV
             sbCaltype.Items.Add(resMan1.GetString("LblLinearText", ClassGlobal.Culture));
             sbCaltype.Items.Add(resMan1.GetString("LblQuadraticText", ClassGlobal.Culture));
             sbCaltype.Items.Add("Brix");
-            sbCaltype.SelectedIndex = editingcal.CalType;
+            sbCaltype.SelectedIndex = editingcal.CalType - 1;
 
 
             //Cal Ruleslabel
