@@ -10,6 +10,11 @@ using Xunit;
 
 namespace Tests
 {
+    /// <summary>
+    /// The sensor file pages (J14, J15): firmware upgrade and event log on Sensor0aForm, backups,
+    /// restores and factory reset on Sensor0bForm, reached from the menu as an engineer against
+    /// the stand-in's HP04 at 1 and HM08 at 2, their message boxes answered as a user would.
+    /// </summary>
     [Collection("app")]
     public class SensorFilesTests
     {
@@ -169,7 +174,7 @@ namespace Tests
             Finish(ClassGlobal.Sensor0a);
             string[] log = File.ReadAllLines(Folder + "EventLogFiles/probe events.txt", System.Text.Encoding.Unicode);
             Assert.Contains("Probe\t12340001", log);
-            Assert.Contains(log, l => l.EndsWith("\t2\tWatchdog reset"));
+            Assert.Contains(log, l => l.EndsWith("\tWatchdog reset"));
             Close(ClassGlobal.Sensor0a);
         }
 

@@ -3,9 +3,9 @@
  * that SensorClass.Sensor sends: private messages (loopback, resonator, min/max temperature, set
  * station, factory reset), reads and writes of its parameters, and actions (averaging, automatic
  * calibration, address change, settings backup to and restore from its memory), firmware blocks
- * and their update, and its event log. Parameters keep what is written to them; the live readings follow
- * a slowly moving unscaled signal for the five modes F, A, V, E and I, and moisture comes from it
- * through the coefficients A, B and C (parameters 1 to 3) as A*u*u + B*u + C.
+ * and their update, and its event log. Parameters keep what is written to them; the live readings
+ * follow a slowly moving unscaled signal for the five modes F, A, V, E and I, and moisture comes
+ * from it through the coefficients A, B and C (parameters 1 to 3) as A*u*u + B*u + C.
  */
 using System;
 using System.Collections.Generic;
