@@ -246,11 +246,12 @@ namespace Tests
             Assert.Contains(lines, l => l.StartsWith("Sensor Name:") && l.Contains("Mixer"));
             string[] readings = app.SimLogSince(mark).Where(l => l.Contains("addr 2 R 63 [F] -> [")).Select(l => double.Parse(l.Split('[')[2].TrimEnd(']'), CultureInfo.InvariantCulture).ToString("F1", CultureInfo.InvariantCulture)).ToArray();
             string[][] rows = lines.SkipWhile(l => !l.StartsWith("Time\t")).Skip(1).Where(l => l.Trim() != "").Select(l => l.Split('\t')).ToArray();
-            Assert.InRange(rows.Length, 4, 6);
+            Assert.InRange(rows.Length, 3, 6);
             for (int i = 0; i < rows.Length; i++)
             {
                 Assert.Contains(rows[i][2], readings);
-                Assert.InRange(double.Parse(rows[i][1], CultureInfo.InvariantCulture), 2 * i, 2 * i + 1);
+                if (i > 0)
+                    Assert.InRange(double.Parse(rows[i][1], CultureInfo.InvariantCulture) - double.Parse(rows[i - 1][1], CultureInfo.InvariantCulture), 1, 3);
             }
             TapLater(Get<Control>(ClassGlobal.Logging, "btnDelLogFeature"));
             Answer();

@@ -55,10 +55,11 @@ namespace Tests
             button.Click += delegate { clicks++; };
             button.Press();
             Stopwatch held = Stopwatch.StartNew();
-            while (held.ElapsedMilliseconds < 400)
+            while (clicks < 3 && held.ElapsedMilliseconds < 5000)
             {
                 Application.DoEvents();
             }
+            long heldFor = held.ElapsedMilliseconds;
             button.Release();
             int after = clicks;
             held.Restart();
@@ -66,7 +67,9 @@ namespace Tests
             {
                 Application.DoEvents();
             }
-            Assert.InRange(clicks, 3, 9);
+            // Three presses come at the repeat speed, not at once, and none after the release.
+            Assert.InRange(after, 3, 4);
+            Assert.InRange(heldFor, 100, 4000);
             Assert.Equal(clicks + 1, downs);
             Assert.Equal(after, clicks);
         }
