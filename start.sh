@@ -18,5 +18,7 @@ exec 3<>/tmp/hv-sensors
 mono "$sim" --port 10001 --sensor 1:HP04:Probe --sensor 2:HM08:Mixer <&3 > /tmp/hv-sensorsim.log 2>&1 &
 sim_pid=$!
 sleep 1
-if [ -n "$DISPLAY" ]; then mono "$exe"; else xvfb-run -a -s "-screen 0 640x480x24" mono "$exe"; fi
+# Run from the program's own folder, as on the device: files it unpacks land there.
+cd "$(dirname "$exe")"
+if [ -n "$DISPLAY" ]; then mono HydroView_IV.exe; else xvfb-run -a -s "-screen 0 640x480x24" mono HydroView_IV.exe; fi
 kill "$sim_pid"

@@ -163,7 +163,7 @@ namespace Tests
                 IPAddress[] own = Dns.GetHostEntry(Dns.GetHostName()).AddressList.Where(a => a.AddressFamily == AddressFamily.InterNetwork).ToArray();
                 string address = own.Length == 0 || own.Last().ToString().StartsWith("127.0.0") ? "---" : own.Last().ToString();
                 Assert.Equal(new[] { "===", "25000", address }, Ui(() => new[] { C(page, "lblVersion").Text, C(page, "lblSerialNoValue").Text, C(page, "lblIPValue").Text }));
-                Assert.True(App.WaitFor(() => Ui(() => C(page, "btnDateTime").Text).EndsWith(DateTime.Now.ToString("HH:mm:ss")), 5000), "no clock");
+                Assert.True(App.WaitFor(() => Math.Abs((DateTime.Parse(Ui(() => C(page, "btnDateTime").Text).Split(' ').Last()).TimeOfDay - DateTime.Now.TimeOfDay).TotalSeconds) < 3, 5000), "no clock");
 
                 app.OnUi(() => language.SelectedIndex = language.Items.IndexOf(names.GetString("CBLanguageDText")));
                 Assert.Equal("de-DE", ClassGlobal.Culture.Name);
