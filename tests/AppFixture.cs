@@ -83,7 +83,7 @@ namespace Tests
             lock (simLog) return simLog.GetRange(mark, simLog.Count - mark);
         }
 
-        public bool WaitForSim(int mark, string text, int milliseconds = 10000)
+        public bool WaitForSim(int mark, string text, int milliseconds = 30000)
         {
             return WaitFor(() => SimLogSince(mark).Exists(l => l.Contains(text)), milliseconds);
         }

@@ -130,6 +130,8 @@ namespace Tests
             FileStream sim01 = new FileStream(Environment.GetEnvironmentVariable("FTD2XX_PTY") ?? "/tmp/sim01", FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
             Tap(ClassGlobal.System4, "cbSIM01Request");
             Assert.True(App.WaitFor(Sim01Open, 3000), "SIM01 not opened");
+            // Opening purges the module's buffers right after the driver marks it open.
+            System.Threading.Thread.Sleep(1000);
             return sim01;
         }
 
