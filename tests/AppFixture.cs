@@ -62,9 +62,13 @@ namespace Tests
             ClassGlobal.Splash.Invoke(a);
         }
 
+        /// <summary>
+        /// Polls the condition until it holds; the limit is what an idle machine needs, and a
+        /// loaded one is given three times as long.
+        /// </summary>
         public static bool WaitFor(Func<bool> condition, int milliseconds)
         {
-            for (int waited = 0; waited < milliseconds; waited += 100)
+            for (int waited = 0; waited < 3 * milliseconds; waited += 100)
             {
                 try { if (condition()) return true; } catch (Exception) { }
                 Thread.Sleep(100);

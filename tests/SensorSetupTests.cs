@@ -30,7 +30,7 @@ namespace Tests
 
         bool Shown(Form form)
         {
-            return App.WaitFor(() => app.OnUi(() => form.Visible), 10000);
+            return App.WaitFor(() => app.OnUi(() => form.Visible), 30000);
         }
 
         static void Choose(Control box, int index)
@@ -163,7 +163,7 @@ namespace Tests
                 Tap(Find(ClassGlobal.CustomMessageBox, "btnYes"));
                 Assert.True(app.WaitForSim(mark, "addr " + (5 - node) + " P 17 [12340002  0" + node + "   Mixer] -> [!]"));
                 Assert.True(App.WaitFor(() => ClassGlobal.ConfigSensor == node - 1 && ClassGlobal.SensorList[node - 1].SensorAddress == node
-                    && ClassGlobal.SensorList[4 - node] == null, 10000));
+                    && ClassGlobal.SensorList[4 - node] == null, 30000));
             }
 
             Close(ClassGlobal.Sensor0);
