@@ -853,8 +853,7 @@ namespace HydroView_IV
                 editingcal.CalType = 0;
             }
             // Sets which of rules and mode are available for the new type, according to the sensor
-            // configuration; SetupControls at start chooses a type before any sensor is chosen.
-            if (ClassGlobal.ConfigSensor > -1)
+            // configuration.
             switch (ClassGlobal.SensorList[ClassGlobal.ConfigSensor].CustomConfigs)
             {
 
