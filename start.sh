@@ -20,5 +20,8 @@ sim_pid=$!
 sleep 1
 # Run from the program's own folder, as on the device: files it unpacks land there.
 cd "$(dirname "$exe")"
-if [ -n "$DISPLAY" ]; then mono HydroView_IV.exe; else xvfb-run -a -s "-screen 0 640x480x24" mono HydroView_IV.exe; fi
+# Without a display: one the panel's size, with a window manager that shows each form at the
+# screen's corner, as the device does.
+if [ -n "$DISPLAY" ]; then mono HydroView_IV.exe
+else xvfb-run -a -s "-screen 0 480x272x24" sh -c 'matchbox-window-manager -use_titlebar no & mono HydroView_IV.exe'; fi
 kill "$sim_pid"
