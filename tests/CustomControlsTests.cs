@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Threading;
 using System.Windows.Forms;
 using CustomControls;
 using Xunit;
@@ -50,23 +51,36 @@ namespace Tests
         public void HeldButtonRepeatsItsPress()
         {
             HeldButton button = new HeldButton { HoldDownRepeatAction = true, RepeatActionSpeed = 50 };
-            int downs = 0, clicks = 0;
+            int downs = 0, clicks = 0, after = 0;
+            long heldFor = 0;
             button.MouseDown += delegate { downs++; };
             button.Click += delegate { clicks++; };
-            button.Press();
-            Stopwatch held = Stopwatch.StartNew();
-            while (clicks < 3 && held.ElapsedMilliseconds < 5000)
+            // The button is held on a screen of its own message loop, as on the device, where its
+            // repeat ticks whatever another thread's loop is doing.
+            Form screen = new Form();
+            screen.Controls.Add(button);
+            screen.Shown += delegate
             {
-                Application.DoEvents();
-            }
-            long heldFor = held.ElapsedMilliseconds;
-            button.Release();
-            int after = clicks;
-            held.Restart();
-            while (held.ElapsedMilliseconds < 200)
-            {
-                Application.DoEvents();
-            }
+                button.Press();
+                Stopwatch held = Stopwatch.StartNew();
+                while (clicks < 3 && held.ElapsedMilliseconds < 5000)
+                {
+                    Application.DoEvents();
+                }
+                heldFor = held.ElapsedMilliseconds;
+                button.Release();
+                after = clicks;
+                held.Restart();
+                while (held.ElapsedMilliseconds < 200)
+                {
+                    Application.DoEvents();
+                }
+                screen.Close();
+            };
+            Thread ui = new Thread(() => Application.Run(screen));
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(30000));
             // Three presses come at the repeat speed, not at once, and none after the release.
             Assert.InRange(after, 3, 4);
             Assert.InRange(heldFor, 100, 4000);
