@@ -2,8 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using CustomControls;
+using HydroView_IV;
 using HydroView_IV.Classes;
 using Xunit;
 
@@ -74,6 +77,43 @@ namespace Tests
                 Thread.Sleep(100);
             }
             return false;
+        }
+
+        public static Control Find(Control parent, string name)
+        {
+            return parent.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>A tap on a control, as the touch screen gives it; on the UI thread.</summary>
+        public static void Tap(Control c)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>A tap whose work runs later on the UI thread, leaving this thread free to answer its dialogs.</summary>
+        public static void TapLater(Control c)
+        {
+            ClassGlobal.Splash.BeginInvoke((Action)(() => Tap(c)));
+        }
+
+        /// <summary>Answers the program's message box: types the text or picks the list entry, then OK/Yes.</summary>
+        public void Answer(string input = null)
+        {
+            CustomMessageBoxForm box = ClassGlobal.CustomMessageBox;
+            Assert.True(WaitFor(() => OnUi(() => box.Visible), 30000), "no message box");
+            string message = OnUi(() => box.Controls["lblMessage"].Text);
+            OnUi(() =>
+            {
+                Control text = box.Controls["tbInput"], list = box.Controls["sbInput"];
+                if (input != null && text.Visible) text.Text = input;
+                if (input != null && list.Visible)
+                {
+                    SelectionBox s = (SelectionBox)list;
+                    s.SelectedIndex = s.Items.IndexOf(input);
+                }
+                Tap(box.Controls[box.Controls["btnYes"].Visible ? "btnYes" : "btnOK"]);
+            });
+            Assert.True(WaitFor(() => OnUi(() => !box.Visible || box.Controls["lblMessage"].Text != message), 10000));
         }
 
         /// <summary>Lines the stand-in logged since the mark, e.g. "addr 1 W 14 [3] -> [!]".</summary>

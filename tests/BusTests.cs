@@ -9,6 +9,7 @@ using CustomControls;
 using HydroView_IV;
 using HydroView_IV.Classes;
 using Xunit;
+using static Tests.App;
 
 namespace Tests
 {
@@ -21,16 +22,12 @@ namespace Tests
         readonly App app;
         public BusTests(App app) { this.app = app; }
 
-        static Control Find(Control parent, string name) { return parent.Controls.Find(name, true)[0]; }
-
         static SelectionBox Box(Control parent, string name) { return (SelectionBox)Find(parent, name); }
 
         static void Call(Control c, string method, EventArgs e)
         {
             c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e });
         }
-
-        static void Tap(Control c) { Call(c, "OnClick", EventArgs.Empty); }
 
         /// <summary>Runs on the UI thread without waiting, for handlers that wait for the bus or a message box.</summary>
         static void Post(Action a) { ClassGlobal.Splash.BeginInvoke(a); }

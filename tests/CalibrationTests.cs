@@ -10,6 +10,7 @@ using HydroView_IV;
 using HydroView_IV.Classes;
 using SensorClass;
 using Xunit;
+using static Tests.App;
 
 namespace Tests
 {
@@ -23,30 +24,6 @@ namespace Tests
         static T Get<T>(object form, string field)
         {
             return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
-        }
-
-        static void Tap(Control c)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-        }
-
-        // A tap whose work runs later on the UI thread, leaving this thread free to answer its dialogs.
-        void TapLater(Control c)
-        {
-            app.OnUi(() => { c.BeginInvoke((Action)(() => Tap(c))); });
-        }
-
-        // Answers the program's message box: types the text, then OK/Yes.
-        void Answer(string input = null)
-        {
-            CustomMessageBoxForm box = ClassGlobal.CustomMessageBox;
-            Assert.True(App.WaitFor(() => app.OnUi(() => box.Visible), 30000), "no message box");
-            app.OnUi(() =>
-            {
-                if (input != null) box.Controls["tbInput"].Text = input;
-                Tap(box.Controls[box.Controls["btnYes"].Visible ? "btnYes" : "btnOK"]);
-            });
-            Assert.True(App.WaitFor(() => app.OnUi(() => !box.Visible), 10000));
         }
 
         // Logged in as engineer, Calibrations chosen on the menu and the sensor picked, as a user does.
@@ -103,7 +80,7 @@ namespace Tests
             int mark = app.SimMark();
             app.OnUi(() => Tap(Row("Clay" + tag)));
             TapLater(Get<Control>(ClassGlobal.Calibrations, "btnWriteSensor"));
-            Answer();
+            app.Answer();
             Assert.True(app.WaitForSim(mark, "addr 2 W 303 [0 Clay" + tag, 60000));
             Assert.True(app.WaitForSim(mark, "addr 2 W 305 [0 19 ", 60000));
 
@@ -111,7 +88,7 @@ namespace Tests
             string file = "/Hard Disk/HydroView_IV/CalibrationFiles/cal" + tag + ".txt";
             Assert.True(App.WaitFor(() => app.OnUi(() => Get<Control>(ClassGlobal.Calibrations, "btnWriteSensor").Enabled), 60000));
             TapLater(Get<Control>(ClassGlobal.Calibrations, "btnExportCalibrations"));
-            Answer("cal" + tag);
+            app.Answer("cal" + tag);
             string text = File.ReadAllText(file);
             Assert.Contains("Sand" + tag, text);
             Assert.Contains("Clay" + tag, text);
@@ -119,7 +96,7 @@ namespace Tests
             // Deleted: the old one, no longer the sensor's, goes from the list and the database.
             app.OnUi(() => Tap(Row("Sand" + tag)));
             TapLater(Get<Control>(ClassGlobal.Calibrations, "btnDelCalibration"));
-            Answer();
+            app.Answer();
             Assert.True(App.WaitFor(() => ClassDatabase.CalibrationCount == ClassCalibrations.CalibrationsList.Count, 10000));
             Assert.DoesNotContain(ClassCalibrations.CalibrationsList, c => c.CalGUID == guid);
             Close();
@@ -175,7 +152,7 @@ namespace Tests
             ucCalPointDisplay doomed = PointRow(4);
             app.OnUi(() => Tap(doomed.btnMoisture));
             TapLater(Get<Control>(ClassGlobal.EditCalPoint, "btnDelete"));
-            Answer();
+            app.Answer();
             Assert.Equal(5, app.OnUi(() => Get<Control>(ClassGlobal.EditCalibration2, "pnlCalPoints").Controls.Count));
 
             // An average of the sensor's live readings taken by hand and added as a point.
@@ -185,7 +162,7 @@ namespace Tests
             app.OnUi(() => Tap(Get<Control>(ClassGlobal.RemoteAveraging, "btnStart")));
             Thread.Sleep(3000);
             TapLater(Get<Control>(ClassGlobal.RemoteAveraging, "btnStart"));
-            Answer();
+            app.Answer();
             app.OnUi(() => Tap(Get<Control>(ClassGlobal.RemoteAveraging, "btnOK")));
             Assert.True(app.WaitForSim(mark, "addr 2 A 3 ", 1000), "averaging not started");
             Assert.True(app.WaitForSim(mark, "addr 2 A 2 ", 1000), "averaging not stopped");
@@ -236,7 +213,7 @@ namespace Tests
             });
             int mark = app.SimMark();
             TapLater(Get<Control>(ClassGlobal.Logging, "btnStart"));
-            Answer("log" + tag);
+            app.Answer("log" + tag);
             Assert.True(App.WaitFor(() => app.OnUi(() => Get<Control>(ClassGlobal.Logging, "btnStop").Enabled), 30000), "not logging");
             Thread.Sleep(9000);
             app.OnUi(() => Tap(Get<Control>(ClassGlobal.Logging, "btnStop")));
@@ -254,7 +231,7 @@ namespace Tests
                     Assert.InRange(double.Parse(rows[i][1], CultureInfo.InvariantCulture) - double.Parse(rows[i - 1][1], CultureInfo.InvariantCulture), 1, 3);
             }
             TapLater(Get<Control>(ClassGlobal.Logging, "btnDelLogFeature"));
-            Answer();
+            app.Answer();
             app.OnUi(() =>
             {
                 Tap(Get<Control>(ClassGlobal.Logging, "btnMenu"));

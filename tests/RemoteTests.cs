@@ -27,8 +27,8 @@ namespace Tests
         {
             Assert.True(app.OnUi(() =>
             {
-                Control c = form.Controls.Find(name, true)[0];
-                if (c.Enabled) typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+                Control c = App.Find(form, name);
+                if (c.Enabled) App.Tap(c);
                 return c.Enabled;
             }), name + " is not enabled");
         }

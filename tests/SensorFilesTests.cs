@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using HydroView_IV;
 using HydroView_IV.Classes;
 using Xunit;
+using static Tests.App;
 
 namespace Tests
 {
@@ -21,44 +22,6 @@ namespace Tests
         const string Folder = "/Hard Disk/HydroView_IV/";
         readonly App app;
         public SensorFilesTests(App app) { this.app = app; }
-
-        // A tap on the named button of a form, or on the control itself when Button is null.
-        static void Tap(Control form, string button)
-        {
-            Control c = button == null ? form : form.Controls.Find(button, true)[0];
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-        }
-
-        // A tap whose work runs later on the UI thread, leaving this thread free to answer its dialogs.
-        void TapLater(Form form, string button)
-        {
-            app.OnUi(() => { form.BeginInvoke((Action)(() => Tap(form, button))); });
-        }
-
-        // Answers the program's message box: types the text or picks the list entry, then OK/Yes.
-        void Answer(string input = null)
-        {
-            CustomMessageBoxForm box = ClassGlobal.CustomMessageBox;
-            Assert.True(App.WaitFor(() => app.OnUi(() => box.Visible), 30000), "no message box");
-            string message = app.OnUi(() => box.Controls["lblMessage"].Text);
-            app.OnUi(() =>
-            {
-                Control text = box.Controls["tbInput"], list = box.Controls["sbInput"];
-                if (input != null && text.Visible) text.Text = input;
-                if (input != null && list.Visible)
-                {
-                    CustomControls.SelectionBox s = (CustomControls.SelectionBox)list;
-                    s.SelectedIndex = s.Items.IndexOf(input);
-                }
-                Tap(box, box.Controls["btnYes"].Visible ? "btnYes" : "btnOK");
-            });
-            Assert.True(App.WaitFor(() => app.OnUi(() => !box.Visible || box.Controls["lblMessage"].Text != message), 10000));
-        }
-
-        static Control Find(Form form, string name)
-        {
-            return form.Controls.Find(name, true)[0];
-        }
 
         bool Shown(Form form)
         {
@@ -87,15 +50,15 @@ namespace Tests
             {
                 ClassGlobal.Overview.Hide();
                 ClassGlobal.Menu.Show();
-                Tap(ClassGlobal.Menu, "btnSensorConfig");
-                Tap(ClassGlobal.SelectSensor.Controls[1 + address], null);
-                Tap(ClassGlobal.SensorMenu, "btnSensor");
+                Tap(Find(ClassGlobal.Menu, "btnSensorConfig"));
+                Tap(ClassGlobal.SelectSensor.Controls[1 + address]);
+                Tap(Find(ClassGlobal.SensorMenu, "btnSensor"));
             });
             Assert.True(Shown(ClassGlobal.Sensor0));
             Thread.Sleep(500);
             Assert.True(App.WaitFor(() => ClassGlobal.SensorConfigRead, 20000));
-            app.OnUi(() => Tap(ClassGlobal.Sensor0, "btnNext"));
-            if (page == ClassGlobal.Sensor0b) app.OnUi(() => Tap(ClassGlobal.Sensor0a, "btnNext"));
+            app.OnUi(() => Tap(Find(ClassGlobal.Sensor0, "btnNext")));
+            if (page == ClassGlobal.Sensor0b) app.OnUi(() => Tap(Find(ClassGlobal.Sensor0a, "btnNext")));
             Assert.True(Shown(page));
         }
 
@@ -103,9 +66,9 @@ namespace Tests
         {
             app.OnUi(() =>
             {
-                Tap(page, "btnMenu");
-                Tap(ClassGlobal.SensorMenu, "btnMenu");
-                Tap(ClassGlobal.Menu, "btnOverview");
+                Tap(Find(page, "btnMenu"));
+                Tap(Find(ClassGlobal.SensorMenu, "btnMenu"));
+                Tap(Find(ClassGlobal.Menu, "btnOverview"));
             });
             Assert.True(Shown(ClassGlobal.Overview));
             LogIn(ClassGlobal.AccessLevel.Operator);
@@ -117,7 +80,7 @@ namespace Tests
             Thread.Sleep(1000);
             Assert.True(App.WaitFor(() =>
             {
-                if (app.OnUi(() => ClassGlobal.CustomMessageBox.Visible)) Answer();
+                if (app.OnUi(() => ClassGlobal.CustomMessageBox.Visible)) app.Answer();
                 return app.OnUi(() => Find(page, "btnMenu").Enabled && !ClassGlobal.CustomMessageBox.Visible);
             }, 60000));
         }
@@ -125,8 +88,8 @@ namespace Tests
         void Backup(int address, string name)
         {
             Open(address, ClassGlobal.Sensor0b);
-            TapLater(ClassGlobal.Sensor0b, "btnBackupToFile");
-            Answer(name);
+            TapLater(Find(ClassGlobal.Sensor0b, "btnBackupToFile"));
+            app.Answer(name);
             Finish(ClassGlobal.Sensor0b);
             Close(ClassGlobal.Sensor0b);
         }
@@ -134,8 +97,8 @@ namespace Tests
         void Restore(int address, string name)
         {
             Open(address, ClassGlobal.Sensor0b);
-            TapLater(ClassGlobal.Sensor0b, "btnRestoreFromFile");
-            Answer(name);
+            TapLater(Find(ClassGlobal.Sensor0b, "btnRestoreFromFile"));
+            app.Answer(name);
             Finish(ClassGlobal.Sensor0b);
             Close(ClassGlobal.Sensor0b);
         }
@@ -159,9 +122,9 @@ namespace Tests
             }
             int mark = app.SimMark();
             Open(1, ClassGlobal.Sensor0a);
-            TapLater(ClassGlobal.Sensor0a, "btnUpgrade");
-            Answer("probe.zip");
-            Answer();
+            TapLater(Find(ClassGlobal.Sensor0a, "btnUpgrade"));
+            app.Answer("probe.zip");
+            app.Answer();
             Finish(ClassGlobal.Sensor0a);
             string sum = (image.Sum(b => b) & 0xFFFF).ToString("X4");
             Assert.True(app.WaitForSim(mark, "addr 1 P 18 [00003,"));
@@ -169,8 +132,8 @@ namespace Tests
             Assert.Equal(sum, ClassGlobal.SensorList[0].FirmwareChecksum);
             File.Delete("HS0102.rom");
 
-            TapLater(ClassGlobal.Sensor0a, "btnEventLog");
-            Answer("probe events");
+            TapLater(Find(ClassGlobal.Sensor0a, "btnEventLog"));
+            app.Answer("probe events");
             Finish(ClassGlobal.Sensor0a);
             string[] log = File.ReadAllLines(Folder + "EventLogFiles/probe events.txt", System.Text.Encoding.Unicode);
             Assert.Contains("Probe\t12340001", log);
@@ -201,14 +164,14 @@ namespace Tests
 
             // The sensor keeps these settings in its memory, is reset to its factory settings and gets them back.
             Open(2, ClassGlobal.Sensor0b);
-            TapLater(ClassGlobal.Sensor0b, "btnBackupToMemory");
+            TapLater(Find(ClassGlobal.Sensor0b, "btnBackupToMemory"));
             Finish(ClassGlobal.Sensor0b);
-            TapLater(ClassGlobal.Sensor0b, "btnResetFactory");
-            Answer();
+            TapLater(Find(ClassGlobal.Sensor0b, "btnResetFactory"));
+            app.Answer();
             Finish(ClassGlobal.Sensor0b);
             Assert.True(SmoothTime(2, "1"));
-            TapLater(ClassGlobal.Sensor0b, "btnRestoreFromMemory");
-            Answer();
+            TapLater(Find(ClassGlobal.Sensor0b, "btnRestoreFromMemory"));
+            app.Answer();
             Finish(ClassGlobal.Sensor0b);
             Assert.True(SmoothTime(2, "3"));
             Close(ClassGlobal.Sensor0b);

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using CustomControls;
 using HydroView_IV.Classes;
 using Xunit;
+using static Tests.App;
 
 namespace Tests
 {
@@ -18,14 +19,9 @@ namespace Tests
         readonly App app;
         public SensorSetupTests(App app) { this.app = app; }
 
-        static Control Find(Form form, string name)
-        {
-            return form.Controls.Find(name, true)[0];
-        }
-
         void Tap(Control control)
         {
-            app.OnUi(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty }));
+            app.OnUi(() => App.Tap(control));
         }
 
         bool Shown(Form form)

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using CustomControls;
 using HydroView_IV.Classes;
 using Xunit;
+using static Tests.App;
 
 namespace Tests
 {
@@ -22,11 +23,6 @@ namespace Tests
         static Control C(Form form, string name)
         {
             return (Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
-        }
-
-        static void Tap(Control c)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         }
 
         /// <summary>Menu, sensor 1, then one of the sensor menu's buttons; waits for the page's reads.</summary>

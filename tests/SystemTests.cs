@@ -13,6 +13,7 @@ using CustomControls;
 using HydroView_IV;
 using HydroView_IV.Classes;
 using Xunit;
+using static Tests.App;
 
 namespace Tests
 {
@@ -26,17 +27,7 @@ namespace Tests
         readonly App app;
         public SystemTests(App app) { this.app = app; }
 
-        static Control C(Form form, string name) { return form.Controls.Find(name, true)[0]; }
-
-        static void Click(Control c)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-        }
-
-        void Tap(Form form, string name) { app.OnUi(() => Click(C(form, name))); }
-
-        /// <summary>For a tap whose handler waits in the message box: returns at once.</summary>
-        static void TapLater(Control c) { ClassGlobal.Splash.BeginInvoke((Action)(() => Click(c))); }
+        void Tap(Form form, string name) { app.OnUi(() => App.Tap(Find(form, name))); }
 
         void Answer(string button)
         {
@@ -50,8 +41,8 @@ namespace Tests
         /// <summary>Taps keys on the numeric keypad by their captions, e.g. "336", then OK.</summary>
         void Keypad(string keys, bool later = false)
         {
-            app.OnUi(() => { foreach (char k in keys) Click(Key(k.ToString())); });
-            if (later) TapLater(Key("OK")); else app.OnUi(() => Click(Key("OK")));
+            app.OnUi(() => { foreach (char k in keys) App.Tap(Key(k.ToString())); });
+            if (later) TapLater(Key("OK")); else app.OnUi(() => App.Tap(Key("OK")));
         }
 
         T Ui<T>(Func<T> f) { return app.OnUi(f); }
@@ -109,13 +100,13 @@ namespace Tests
                 Tap(page, "btnEngineerLogIn");
                 Keypad("1234");
                 Assert.Equal(ClassGlobal.AccessLevel.Operator, ClassGlobal.CurrentUser);
-                Assert.False(Ui(() => C(menu, "btnSensorConfig").Enabled));
+                Assert.False(Ui(() => Find(menu, "btnSensorConfig").Enabled));
 
                 Tap(page, "btnEngineerLogIn");
                 Keypad(ClassDatabase.EngineerPIN.ToString());
                 Assert.Equal(ClassGlobal.AccessLevel.Engineer, ClassGlobal.CurrentUser);
-                Assert.True(Ui(() => C(menu, "btnSensorConfig").Enabled && C(menu, "btnCalibrations").Enabled && C(menu, "btnLogging").Enabled));
-                Assert.Equal("Current User : Engineer", Ui(() => C(page, "lblCurrentUser").Text));
+                Assert.True(Ui(() => Find(menu, "btnSensorConfig").Enabled && Find(menu, "btnCalibrations").Enabled && Find(menu, "btnLogging").Enabled));
+                Assert.Equal("Current User : Engineer", Ui(() => Find(page, "lblCurrentUser").Text));
 
                 // A PIN beyond four digits is refused without a question; one within is asked for.
                 Tap(page, "btnEngineerEditPIN");
@@ -130,12 +121,12 @@ namespace Tests
 
                 Tap(page, "btnEngineerLogOut");
                 Assert.Equal(ClassGlobal.AccessLevel.Operator, ClassGlobal.CurrentUser);
-                Assert.False(Ui(() => C(menu, "btnSensorConfig").Enabled));
+                Assert.False(Ui(() => Find(menu, "btnSensorConfig").Enabled));
 
                 Tap(page, "btnSupervisorLogIn");
                 Keypad(ClassDatabase.SupervisorPIN.ToString());
                 Assert.Equal(ClassGlobal.AccessLevel.Supervisor, ClassGlobal.CurrentUser);
-                Assert.True(Ui(() => C(menu, "btnSensorConfig").Enabled && !C(menu, "btnLogging").Enabled));
+                Assert.True(Ui(() => Find(menu, "btnSensorConfig").Enabled && !Find(menu, "btnLogging").Enabled));
                 Tap(page, "btnSupervisorLogOut");
                 Assert.Equal(ClassGlobal.AccessLevel.Operator, ClassGlobal.CurrentUser);
             }
@@ -155,20 +146,20 @@ namespace Tests
         public void SystemPageOneShowsTheUnitAndItsLanguageRelabelsTheScreens()
         {
             Form page = ClassGlobal.System1;
-            SelectionBox language = (SelectionBox)C(page, "sbLanguage");
+            SelectionBox language = (SelectionBox)Find(page, "sbLanguage");
             ResourceManager names = new ResourceManager("HydroView_IV.LanguagesFolder.System_Setup.FrmSystemMenu1.LanguageStrings", typeof(ClassGlobal).Assembly);
             Tap(ClassGlobal.Menu, "btnSystemSetup");
             try
             {
                 IPAddress[] own = Dns.GetHostEntry(Dns.GetHostName()).AddressList.Where(a => a.AddressFamily == AddressFamily.InterNetwork).ToArray();
                 string address = own.Length == 0 || own.Last().ToString().StartsWith("127.0.0") ? "---" : own.Last().ToString();
-                Assert.Equal(new[] { "===", "25000", address }, Ui(() => new[] { C(page, "lblVersion").Text, C(page, "lblSerialNoValue").Text, C(page, "lblIPValue").Text }));
-                Assert.True(App.WaitFor(() => Math.Abs((DateTime.Parse(Ui(() => C(page, "btnDateTime").Text).Split(' ').Last()).TimeOfDay - DateTime.Now.TimeOfDay).TotalSeconds) < 3, 5000), "no clock");
+                Assert.Equal(new[] { "===", "25000", address }, Ui(() => new[] { Find(page, "lblVersion").Text, Find(page, "lblSerialNoValue").Text, Find(page, "lblIPValue").Text }));
+                Assert.True(App.WaitFor(() => Math.Abs((DateTime.Parse(Ui(() => Find(page, "btnDateTime").Text).Split(' ').Last()).TimeOfDay - DateTime.Now.TimeOfDay).TotalSeconds) < 3, 5000), "no clock");
 
                 app.OnUi(() => language.SelectedIndex = language.Items.IndexOf(names.GetString("CBLanguageDText")));
                 Assert.Equal("de-DE", ClassGlobal.Culture.Name);
                 Assert.Contains(",", Ui(() => ClassGlobal.Keypad.Controls.Cast<Control>().Select(c => c.Text).ToArray()));
-                Assert.Equal(".", Ui(() => C(ClassGlobal.DateTimeSetup, "lblSlash1").Text));
+                Assert.Equal(".", Ui(() => Find(ClassGlobal.DateTimeSetup, "lblSlash1").Text));
                 Restart();
                 Assert.Equal(ClassGlobal.Language.German, ClassDatabase.SystemLanguage);
             }
@@ -190,13 +181,13 @@ namespace Tests
             Directory.CreateDirectory(registry + "/LocalMachine/software/microsoft/fontlink/systemlink");
             File.WriteAllText(registry + "/LocalMachine/software/microsoft/fontlink/systemlink/values.xml", "<values><value name=\"Tahoma\" type=\"string\">\\Windows\\simsun.ac3,NSimSun</value></values>");
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
-            SelectionBox language = (SelectionBox)C(ClassGlobal.System1, "sbLanguage");
+            SelectionBox language = (SelectionBox)Find(ClassGlobal.System1, "sbLanguage");
             try
             {
                 app.OnUi(() => language.SelectedIndex = language.Items.IndexOf("Chinese"));
                 Assert.Equal("zh-CN", ClassGlobal.Culture.Name);
                 Assert.True(ClassGlobal.ChineseFontEnabled);
-                Assert.Equal("Tahoma", Ui(() => C(ClassGlobal.Menu, "btnOverview").Font.OriginalFontName));
+                Assert.Equal("Tahoma", Ui(() => Find(ClassGlobal.Menu, "btnOverview").Font.OriginalFontName));
             }
             finally
             {
@@ -214,21 +205,21 @@ namespace Tests
             try
             {
                 Tap(ClassGlobal.System1, "btnDateTime");
-                Assert.True(Ui(() => page.Visible && !C(ClassGlobal.System1, "btnMenu").Enabled));
+                Assert.True(Ui(() => page.Visible && !Find(ClassGlobal.System1, "btnMenu").Enabled));
                 string[] boxes = { "tbHour", "tbMinute", "tbDate", "tbMonth", "tbYear" };
                 string[] wrong = { "24", "60", "32", "13", "2101" }, right = { "9", "5", "14", "3", "2030" };
                 for (int i = 0; i < boxes.Length; i++)
                 {
-                    string before = Ui(() => int.Parse(C(page, boxes[i]).Text).ToString());
-                    app.OnUi(() => tapBox.Invoke(page, new object[] { C(page, boxes[i]), EventArgs.Empty }));
+                    string before = Ui(() => int.Parse(Find(page, boxes[i]).Text).ToString());
+                    app.OnUi(() => tapBox.Invoke(page, new object[] { Find(page, boxes[i]), EventArgs.Empty }));
                     Keypad(wrong[i]);
-                    Assert.Equal(before, Ui(() => C(page, boxes[i]).Text));
-                    app.OnUi(() => tapBox.Invoke(page, new object[] { C(page, boxes[i]), EventArgs.Empty }));
+                    Assert.Equal(before, Ui(() => Find(page, boxes[i]).Text));
+                    app.OnUi(() => tapBox.Invoke(page, new object[] { Find(page, boxes[i]), EventArgs.Empty }));
                     Keypad(right[i]);
                 }
                 string said = StandardError(() => Tap(page, "btnOK"), "SetLocalTime");
                 Assert.Contains("SetLocalTime: 2030-03-14 09:05:00.000", said);
-                Assert.True(Ui(() => !page.Visible && C(ClassGlobal.System1, "btnMenu").Enabled));
+                Assert.True(Ui(() => !page.Visible && Find(ClassGlobal.System1, "btnMenu").Enabled));
             }
             finally
             {
@@ -243,13 +234,13 @@ namespace Tests
             Form page = ClassGlobal.System2;
             string backup = "/Hard Disk/HydroView_IV/" + ClassDatabase.DatabaseFileName;
             File.Delete(backup);
-            Assert.False(Ui(() => C(page, "btnRestore").Enabled));
+            Assert.False(Ui(() => Find(page, "btnRestore").Enabled));
             As(ClassGlobal.AccessLevel.Engineer);
             try
             {
                 Tap(page, "btnBackup");
                 Assert.True(File.Exists(backup));
-                Assert.Equal("Backup complete.", Ui(() => C(page, "lblMessage").Text));
+                Assert.Equal("Backup complete.", Ui(() => Find(page, "lblMessage").Text));
 
                 // Settings changed since, and the unit's serial number changed too.
                 app.OnUi(() =>
@@ -258,13 +249,13 @@ namespace Tests
                     ClassGlobal.SerialNumber = ClassDatabase.SerialNumber = 26000;
                     ClassDatabase.SaveSystemSettings();
                 });
-                TapLater(C(page, "btnRestore"));
+                TapLater(Find(page, "btnRestore"));
                 Answer("btnNo");
                 Assert.Equal(1111, ClassGlobal.SupervisorPIN);
 
-                TapLater(C(page, "btnRestore"));
+                TapLater(Find(page, "btnRestore"));
                 Answer("btnYes");
-                Assert.True(App.WaitFor(() => Ui(() => C(page, "lblMessage").Text) == "Database restored.", 30000));
+                Assert.True(App.WaitFor(() => Ui(() => Find(page, "lblMessage").Text) == "Database restored.", 30000));
                 Assert.Equal(3737, ClassGlobal.SupervisorPIN);
                 Assert.Equal(26000, ClassGlobal.SerialNumber);
                 Restart();
@@ -290,13 +281,13 @@ namespace Tests
             Form[] screens = Ui(() => typeof(ClassGlobal).GetFields(BindingFlags.Public | BindingFlags.Static)
                 .Where(f => typeof(Form).IsAssignableFrom(f.FieldType) && f.Name != "SensorSummary")
                 .Select(f => (Form)f.GetValue(null)).Where(f => f.BackColor == ClassGlobal.FormColour).ToArray());
-            Assert.False(Ui(() => C(page, "btnMedium").Enabled));
+            Assert.False(Ui(() => Find(page, "btnMedium").Enabled));
             try
             {
                 Tap(page, "btnDark");
                 Assert.Equal(Color.DarkGray, ClassGlobal.FormColour);
                 Assert.Empty(Ui(() => screens.Where(f => f.BackColor != Color.DarkGray).Select(f => f.Name).ToArray()));
-                Assert.True(Ui(() => !C(page, "btnDark").Enabled && C(page, "btnMedium").Enabled));
+                Assert.True(Ui(() => !Find(page, "btnDark").Enabled && Find(page, "btnMedium").Enabled));
                 Restart();
                 Assert.Equal(3, ClassDatabase.ColourScheme);
             }
@@ -318,19 +309,19 @@ namespace Tests
                 ClassGlobal.Keypad.DecimalVisible = true;
                 ClassGlobal.Keypad.PlusMinusVisible = true;
                 ClassGlobal.Keypad.Show(sender);
-                foreach (string k in new[] { "7", ".", "5", "\u00B1" }) Click(Key(k));
-                Assert.False(C(sender, "btnOverview").Enabled);
-                Click(Key("Cancel"));
+                foreach (string k in new[] { "7", ".", "5", "\u00B1" }) App.Tap(Key(k));
+                Assert.False(Find(sender, "btnOverview").Enabled);
+                App.Tap(Key("Cancel"));
             });
             Assert.Equal("12", target.Text);
-            Assert.True(Ui(() => C(sender, "btnOverview").Enabled));
+            Assert.True(Ui(() => Find(sender, "btnOverview").Enabled));
             // A quick second tap on a key, which Mono counts as a double click, types it again.
             MouseEventArgs quick = new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0);
             app.OnUi(() =>
             {
                 ClassGlobal.Keypad.Target = target;
                 ClassGlobal.Keypad.Show(sender);
-                Click(Key("7"));
+                App.Tap(Key("7"));
                 foreach (string e in new[] { "OnMouseDown", "OnMouseUp" })
                     typeof(Control).GetMethod(e, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Key("7"), new object[] { quick });
             });
@@ -342,7 +333,7 @@ namespace Tests
             {
                 ClassGlobal.AlphaKeypad.Target = target;
                 ClassGlobal.AlphaKeypad.Show(sender);
-                foreach (string k in new[] { "btnA", "btnNextPage", "btnA", "btnOK" }) Click(C(alpha, k));
+                foreach (string k in new[] { "btnA", "btnNextPage", "btnA", "btnOK" }) App.Tap(Find(alpha, k));
             });
             Assert.Equal("-77.5AP", target.Text);
 
@@ -355,25 +346,25 @@ namespace Tests
 
             ClassGlobal.Splash.BeginInvoke((Action)(() => result = box.Show(sender, "Name?", "old", out answer, false)));
             Assert.True(App.WaitFor(() => Ui(() => box.Visible), 5000));
-            app.OnUi(() => C(box, "tbInput").Text = "new");
+            app.OnUi(() => Find(box, "tbInput").Text = "new");
             Answer("btnYes");
             Assert.Equal(DialogResult.OK, result);
             Assert.Equal("new", answer);
 
             ClassGlobal.Splash.BeginInvoke((Action)(() => result = box.Show(sender, "Which?", new[] { "one", "", "two" }, out answer)));
             Assert.True(App.WaitFor(() => Ui(() => box.Visible), 5000));
-            app.OnUi(() => ((SelectionBox)C(box, "sbInput")).SelectedIndex = 1);
+            app.OnUi(() => ((SelectionBox)Find(box, "sbInput")).SelectedIndex = 1);
             Answer("btnYes");
             Assert.Equal(DialogResult.OK, result);
             Assert.Equal("two", answer);
-            Assert.True(Ui(() => C(sender, "btnOverview").Enabled));
+            Assert.True(Ui(() => Find(sender, "btnOverview").Enabled));
         }
 
         [Fact]
         public void ScreensSetUpAsAtStartHaveTheirCaptionsFromTheirLanguageSets()
         {
             ResourceManager set = new ResourceManager("HydroView_IV.LanguagesFolder.User_Accounts.FrmUserAccounts.LanguageStrings", typeof(ClassGlobal).Assembly);
-            Assert.Equal(set.GetString("LblUserAccountsTitleText"), Ui(() => C(ClassGlobal.UserAccounts, "tbTitle").Text));
+            Assert.Equal(set.GetString("LblUserAccountsTitleText"), Ui(() => Find(ClassGlobal.UserAccounts, "tbTitle").Text));
             string[] filledLater = { "lblMessage", "lblMemoryUse", "btnDateTime", "btnDel", "btnNextPage", "btnPreviousPage", "sbInput", "tbInput", "tbTextEntry" };
             Form[] pages = { ClassGlobal.Menu, ClassGlobal.UserAccounts, ClassGlobal.System1, ClassGlobal.System2, ClassGlobal.System3,
                 ClassGlobal.DateTimeSetup, ClassGlobal.Keypad, ClassGlobal.AlphaKeypad, ClassGlobal.CustomMessageBox };
@@ -413,7 +404,7 @@ namespace Tests
                 string result = "no overview";
                 if (App.WaitFor(() => ClassGlobal.Overview != null && (bool)ClassGlobal.Splash.Invoke((Func<bool>)(() => ClassGlobal.Overview.Visible)), 60000))
                 {
-                    ClassGlobal.Splash.BeginInvoke((Action)(() => Click(ClassGlobal.Menu.Controls["btnExit"])));
+                    ClassGlobal.Splash.BeginInvoke((Action)(() => App.Tap(ClassGlobal.Menu.Controls["btnExit"])));
                     result = ui.Join(30000) && typeof(ClassGlobal).GetField("CommsThread", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) == null ? "ended" : "still running";
                 }
                 AppDomain.CurrentDomain.SetData("result", result);
