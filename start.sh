@@ -21,7 +21,7 @@ sleep 1
 # Run from the program's own folder, as on the device: files it unpacks land there.
 cd "$(dirname "$exe")"
 # Without a display: one the panel's size, with a window manager that shows each form at the
-# screen's corner, as the device does.
+# screen's corner, as the device does; the message box keeps its own size there, as a dialog.
 if [ -n "$DISPLAY" ]; then mono HydroView_IV.exe
-else xvfb-run -a -s "-screen 0 480x272x24" sh -c 'matchbox-window-manager -use_titlebar no & mono HydroView_IV.exe'; fi
+else xvfb-run -a -s "-screen 0 480x272x24" sh -c 'matchbox-window-manager -use_titlebar no -force_dialogs CustomMessageBoxForm & mono HydroView_IV.exe'; fi
 kill "$sim_pid"
