@@ -662,6 +662,7 @@ namespace HydroView_IV
             this.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Location = new System.Drawing.Point(65, 35);
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Name = "CustomMessageBoxForm";
             this.Text = "CustomMessageBoxForm";
             this.TopMost = true;
