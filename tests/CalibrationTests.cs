@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -193,8 +194,10 @@ namespace Tests
             Assert.Equal(3, stored.Points.Count(p => p.Include != 0));
             Close();
         }
-        [Fact]
-        public void LoggingWritesTheSensorsReadingsToAFileAtTheInterval()
+        // Logs one feature of a sensor in mode F for nine seconds, as a user does: the sensor, the
+        // interval and the variable are the entries picked on the pages. Gives the file's lines
+        // and the stand-in's log meanwhile.
+        string[] Log(int sensor, int interval, int variable, out List<string> sim)
         {
             string tag = DateTime.Now.ToString("HHmmss");
             app.OnUi(() =>
@@ -203,11 +206,10 @@ namespace Tests
                 ClassGlobal.Overview.Hide();
                 ClassGlobal.Menu.Show();
                 Tap(Get<Control>(ClassGlobal.Menu, "btnLogging"));
-                // Every 2 s, one feature: the Mixer's raw unscaled reading in mode F.
-                Get<CustomControls.SelectionBox>(ClassGlobal.Logging, "sbLogInterval").SelectedIndex = 4;
+                Get<CustomControls.SelectionBox>(ClassGlobal.Logging, "sbLogInterval").SelectedIndex = interval;
                 Tap(Get<Control>(ClassGlobal.Logging, "btnNewLogFeature"));
-                Get<CustomControls.SelectionBox>(ClassGlobal.Logging2, "sbSensor").SelectedIndex = Mixer;
-                Get<CustomControls.SelectionBox>(ClassGlobal.Logging2, "sbLogVariable").SelectedIndex = 0;
+                Get<CustomControls.SelectionBox>(ClassGlobal.Logging2, "sbSensor").SelectedIndex = sensor;
+                Get<CustomControls.SelectionBox>(ClassGlobal.Logging2, "sbLogVariable").SelectedIndex = variable;
                 Get<CustomControls.SelectionBox>(ClassGlobal.Logging2, "sbMode").SelectedIndex = 0;
                 Tap(Get<Control>(ClassGlobal.Logging2, "btnOK"));
             });
@@ -217,19 +219,8 @@ namespace Tests
             Assert.True(App.WaitFor(() => app.OnUi(() => Get<Control>(ClassGlobal.Logging, "btnStop").Enabled), 30000), "not logging");
             Thread.Sleep(9000);
             app.OnUi(() => Tap(Get<Control>(ClassGlobal.Logging, "btnStop")));
+            sim = app.SimLogSince(mark);
 
-            // The header names the sensor; each row, 2 s after the last, holds a reading the sensor gave.
-            string[] lines = File.ReadAllLines("/Hard Disk/HydroView_IV/LogFiles/log" + tag + ".txt", System.Text.Encoding.Unicode);
-            Assert.Contains(lines, l => l.StartsWith("Sensor Name:") && l.Contains("Mixer"));
-            string[] readings = app.SimLogSince(mark).Where(l => l.Contains("addr 2 R 63 [F] -> [")).Select(l => double.Parse(l.Split('[')[2].TrimEnd(']'), CultureInfo.InvariantCulture).ToString("F1", CultureInfo.InvariantCulture)).ToArray();
-            string[][] rows = lines.SkipWhile(l => !l.StartsWith("Time\t")).Skip(1).Where(l => l.Trim() != "").Select(l => l.Split('\t')).ToArray();
-            Assert.InRange(rows.Length, 3, 6);
-            for (int i = 0; i < rows.Length; i++)
-            {
-                Assert.Contains(rows[i][2], readings);
-                if (i > 0)
-                    Assert.InRange(double.Parse(rows[i][1], CultureInfo.InvariantCulture) - double.Parse(rows[i - 1][1], CultureInfo.InvariantCulture), 1, 3);
-            }
             TapLater(Get<Control>(ClassGlobal.Logging, "btnDelLogFeature"));
             app.Answer();
             app.OnUi(() =>
@@ -239,7 +230,58 @@ namespace Tests
                 ClassGlobal.Menu.Hide();
                 ClassGlobal.Overview.Show();
             });
+            return File.ReadAllLines("/Hard Disk/HydroView_IV/LogFiles/log" + tag + ".txt", System.Text.Encoding.Unicode);
         }
+
+        static string[][] Rows(string[] lines)
+        {
+            return lines.SkipWhile(l => !l.StartsWith("Time\t")).Skip(1).Where(l => l.Trim() != "").Select(l => l.Split('\t')).ToArray();
+        }
+
+        static double Seconds(string[] row)
+        {
+            return double.Parse(row[1], CultureInfo.InvariantCulture);
+        }
+
+        [Fact]
+        public void LoggingWritesTheSensorsReadingsToAFileAtTheInterval()
+        {
+            // Every 2 s, the Mixer's raw unscaled reading.
+            List<string> sim;
+            string[] lines = Log(Mixer, 4, 0, out sim);
+
+            // The header names the sensor; each row, 2 s after the last, holds a reading the sensor gave.
+            Assert.Contains(lines, l => l.StartsWith("Sensor Name:") && l.Contains("Mixer"));
+            string[] readings = sim.Where(l => l.Contains("addr 2 R 63 [F] -> [")).Select(l => double.Parse(l.Split('[')[2].TrimEnd(']'), CultureInfo.InvariantCulture).ToString("F1", CultureInfo.InvariantCulture)).ToArray();
+            string[][] rows = Rows(lines);
+            Assert.InRange(rows.Length, 3, 6);
+            for (int i = 0; i < rows.Length; i++)
+            {
+                Assert.Contains(rows[i][2], readings);
+                if (i > 0)
+                    Assert.InRange(Seconds(rows[i]) - Seconds(rows[i - 1]), 1, 3);
+            }
+        }
+
+        [Fact]
+        public void FastLoggingTakesEachSampleFromTheSensorsFastTrend()
+        {
+            // Every 200 ms, the Probe's smooth unscaled reading: decoded from its fast trend, read
+            // every 1.6 s, while the overview reads the same value on its own.
+            List<string> sim;
+            string[][] rows = Rows(Log(0, 1, 1, out sim));
+
+            double[] readings = sim.Where(l => l.Contains("addr 1 R 64 [] -> [")).Select(l => double.Parse(l.Split('[')[2].TrimEnd(']'), CultureInfo.InvariantCulture)).ToArray();
+            Assert.Contains(sim, l => l.Contains("addr 1 R 82 [F] -> ["));
+            Assert.InRange(rows.Length, 35, 70);
+            for (int i = 0; i < rows.Length; i++)
+            {
+                Assert.InRange(double.Parse(rows[i][2], CultureInfo.InvariantCulture), readings.Min() - 1, readings.Max() + 1);
+                if (i > 0)
+                    Assert.InRange(Seconds(rows[i]) - Seconds(rows[i - 1]), 0.09, 0.31);
+            }
+        }
+
         [Fact]
         public void BrixCalibrationTravelsInTheBrixCoefficients()
         {

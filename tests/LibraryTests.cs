@@ -115,11 +115,11 @@ namespace Tests
         {
             using (BusPeer peer = new BusPeer())
             {
-                peer.Reply = req => BusPeer.Frame(req, "1\u00022\u0010");
+                peer.Reply = req => BusPeer.Frame(req, "1\u00022\u0010\u0000+\u00F0");
                 HydroLink link = peer.Open();
                 string data;
                 Assert.Equal(HydroLink.HLSTATUS.HL_OK, link.SendMessage(1, 17, HydroLink.MessageType.Read, 50, out data, 1000));
-                Assert.Equal("1\u00022\u0010", data);
+                Assert.Equal("1\u00022\u0010\u0000+\u00F0", data);
                 // Address 1, message 17, read 50: XOR 0x16 sent as 'A' 'F'.
                 Assert.Equal(new byte[] { 0xFF, 0xFF, 2, 0x41, 0x41, 0x41, 0x52, 0x35, 0x30, 3, 0x41, 0x46 }, peer.Frames[0]);
             }

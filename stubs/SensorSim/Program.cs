@@ -57,7 +57,7 @@ namespace SensorSim
             TcpListener Bus = new TcpListener(IPAddress.Loopback, BusPort);
             Adapter.Start();
             Bus.Start();
-            Ticker = new Timer(State => { lock (Sensors) foreach (SimSensor S in Sensors) S.Tick(0.2); }, null, 200, 200);
+            Ticker = new Timer(State => { lock (Sensors) foreach (SimSensor S in Sensors) S.Tick(0.04); }, null, 40, 40);
             new Thread(() => Accept(Adapter, AnswerQuery)) { IsBackground = true }.Start();
             new Thread(() => Accept(Bus, Serve)) { IsBackground = true }.Start();
             Log("listening on 127.0.0.1:" + AdapterPort + " (adapter) and 127.0.0.1:" + BusPort + " (bus), sensors: "

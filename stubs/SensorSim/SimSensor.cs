@@ -86,7 +86,7 @@ namespace SensorSim
         private bool Averaging;
         private double AverageStart;
         private double CalibrationEnd = -1;
-        private readonly List<double[]> Trend = new List<double[]>();
+        private readonly List<double[]> Trend = new List<double[]>(), Fast = new List<double[]>();
 
         // Firmware blocks taken by private 18 (block number to its 128 bytes) until private 19
         // updates the firmware; the settings saved in memory by action 14; the event log, a ring
@@ -179,11 +179,14 @@ namespace SensorSim
                 Values["11"] = Frequency().ToString("F2", Inv);
                 Values["40"] = Amplitude().ToString("F1", Inv);
             }
+            double[] Sample = Raw.Concat(Filtered).Concat(Average).Concat(new[] { Raw2, Filtered2 }).ToArray();
             if ((int)Time != (int)(Time - Seconds) || Trend.Count == 0)
             {
-                Trend.Add(Raw.Concat(Filtered).Concat(Average).Concat(new[] { Raw2, Filtered2 }).ToArray());
+                Trend.Add(Sample);
                 if (Trend.Count > 10) Trend.RemoveAt(0);
             }
+            Fast.Add(Sample);
+            if (Fast.Count > 100) Fast.RemoveAt(0);
             if (Resets > 0 && Flags() != LastFlags) LogEvent();
         }
 
@@ -365,19 +368,25 @@ namespace SensorSim
         }
 
         /// <summary>
-        /// A trend reply: the last ten samples (one a second) of one series, oldest first. Numbers
-        /// 80 to 91 are the fast and slow raw, smooth and average series, unscaled and moisture in
-        /// turn, 95 the mixer raw moisture, 96 and 97 the second unscaled channel; 100 to 111, 117
-        /// and 118 give the same as 80 to 91, 96 and 97 and then start the series again.
+        /// A trend reply of one series. Numbers 80 to 85 are the raw, smooth and average series,
+        /// unscaled and moisture in turn, and 96 and 97 the second unscaled channel: the fast trend,
+        /// the last 100 samples, one a Tick (40 ms), oldest first, each two characters whose codes
+        /// are the value in hundredths, high byte first (0 to 655.35). 86 to 91 (the same six) and
+        /// 95 (the mixer raw moisture) are the slow trend: the last ten samples, one a second, as
+        /// text. 100 to 111, 117 and 118 give the same as 80 to 91, 96 and 97 and then start the
+        /// series again.
         /// </summary>
         private string TrendText(int Number, int k, char Mode)
         {
             bool Reset = Number >= 100;
             int Base = Number == 117 ? 96 : Number == 118 ? 97 : Reset ? Number - 20 : Number;
             int Series = Base == 95 ? 1 : Base == 96 ? 6 : Base == 97 ? 7 : (Base - 80) % 6;
-            string Text = string.Join(" ", Trend.Select(T => (Series >= 6 ? T[15 + Series - 6]
-                : Series % 2 == 0 ? T[Series / 2 * 5 + k] : Moisture(T[Series / 2 * 5 + k], Mode)).ToString("F2", Inv)));
-            if (Reset) Trend.RemoveRange(0, Trend.Count - 1);
+            List<double[]> Samples = Base <= 85 || Base >= 96 ? Fast : Trend;
+            IEnumerable<double> Values = Samples.Select(T => Series >= 6 ? T[15 + Series - 6]
+                : Series % 2 == 0 ? T[Series / 2 * 5 + k] : Moisture(T[Series / 2 * 5 + k], Mode));
+            string Text = Samples == Trend ? string.Join(" ", Values.Select(V => V.ToString("F2", Inv)))
+                : string.Concat(Values.Select(V => (int)Math.Round(Math.Min(Math.Max(V, 0), 655.35) * 100)).Select(H => (char)(H / 256) + "" + (char)(H % 256)));
+            if (Reset) Samples.RemoveRange(0, Samples.Count - 1);
             return Text;
         }
 
