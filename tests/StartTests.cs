@@ -1,4 +1,9 @@
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using HydroView_IV.Classes;
 using Xunit;
 
@@ -17,6 +22,36 @@ namespace Tests
             Assert.Equal(App.SerialNumber, ClassGlobal.SerialNumber);
             Assert.Equal(App.SerialNumber, ClassDatabase.SerialNumber);
             Assert.True(app.OnUi(() => ClassGlobal.Overview.Visible && !ClassGlobal.Splash.lblMessage.Visible));
+        }
+
+        static IEnumerable<Label> Labels(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => (c is Label ? new[] { (Label)c } : new Label[0]).Concat(Labels(c)));
+        }
+
+        // Drawn as the label is, with its first line of text (or a sample while it has none):
+        // Mono leaves out a line that the label is not tall enough to hold whole.
+        static bool Draws(Label l)
+        {
+            string line = l.Text.Split('\n')[0].Trim();
+            Label copy = new Label { Font = l.Font, Size = l.Size, BorderStyle = l.BorderStyle, Padding = l.Padding, TextAlign = l.TextAlign, Text = line == "" ? "Xg" : line, BackColor = Color.White, ForeColor = Color.Black };
+            using (Bitmap b = new Bitmap(l.Width, l.Height))
+            {
+                copy.DrawToBitmap(b, new Rectangle(0, 0, b.Width, b.Height));
+                for (int x = 0; x < b.Width; x++)
+                    for (int y = 0; y < b.Height; y++)
+                        if (b.GetPixel(x, y).GetBrightness() < 0.4) return true;
+            }
+            return false;
+        }
+
+        [Fact]
+        public void EveryLabelOnEveryPageShowsItsText()
+        {
+            List<string> blank = app.OnUi(() => typeof(ClassGlobal).GetFields(BindingFlags.Public | BindingFlags.Static)
+                .Where(f => typeof(Form).IsAssignableFrom(f.FieldType) && f.GetValue(null) != null)
+                .SelectMany(f => Labels((Control)f.GetValue(null)).Where(l => l.Width > 0 && l.Height > 0 && !Draws(l)).Select(l => f.Name + "." + l.Name)).ToList());
+            Assert.Empty(blank);
         }
     }
 }

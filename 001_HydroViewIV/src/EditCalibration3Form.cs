@@ -423,6 +423,7 @@ namespace HydroView_IV
                 WorkingAxis.TitleBox.Visible = true;
                 WorkingAxis.Title = "%";
                 WorkingAxis.TitleBox.Font = new Font(ClassGlobal.ControlFontName, 12, FontStyle.Regular);
+                WorkingAxis.TitleBox.Height = 19;
                 WorkingAxis.BottomLimit = 0;
                 WorkingAxis.TopLimit = 25;
             }

@@ -460,7 +460,7 @@ namespace HydroView_IV
             this.lblToFile.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblToFile.Location = new System.Drawing.Point(8, 158);
             this.lblToFile.Name = "lblToFile";
-            this.lblToFile.Size = new System.Drawing.Size(310, 20);
+            this.lblToFile.Size = new System.Drawing.Size(310, 22);
             this.lblToFile.Text = "lblToFile";
             // 
             // lblToMemory
@@ -468,7 +468,7 @@ namespace HydroView_IV
             this.lblToMemory.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Regular);
             this.lblToMemory.Location = new System.Drawing.Point(8, 46);
             this.lblToMemory.Name = "lblToMemory";
-            this.lblToMemory.Size = new System.Drawing.Size(310, 20);
+            this.lblToMemory.Size = new System.Drawing.Size(310, 22);
             this.lblToMemory.Text = "lblToMemory";
             // 
             // btnRestoreFromMemory

@@ -565,21 +565,21 @@ namespace HydroView_IV
 			//
 			lblXAxisTitle.Location = new Point (7, 113);
 			lblXAxisTitle.Name = "lblXAxisTitle";
-			lblXAxisTitle.Size = new Size (44, 20);
+			lblXAxisTitle.Size = new Size (44, 22);
 			lblXAxisTitle.Text = "X Title";
 			//
 			// lbl0
 			//
 			lbl0.Location = new Point (186, 113);
 			lbl0.Name = "lbl0";
-			lbl0.Size = new Size (50, 20);
+			lbl0.Size = new Size (50, 22);
 			lbl0.Text = "0";
 			//
 			// lblYAxisTitle
 			//
 			lblYAxisTitle.Location = new Point (186, 63);
 			lblYAxisTitle.Name = "lblYAxisTitle";
-			lblYAxisTitle.Size = new Size (50, 20);
+			lblYAxisTitle.Size = new Size (50, 22);
 			lblYAxisTitle.Text = "Y Title";
 			//
 			// tmrMouseDown
