@@ -1523,8 +1523,8 @@ namespace HydroView_IV
 
 				if (bMustRestart)
 				{
-					// As in GlobalStart, the thread spins forever after the message and the forms
-					// are never rebuilt; it keeps the message painted meanwhile.
+					// The thread spins forever after the message and the forms are never rebuilt;
+					// the loop keeps the message painted meanwhile.
 					CustomMessageBox.Show(System1, "Turn off the Hydro-View to change language");
 					while (true) { Application.DoEvents(); }
 				}
@@ -1682,10 +1682,6 @@ namespace HydroView_IV
                 if ((target.GetType() == typeof(System.Windows.Forms.ComboBox)) && (newvalue >= -1) && (newvalue < ((ComboBox)target).Items.Count))
                 {
                     ((ComboBox)target).SelectedIndex = newvalue;
-                }
-                if ((target.GetType() == typeof(CustomControls.SelectionBox)) && (newvalue >= -1) && (newvalue < ((CustomControls.SelectionBox)target).Items.Count))
-                {
-                    ((CustomControls.SelectionBox)target).SelectedIndex = newvalue;
                 }
                 if ((target.GetType() == typeof(CustomControls.SelectionBox)) && (newvalue >= -1) && (newvalue < ((CustomControls.SelectionBox)target).Items.Count))
                 {

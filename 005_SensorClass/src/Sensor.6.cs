@@ -127,7 +127,7 @@ namespace SensorClass
                     if (Number >= 0 && Number < 5)
                     {
                         // unscaledtype is updated only after WriteToSensor reports
-                        // HS_SUCCESS_WRITE, so a failed write leaves the previously cached value
+                        // HS_SUCCESS, so a failed write leaves the previously cached value
                         // in place.
                         if (WriteToSensor(38, Number) == HS_STATUS.HS_SUCCESS)
                         {
@@ -231,7 +231,7 @@ namespace SensorClass
         {
             if (Number >= 0 && Number <= 100)
             {
-                // remoteloop changes only when the write of parameter 70 reports HS_SUCCESS_WRITE.
+                // remoteloop changes only when the write of parameter 70 reports HS_SUCCESS.
                 if (WriteToSensor(70, Number) == HS_STATUS.HS_SUCCESS)
                 {
                     //Remember what we have now written
@@ -657,7 +657,7 @@ namespace SensorClass
         /// <summary>
         /// Listed models write the name to parameter 41 with WriteToSensor. Other models go through
         /// PrivateSetStation instead, and in both branches sensorname changes only when the write
-        /// reports HS_SUCCESS_WRITE.
+        /// reports HS_SUCCESS.
         /// </summary>
         public HS_STATUS WriteSensorName(string NewName)
         {

@@ -288,7 +288,7 @@ namespace SensorClass
         /// <returns>averaging status.</returns>
         public int ReadAveragingStatus()
         {
-            // ReadSensorInt is given the Parameter value rather than a raw number; the result
+            // ReadSensorInt is given parameter number 68; the result
             // overwrites averagingstatus. The summary lists codes 0 to 3, but the code stores and
             // returns any int the instrument sends without checking that range.
             averagingstatus = ReadSensorInt(68);
@@ -315,8 +315,8 @@ namespace SensorClass
                 newtask.MessageTyperequired = HydroLinkProtocol.HydroLink.MessageType.Reader;
                 newtask.ReturnValue = 0;
                 newtask.SendParameter = Parameter.AVERAGINGSTATUS;
-                // 68 is the number recorded for AVERAGINGSTATUS in the queue entry; the immediate
-                // read identifies the parameter only through the Parameter value.
+                // 68 is the number recorded for AVERAGINGSTATUS in the queue entry, the same
+                // number the immediate read sends.
                 newtask.ParamNumber = 68;
                 newtask.ExtraParameter = null;
                 taskqueue.Add(newtask);
@@ -432,8 +432,8 @@ namespace SensorClass
                 // 0d keeps the placeholder typed as a double, matching the method's return type.
                 newtask.ReturnValue = 0d;
                 newtask.SendParameter = Parameter.AUTOTRACKVALUE;
-                // 71 is the number stored for AUTOTRACKVALUE in the queue entry; the immediate
-                // path names the parameter only through the Parameter value.
+                // 71 is the number stored for AUTOTRACKVALUE in the queue entry, the same number
+                // the immediate path sends.
                 newtask.ParamNumber = 71;
                 // Unlike the queued trend reads further down, this entry keeps the mode:
                 // Mode.ToString() turns the char into a one-character string, so 'F' becomes "F";
@@ -514,8 +514,8 @@ namespace SensorClass
                 // A double placeholder, consistent with the double this method returns.
                 newtask.ReturnValue = 0d;
                 newtask.SendParameter = Parameter.AUTOTRACKDEVIATION;
-                // 72 pairs with AUTOTRACKDEVIATION in the entry; the immediate read does not use
-                // this number.
+                // 72 pairs with AUTOTRACKDEVIATION in the entry, as it does in the immediate
+                // read.
                 newtask.ParamNumber = 72;
                 // The mode is carried as a one-character string, so the entry records which mode
                 // was asked for.

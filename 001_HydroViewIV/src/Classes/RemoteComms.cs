@@ -109,7 +109,7 @@ namespace HydroView_IV.Classes
                 string[] devices;
 
                 //start listening on port 18
-                if ((ethernetlistener == null))
+                if (ethernetlistener == null)
                 {
                     try
                     {
@@ -126,7 +126,7 @@ namespace HydroView_IV.Classes
                 }
 
                 //start listening on port 23
-                if ((ethernetlistenerstream == null))
+                if (ethernetlistenerstream == null)
                 {
                     try
                     {
