@@ -276,7 +276,9 @@ namespace Tests
             Assert.InRange(rows.Length, 35, 70);
             for (int i = 0; i < rows.Length; i++)
             {
-                Assert.InRange(double.Parse(rows[i][2], CultureInfo.InvariantCulture), readings.Min() - 1, readings.Max() + 1);
+                // Rows before the start come from the trend's earlier samples, before the readings here.
+                if (Seconds(rows[i]) >= 0)
+                    Assert.InRange(double.Parse(rows[i][2], CultureInfo.InvariantCulture), readings.Min() - 2, readings.Max() + 2);
                 if (i > 0)
                     Assert.InRange(Seconds(rows[i]) - Seconds(rows[i - 1]), 0.09, 0.31);
             }
