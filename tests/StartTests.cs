@@ -53,5 +53,47 @@ namespace Tests
                 .SelectMany(f => Labels((Control)f.GetValue(null)).Where(l => l.Width > 0 && l.Height > 0 && !Draws(l)).Select(l => f.Name + "." + l.Name)).ToList());
             Assert.Empty(blank);
         }
+
+        [Fact]
+        public void OverviewGraphTileDrawsItsLineWithFourTiles()
+        {
+            // Four tiles, the first a 1 min graph of its reading, as the display wizard sets them.
+            int views = ClassGlobal.MainViewCount, length = ClassGlobal.GraphLength[0];
+            ClassGlobal.DisplayStyle style = ClassGlobal.MainViewStyle[0];
+            app.OnUi(() =>
+            {
+                ClassGlobal.MainViewCount = 4;
+                ClassGlobal.MainViewStyle[0] = ClassGlobal.DisplayStyle.Graph;
+                ClassGlobal.GraphLength[0] = 60;
+                ClassGlobal.Overview.SetupControls();
+            });
+            try
+            {
+                // The line's pixels, as they are on the screen.
+                Assert.True(App.WaitFor(() => app.OnUi(() =>
+                {
+                    Control graph = App.Find(ClassGlobal.Overview, "grMainDisplay");
+                    Rectangle r = graph.Parent.RectangleToScreen(graph.Bounds);
+                    using (Bitmap b = new Bitmap(r.Width, r.Height))
+                    {
+                        using (Graphics g = Graphics.FromImage(b)) g.CopyFromScreen(r.Location, Point.Empty, r.Size);
+                        for (int x = 0; x < b.Width; x++)
+                            for (int y = 0; y < b.Height; y++)
+                                if (b.GetPixel(x, y).ToArgb() == Color.DarkBlue.ToArgb()) return true;
+                    }
+                    return false;
+                }), 20000), "no line on the screen");
+            }
+            finally
+            {
+                app.OnUi(() =>
+                {
+                    ClassGlobal.MainViewCount = views;
+                    ClassGlobal.MainViewStyle[0] = style;
+                    ClassGlobal.GraphLength[0] = length;
+                    ClassGlobal.Overview.SetupControls();
+                });
+            }
+        }
     }
 }

@@ -575,7 +575,10 @@ namespace GraphControl
         {
             // Calls the paint routine directly with a Graphics from CreateGraphics instead of
             // waiting for a Paint message. Mouse edits use this path to show at once. The whole
-            // buffer is drawn at 0,0 in both layouts.
+            // buffer is drawn at 0,0 in both layouts. Until the control has its window, the Paint
+            // event draws it; asking for a Graphics sooner would make that window away from its
+            // parent under Mono, where it is never shown.
+            if (!IsHandleCreated) return;
             if (yaxisright == false)
             {
                 Graph_Paint(this, new PaintEventArgs(this.CreateGraphics(), new Rectangle(YAxes[0].Right, 0, this.Width - (YAxes[0].Right - 1), this.Height - XAxes[0].Height)));
