@@ -243,6 +243,12 @@ namespace Tests
             return double.Parse(row[1], CultureInfo.InvariantCulture);
         }
 
+        // The values the stand-in answered to one request, e.g. "addr 2 R 63 [F]".
+        static double[] Readings(List<string> sim, string request)
+        {
+            return sim.Where(l => l.Contains(request + " -> [")).Select(l => double.Parse(l.Split('[')[2].TrimEnd(']'), CultureInfo.InvariantCulture)).ToArray();
+        }
+
         [Fact]
         public void LoggingWritesTheSensorsReadingsToAFileAtTheInterval()
         {
@@ -252,7 +258,7 @@ namespace Tests
 
             // The header names the sensor; each row, 2 s after the last, holds a reading the sensor gave.
             Assert.Contains(lines, l => l.StartsWith("Sensor Name:") && l.Contains("Mixer"));
-            string[] readings = sim.Where(l => l.Contains("addr 2 R 63 [F] -> [")).Select(l => double.Parse(l.Split('[')[2].TrimEnd(']'), CultureInfo.InvariantCulture).ToString("F1", CultureInfo.InvariantCulture)).ToArray();
+            string[] readings = Readings(sim, "addr 2 R 63 [F]").Select(r => r.ToString("F1", CultureInfo.InvariantCulture)).ToArray();
             string[][] rows = Rows(lines);
             Assert.InRange(rows.Length, 3, 6);
             for (int i = 0; i < rows.Length; i++)
@@ -271,7 +277,7 @@ namespace Tests
             List<string> sim;
             string[][] rows = Rows(Log(0, 1, 1, out sim));
 
-            double[] readings = sim.Where(l => l.Contains("addr 1 R 64 [] -> [")).Select(l => double.Parse(l.Split('[')[2].TrimEnd(']'), CultureInfo.InvariantCulture)).ToArray();
+            double[] readings = Readings(sim, "addr 1 R 64 []");
             Assert.Contains(sim, l => l.Contains("addr 1 R 82 [F] -> ["));
             Assert.InRange(rows.Length, 35, 70);
             for (int i = 0; i < rows.Length; i++)
