@@ -641,9 +641,15 @@ namespace HydroView_IV
                         // The whole report is encoded in one pass and written with a single Write
                         // call.
                         FileStream sckt = File.OpenWrite(BackupFileName);
-                        BackupString = uniEncoding.GetBytes(GenerateCalibrationList());
-                        sckt.Write(BackupString, 0, BackupString.Length);
-                        sckt.Close();
+                        try
+                        {
+                            BackupString = uniEncoding.GetBytes(GenerateCalibrationList());
+                            sckt.Write(BackupString, 0, BackupString.Length);
+                        }
+                        finally
+                        {
+                            sckt.Close();
+                        }
                     }
                     else
                     {
@@ -664,14 +670,14 @@ namespace HydroView_IV
             }
 
             // Runs after success, after either no-drive message and after a caught exception,
-            // turning every control back on.
+            // turning the controls back on, with Up and Down set from the selection.
             btnDelCalibration.Enabled = true;
-            btnDown.Enabled = true;
+            btnDown.Enabled = ((pnlCalibrations.Controls.Count - 1) > SelectedLine);
             btnEditCalibration.Enabled = true;
             btnExportCalibrations.Enabled = true;
             btnMenu.Enabled = true;
             btnNewCalibration.Enabled = true;
-            btnUp.Enabled = true;
+            btnUp.Enabled = (SelectedLine > 0);
             btnWriteSensor.Enabled = true;
             pnlCalibrations.Enabled = true;
         }
@@ -952,14 +958,14 @@ namespace HydroView_IV
                         // write the calibration points to the sensor as a thread
                         Thread ThreadPtsWrite = new Thread(new ThreadStart(Classes.ClassCalibrations.WriteCalibrationPointsToSensor));
                         ThreadPtsWrite.Start();
+
+                        lblCurrentCalibration.Text = Resman1.GetString("LblCurrentCalText", Classes.ClassGlobal.Culture) + " : " + CalibrationList[SelectedLine].CalName;
                     }
                 }
                 else
                 {
                     Classes.ClassGlobal.CustomMessageBox.Show(this, Resman.GetString("SensorGoneText", Classes.ClassGlobal.Culture), MessageBoxButtons.OK);
                 }
-
-                lblCurrentCalibration.Text = Resman1.GetString("LblCurrentCalText", Classes.ClassGlobal.Culture) + " : " + CalibrationList[SelectedLine].CalName;
             }
         }
 
