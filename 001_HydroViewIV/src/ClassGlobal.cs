@@ -479,8 +479,10 @@ namespace HydroView_IV
 			{
 				get
 				{
-					RegistryKey regKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Fontlink\\SystemLink", false);
-					return !(regKey.GetValue("Tahoma").ToString().IndexOf("NSimSun") == -1);
+					using (RegistryKey regKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Fontlink\\SystemLink", false))
+					{
+						return !(regKey.GetValue("Tahoma").ToString().IndexOf("NSimSun") == -1);
+					}
 				}
 			}
 
@@ -491,8 +493,10 @@ namespace HydroView_IV
 			{
 				get
 				{
-					RegistryKey regKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Fontlink\\SystemLink", false);
-					return !(regKey.GetValue("Tahoma").ToString().IndexOf("Gulim") == -1);
+					using (RegistryKey regKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Fontlink\\SystemLink", false))
+					{
+						return !(regKey.GetValue("Tahoma").ToString().IndexOf("Gulim") == -1);
+					}
 				}
 			}
 
@@ -876,8 +880,10 @@ namespace HydroView_IV
                 {
                     try
                     {
-                        StreamReader version = new StreamReader("\\Storage Card\\HydroView_IV\\Version.txt");
-                        hydroview_version = version.ReadLine() + " (CE5)";
+                        using (StreamReader version = new StreamReader("\\Storage Card\\HydroView_IV\\Version.txt"))
+                        {
+                            hydroview_version = version.ReadLine() + " (CE5)";
+                        }
                     }
                     catch
                     {
@@ -888,8 +894,10 @@ namespace HydroView_IV
                 {
                     try
                     {
-                        StreamReader version = new StreamReader("\\Program Files\\HydroView_IV\\Version.txt");
-                        hydroview_version = version.ReadLine() + " (CE6)";
+                        using (StreamReader version = new StreamReader("\\Program Files\\HydroView_IV\\Version.txt"))
+                        {
+                            hydroview_version = version.ReadLine() + " (CE6)";
+                        }
                     }
                     catch
                     {
@@ -1633,6 +1641,8 @@ namespace HydroView_IV
 					e.Graphics.DrawLine(penBevelLight, n - 1, iMaxHeight - n, n - 1, n);
 					e.Graphics.DrawLine(penBevelLight, n - 1, n - 1, tempForm.Width - n, n - 1);
 				}
+				penBevelLight.Dispose();
+				penBevelDark.Dispose();
 			}
 			#endregion
 
