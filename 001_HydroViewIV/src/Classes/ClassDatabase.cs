@@ -2476,6 +2476,9 @@ namespace HydroView_IV.Classes
                             {
                                 hv04dataset.Tables["CalibrationPoints"].Rows[i]["CalNum"] = 0;
                             }
+
+                            cmd = new SqlCeCommand("UPDATE CalibrationPoints SET CalNum = 0", DBConnection);
+                            cmd.ExecuteNonQuery();
                         }
                         if (!hv04dataset.Tables["CalibrationPoints"].Columns.Contains("Unscaled"))
                         {
@@ -2616,6 +2619,9 @@ namespace HydroView_IV.Classes
                             {
                                 hv04dataset.Tables["CalibrationPoints"].Rows[i]["Moisture"] = 0;
                             }
+
+                            cmd = new SqlCeCommand("UPDATE CalibrationPoints SET Moisture = 0", DBConnection);
+                            cmd.ExecuteNonQuery();
                         }
                         if (!hv04dataset.Tables["CalibrationPoints"].Columns.Contains("Include"))
                         {
@@ -2634,6 +2640,9 @@ namespace HydroView_IV.Classes
                             {
                                 hv04dataset.Tables["CalibrationPoints"].Rows[i]["Include"] = 0;
                             }
+
+                            cmd = new SqlCeCommand("UPDATE CalibrationPoints SET Include = 0", DBConnection);
+                            cmd.ExecuteNonQuery();
                         }
                         if (!hv04dataset.Tables["CalibrationPoints"].Columns.Contains("TimeStamp"))
                         {
@@ -3514,7 +3523,6 @@ namespace HydroView_IV.Classes
                 }
                 finally
                 {
-                    hv04dataset.AcceptChanges();
                     if (DBConnection.State != System.Data.ConnectionState.Closed)
                     {
                         // Closed in every case, whether or not the writes succeeded.
