@@ -327,13 +327,13 @@ namespace HydroView_IV.Classes
 									SensorComms.AddRequest(mysensor,HydroLinkProtocol.HydroLink.MessageType.Aimed,logvariable,logmode.ToString());
 									requestsStart++;
 								}
-								// Queues the second unscaled value: the smooth form (Su2 or Y)
-								// when logvariable is CBOPVarE, otherwise the raw form (U or Z).
+								// Queues the second unscaled value: the raw form (U or Z) when
+								// logvariable is CBOPVarD or CBOPVarA, otherwise the smooth form (Su2 or Y).
 								if (logtype == _logtype.StandardPlusUnscaled2)
 								{
 									if ((loginterval == _loginterval.ms40) || (loginterval == _loginterval.ms200) || (loginterval == _loginterval.ms400) || (loginterval == _loginterval.s1))
 									{
-										if (logvariable == Sensor.Parameter.CBOPVarE)
+										if (logvariable != Sensor.Parameter.CBOPVarD && logvariable != Sensor.Parameter.CBOPVarA)
 										{
 											SensorComms.AddRequest(mysensor,HydroLinkProtocol.HydroLink.MessageType.Aimed,Sensor.Parameter.FastTrendSu2Query,"");
 											requestsStart++;
@@ -346,7 +346,7 @@ namespace HydroView_IV.Classes
 									}
 									else
 									{
-										if (logvariable == Sensor.Parameter.CBOPVarE)
+										if (logvariable != Sensor.Parameter.CBOPVarD && logvariable != Sensor.Parameter.CBOPVarA)
 										{
 											SensorComms.AddRequest(mysensor,HydroLinkProtocol.HydroLink.MessageType.Aimed,Sensor.Parameter.CBOPVarY,"");
 											requestsStart++;
@@ -394,14 +394,13 @@ namespace HydroView_IV.Classes
 							requestwait--;
 							Thread.Sleep(50);
 						}
-						// Re-stamps the newest record after the replies as DateTime.Now plus
-						// TickCount modulo 1000, which adds 0 to 999 ms; TickCount 1234567 adds
-						// 567 ms. GetResult counts back from this time when it inserts fast-trend
+						// Re-stamps the newest record after the replies with DateTime.Now.
+						// GetResult counts back from this time when it inserts fast-trend
 						// samples.
 						if (logdata.Count>0)
 						{
 							_logdata dummylogdata1 = logdata[logdata.Count-1];
-							dummylogdata1.Time=DateTime.Now.AddMilliseconds(Environment.TickCount%1000);
+							dummylogdata1.Time=DateTime.Now;
 							logdata[logdata.Count-1]=dummylogdata1;
 						}
 						//Do batch average logging if required
@@ -764,7 +763,7 @@ namespace HydroView_IV.Classes
 				// temperature into each record still below -90. It stops at the first record that
 				// already has a reading, or at the oldest record. For example, with readings 24.5,
 				// -99, -99 and a new 25.0, both -99 values become 25.0 and 24.5 is kept.
-				if (Reply.SendParameter == Sensor.Parameter.ElecTempQuery)
+				if (Reply.SendParameter == Sensor.Parameter.ElecTempQuery && logdata.Count>=2)
 				{
 					n=2;
 					dummylogdata = logdata[logdata.Count-n];
@@ -777,7 +776,7 @@ namespace HydroView_IV.Classes
 					}
 				}
 				// Same back-fill for the resonator temperature.
-				if (Reply.SendParameter == Sensor.Parameter.ResTempQuery)
+				if (Reply.SendParameter == Sensor.Parameter.ResTempQuery && logdata.Count>=2)
 				{
 					m=2;
 					dummylogdata = logdata[logdata.Count-m];
@@ -790,7 +789,7 @@ namespace HydroView_IV.Classes
 					}
 				}
 				// Same back-fill for the material temperature.
-				if (Reply.SendParameter == Sensor.Parameter.MatTempQuery)
+				if (Reply.SendParameter == Sensor.Parameter.MatTempQuery && logdata.Count>=2)
 				{
 					n=2;
 					dummylogdata = logdata[logdata.Count-n];
