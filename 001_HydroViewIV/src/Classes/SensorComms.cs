@@ -591,7 +591,8 @@ namespace HydroView_IV.Classes
             newrequest.ParamValue = ParamValue;
 
             // Appended at the tail, so it runs after everything already waiting.
-            SensorRequests.Add(newrequest);
+            lock (SensorRequests)
+                SensorRequests.Add(newrequest);
         }
 
         /// <summary>
@@ -617,7 +618,8 @@ namespace HydroView_IV.Classes
             newrequest.ParamValue = ParamValue;
             newrequest.Param2Value = Param2Value;
 
-            SensorRequests.Add(newrequest);
+            lock (SensorRequests)
+                SensorRequests.Add(newrequest);
         }
 
         /// <summary>
@@ -1533,6 +1535,8 @@ namespace HydroView_IV.Classes
 
                     // Dispatches on message type and then on parameter. A combination with no case
                     // sends nothing, but still counts as complete.
+                    try
+                    {
                     switch (SensorRequests[0].MessageTypeRequired)
                     {
                         case HydroLinkProtocol.HydroLink.MessageType.Read:
@@ -2614,6 +2618,8 @@ namespace HydroView_IV.Classes
                             }
                             break;
                     }
+                    }
+                    catch { }
 
                     // Error text left on the sensor after the request counts one failure against
                     // its address; the attempt was already counted before dispatch.
@@ -2623,8 +2629,11 @@ namespace HydroView_IV.Classes
 
                 // Removed only after the work, so RequestsPending includes the request being run.
                 // The completion counter advances even when the sensor was null.
-                SensorRequests.RemoveAt(0);
-                requestscomplete++;
+                lock (SensorRequests)
+                {
+                    SensorRequests.RemoveAt(0);
+                    requestscomplete++;
+                }
             }
         }
 
