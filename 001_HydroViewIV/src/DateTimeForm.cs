@@ -437,7 +437,10 @@ namespace HydroView_IV
             st.Year = (short)year;
             st.Month = (short)month;
             st.Day = (short)date;
-            DateTimeForm.SetLocalTime(ref st);
+            if (!DateTimeForm.SetLocalTime(ref st))
+            {
+                return;
+            }
             // Hide keeps this instance and its stored fields for the next showing.
             foreach (Control c in ClassGlobal.System1.Controls)
             {
