@@ -29,6 +29,10 @@ namespace HydroView_IV
         /// controls, and Button_TextChanged writes nothing while it is null.
         /// </summary>
         ucCalPointDisplay Caller;
+        /// <summary>
+        /// True when Show filled the F box from Unscaled slot 0 rather than slot 5.
+        /// </summary>
+        bool FShowsSlot0;
 
         public EditCalPointForm()
         {
@@ -127,6 +131,7 @@ namespace HydroView_IV
                         // are hidden, and Button_TextChanged then zeroes slots 2 and 3 because it
                         // keys on label visibility.
                         lblF.Visible = (CalType != 3);
+                        FShowsSlot0 = true;
 
                         if (PointToEdit.Unscaled[2] > 0)
                             btnUnscaledV.Text = PointToEdit.Unscaled[2].ToString("F1", ClassGlobal.Culture);
@@ -145,6 +150,7 @@ namespace HydroView_IV
                     // Uses slot 0 like the group above, but never shows labels or the V and E
                     // rows.
                     case Sensor.SensorConfig.SMT100M:          //3
+                        FShowsSlot0 = true;
                         if (PointToEdit.Unscaled[0] > 0)
                             btnUnscaledF.Text = PointToEdit.Unscaled[0].ToString("F1", ClassGlobal.Culture);
                         else
@@ -168,6 +174,7 @@ namespace HydroView_IV
                     // Any config not listed above falls through to here, showing slot 5 in the F
                     // box.
                     default:
+                        FShowsSlot0 = false;
                         if (PointToEdit.Unscaled[5] > 0)
                             btnUnscaledF.Text = PointToEdit.Unscaled[5].ToString("F1", ClassGlobal.Culture);
                         else
@@ -256,11 +263,11 @@ namespace HydroView_IV
                 else
                     WorkingPoint.Unscaled[3] = 0;
 
-                // Chooses which slot the F box feeds: slot 0 when lblF is shown or the config is
-                // one of the three named here, otherwise slot 5. This must stay in step with the
+                // Chooses which slot the F box feeds: slot 0 when lblF is shown, Show filled it from
+                // slot 0, or the config is one of the three named here, otherwise slot 5. This must stay in step with the
                 // slot Show chose for the same config. Unlike Show, this lookup does not check the
                 // sensor entry for null.
-                if (lblF.Visible ||
+                if (lblF.Visible || FShowsSlot0 ||
                     ClassGlobal.SensorList[ClassGlobal.ConfigSensor].CustomConfigs == Sensor.SensorConfig.SMT100M ||
                     ClassGlobal.SensorList[ClassGlobal.ConfigSensor].CustomConfigs == Sensor.SensorConfig.IRT_E300 ||
                     ClassGlobal.SensorList[ClassGlobal.ConfigSensor].CustomConfigs == Sensor.SensorConfig.TMP2)
