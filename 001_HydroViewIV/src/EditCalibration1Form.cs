@@ -790,6 +790,7 @@ namespace HydroView_IV
             if (sbCaltype.SelectedIndex < 0)
             {
                 ClassGlobal.CustomMessageBox.Show(this, resMan.GetString("UndefinedCalTypeText", ClassGlobal.Culture), MessageBoxButtons.OK);
+                return;
             }
 
             this.Visible = false;
@@ -899,7 +900,9 @@ namespace HydroView_IV
                     if (!sbMode.Enabled)
                         sbMode.SelectedIndex = -1;
                     else
-                        sbMode.SelectedIndex = editingcal.CalMode;
+                        sbMode.SelectedIndex = editingcal.CalMode == (int)MeasuringMode.Factory ? 0
+                            : editingcal.CalMode == (int)MeasuringMode.Referecned ? 1
+                            : editingcal.CalMode == (int)MeasuringMode.Scaled ? 2 : -1;
 
 
                     break;
@@ -1084,7 +1087,7 @@ namespace HydroView_IV
 
         /// <summary>
         /// Translates the three-entry mode box back into CalMode; index -1 or any other value
-        /// leaves CalMode as it was. The A, B and C boxes are then reloaded from the slot of the
+        /// leaves CalMode as it was. The A, B, C and D boxes are then reloaded from the slot of the
         /// chosen mode.
         /// </summary>
         private void sbMode_SelectedIndexChanged(object sender, EventArgs e)
@@ -1104,6 +1107,7 @@ namespace HydroView_IV
             tbA.Text = editingcal.CoeffA[editingcal.CalMode].ToString("F2", ClassGlobal.Culture);//define the 4 working coefficients
             tbB.Text = editingcal.CoeffB[editingcal.CalMode].ToString("F2", ClassGlobal.Culture);
             tbC.Text = editingcal.CoeffC[editingcal.CalMode].ToString("F2", ClassGlobal.Culture);
+            tbD.Text = editingcal.CoeffD[editingcal.CalMode].ToString("F2", ClassGlobal.Culture);
         }
 
         /// <summary>
