@@ -640,7 +640,7 @@ namespace HydroView_IV
         public void SetupPointsList()
         {
             SetupListTitle();
-            pnlCalPoints.Controls.Clear();
+            while (pnlCalPoints.Controls.Count > 0) pnlCalPoints.Controls[0].Dispose();
             editingcal.PurgePoints();
             if (editingcal.Points != null)
             {
@@ -783,9 +783,9 @@ namespace HydroView_IV
             ScrollToHighlightLine();
             btnDown.Enabled = pnlCalPoints.Controls.Count > 1;
             btnUp.Enabled = false;
-            // This indexes SensorList with ConfigSensor without the range and null checks that
+            // This indexes SensorList with ConfigSensor without the range check that
             // btnOK_Click makes.
-            btnModeSel.Enabled = (editingcal.CalMode < 5) && (editingcal.CalType != ClassCalibrations.cTempOnlyCalType) && !(ClassGlobal.SensorList[ClassGlobal.ConfigSensor].CustomConfigs == Sensor.SensorConfig.CBOP);
+            btnModeSel.Enabled = (editingcal.CalMode < 5) && (editingcal.CalType != ClassCalibrations.cTempOnlyCalType) && !(ClassGlobal.SensorList[ClassGlobal.ConfigSensor] != null && ClassGlobal.SensorList[ClassGlobal.ConfigSensor].CustomConfigs == Sensor.SensorConfig.CBOP);
             if (editingcal.CalType == ClassCalibrations.cTempOnlyCalType) lblMoisture.Text = StringManager.GetString("CBOPVarHText", ClassGlobal.Culture); //Temp Only
             else lblMoisture.Text = StringManager.GetString("LblMoistureText", ClassGlobal.Culture);
             
