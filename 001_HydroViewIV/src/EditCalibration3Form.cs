@@ -881,16 +881,23 @@ namespace HydroView_IV
                                     CustomMessageBoxForm MessageBoxForm;
                                     MessageBoxForm = new CustomMessageBoxForm();
                                     MessageBoxForm.Show(null, rm_LanguageStrings.GetString("ProcessingDataText", ClassGlobal.Culture));
-                                    TempGraph.CalculateBRIXFit();
-                                    TargetCal.CoeffA[Mode] = TempGraph.BrixA;
-                                    TargetCal.CoeffB[Mode] = TempGraph.BrixB;
-                                    TargetCal.CoeffC[Mode] = TempGraph.BrixC;
-                                    TargetCal.CoeffD[Mode] = TempGraph.BrixD;
-                                    if (grCalibration.GraphData[Mode] != null)
+                                    try
                                     {
-                                        grCalibration.GraphData[Mode].CalculateBRIXFit();
+                                        TempGraph.CalculateBRIXFit();
+                                        TargetCal.CoeffA[Mode] = TempGraph.BrixA;
+                                        TargetCal.CoeffB[Mode] = TempGraph.BrixB;
+                                        TargetCal.CoeffC[Mode] = TempGraph.BrixC;
+                                        TargetCal.CoeffD[Mode] = TempGraph.BrixD;
+                                        if (grCalibration.GraphData[Mode] != null)
+                                        {
+                                            grCalibration.GraphData[Mode].CalculateBRIXFit();
+                                        }
                                     }
-                                    MessageBoxForm.Hide();
+                                    finally
+                                    {
+                                        MessageBoxForm.Hide();
+                                        MessageBoxForm.Dispose();
+                                    }
                                 }
                                 else
                                 {
@@ -1009,11 +1016,12 @@ namespace HydroView_IV
                         break;
                 }
 
-                // The highlight line gets one entry per included point, in point order. The
+                // The highlight line gets one entry per point plotted for the current mode, in
+                // point order. The
                 // highlighted point is placed at its reading for the current mode, and every other
                 // point is parked at X = -10, which the rest of the code detects with the test X >
                 // -9.
-                if (WorkingCal.Points[i].Include != 0)
+                if (WorkingCal.Points[i].Include != 0 && WorkingCal.Points[i].Moisture > 0 && WorkingCal.Points[i].Unscaled[WorkingCal.CalMode] > 0)
                 {
                     if (HighlightedPointIndex == i)
                     {
