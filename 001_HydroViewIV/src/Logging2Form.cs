@@ -199,6 +199,7 @@ namespace HydroView_IV
                         // hidden for material temperature and when nothing matched (-1).
                         lblMode.Visible = (sbLogVariable.SelectedIndex > -1 && sbLogVariable.SelectedIndex < 6);
                         sbMode.Visible = lblMode.Visible;
+                        sbMode.SelectedIndex = (editinglogfeature.LogMode == 'F') ? 0 : (editinglogfeature.LogMode == 'V') ? 1 : (editinglogfeature.LogMode == 'E') ? 2 : -1;
                         break;
 
                     // Same seven items and mapping as the group above, but these configurations
@@ -795,9 +796,9 @@ namespace HydroView_IV
                             case 4: editinglogfeature.LogVariable = Sensor.Parameter.VOLTS_BAT; break;
                             case 5: editinglogfeature.LogVariable = Sensor.Parameter.VOLTS_IN; break;
                             // As in the long-cable group, material temperature drops the mode;
-                            // index 7 stores pH.
-                            case 6: editinglogfeature.LogVariable = Sensor.Parameter.DO_PERCENT; editinglogfeature.LogMaterialTemperature = true; editinglogfeature.LogMode = (char)0; break;
-                            case 7: editinglogfeature.LogVariable = Sensor.Parameter.pH; break;
+                            // index 7 stores pH and also drops the mode.
+                            case 6: editinglogfeature.LogVariable = Sensor.Parameter.DO_PERCENT; editinglogfeature.LogMaterialTemperature = true; editinglogfeature.LogMode = (char)0; sbMode.SelectedIndex = -1; break;
+                            case 7: editinglogfeature.LogVariable = Sensor.Parameter.pH; editinglogfeature.LogMode = (char)0; sbMode.SelectedIndex = -1; break;
                             default: editinglogfeature.LogVariable = Sensor.Parameter.DO_CONC; break;
                         }
 
