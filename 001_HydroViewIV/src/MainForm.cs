@@ -869,7 +869,12 @@ namespace HydroView_IV
                 // Font follows ClassGlobal.ControlFontName at the same 22-point size used in
                 // InitializeComponent, so a font change in settings reaches the bar within one
                 // tick.
-                lblAlarmBar.Font = new System.Drawing.Font(ClassGlobal.ControlFontName, 22F, System.Drawing.FontStyle.Regular);
+                if (lblAlarmBar.Font.Name != ClassGlobal.ControlFontName)
+                {
+                    System.Drawing.Font oldFont = lblAlarmBar.Font;
+                    lblAlarmBar.Font = new System.Drawing.Font(ClassGlobal.ControlFontName, 22F, System.Drawing.FontStyle.Regular);
+                    oldFont.Dispose();
+                }
                 lblAlarmBar.Visible = true;
                 // Raises the bar above the tiles in the z-order, so it is drawn over any tile
                 // covering its band.
