@@ -13,7 +13,7 @@ namespace HydroView_IV
         /// <summary>
         /// The main entry point for the application.
         /// </summary>
-        [MTAThread]
+        [STAThread]
         static void Main()
         {
             Application.Run(ClassGlobal.Splash);
