@@ -82,6 +82,12 @@ namespace HydroView_IV
         private bool canaddnewpoint = false;
         private Label lblAveraging;
         private SelectionBox sbAutoAveraging;
+        /// <summary>
+        /// Guards writes to WorkingPoint; worker threads only write while acceptworkerupdates is
+        /// true, which is cleared as soon as the operator stops averaging.
+        /// </summary>
+        private readonly object workingpointlock = new object();
+        private bool acceptworkerupdates = false;
 
         protected override void Dispose(bool disposing)
         {
@@ -374,6 +380,10 @@ namespace HydroView_IV
             {
                 tmrAverage.Enabled = false;
                 tmrFlashLabel.Enabled = false;
+                lock (workingpointlock)
+                {
+                    acceptworkerupdates = false;
+                }
                 btnStart.Text = resourcemanager1.GetString("BtnMain1TextA", ClassGlobal.Culture);
                 btnStart.MainColour = Color.Green;
                 btnStart.PressedColour = Color.LimeGreen;
@@ -386,6 +396,10 @@ namespace HydroView_IV
                 // StartAveraging runs before the timers start, so the first refresh comes 1.5 s
                 // after the sensor was told to start.
                 StartAveraging();
+                lock (workingpointlock)
+                {
+                    acceptworkerupdates = true;
+                }
                 btnStart.Text = resourcemanager1.GetString("BtnMain3TextB", ClassGlobal.Culture);
                 btnStart.MainColour = Color.DarkRed;
                 btnStart.PressedColour = Color.Crimson;
@@ -810,12 +824,18 @@ namespace HydroView_IV
                         // the boxes still update.
                         try
                         {
-                            WorkingPoint.Unscaled[0] = s.AverageUnscaledArray[0];
-                            WorkingPoint.Unscaled[1] = s.AverageUnscaledArray[1];
-                            WorkingPoint.Unscaled[2] = s.AverageUnscaledArray[2];
-                            WorkingPoint.Unscaled[3] = s.AverageUnscaledArray[3];
-                            WorkingPoint.Unscaled[4] = s.AverageUnscaledArray[4];
-                            WorkingPoint.Unscaled[5] = 0;
+                            lock (workingpointlock)
+                            {
+                                if (acceptworkerupdates || !InvokeRequired)
+                                {
+                                    WorkingPoint.Unscaled[0] = s.AverageUnscaledArray[0];
+                                    WorkingPoint.Unscaled[1] = s.AverageUnscaledArray[1];
+                                    WorkingPoint.Unscaled[2] = s.AverageUnscaledArray[2];
+                                    WorkingPoint.Unscaled[3] = s.AverageUnscaledArray[3];
+                                    WorkingPoint.Unscaled[4] = s.AverageUnscaledArray[4];
+                                    WorkingPoint.Unscaled[5] = 0;
+                                }
+                            }
 
                             if (averagefilteredmode)
                             {
@@ -861,12 +881,18 @@ namespace HydroView_IV
                         {
                             Invoke(ClassGlobal.ChangeTextBox, new object[] { tbRawUnscaled, ClassGlobal.SensorList[ClassGlobal.ConfigSensor].RawUnscaled.ToString("F1", ClassGlobal.Culture) });
                         }
-                        WorkingPoint.Unscaled[0] = 0;
-                        WorkingPoint.Unscaled[1] = 0;
-                        WorkingPoint.Unscaled[2] = 0;
-                        WorkingPoint.Unscaled[3] = 0;
-                        WorkingPoint.Unscaled[4] = 0;
-                        WorkingPoint.Unscaled[5] = ClassGlobal.SensorList[ClassGlobal.ConfigSensor].AverageUnscaled;
+                        lock (workingpointlock)
+                        {
+                            if (acceptworkerupdates || !InvokeRequired)
+                            {
+                                WorkingPoint.Unscaled[0] = 0;
+                                WorkingPoint.Unscaled[1] = 0;
+                                WorkingPoint.Unscaled[2] = 0;
+                                WorkingPoint.Unscaled[3] = 0;
+                                WorkingPoint.Unscaled[4] = 0;
+                                WorkingPoint.Unscaled[5] = ClassGlobal.SensorList[ClassGlobal.ConfigSensor].AverageUnscaled;
+                            }
+                        }
                         Invoke(ClassGlobal.ChangeTextBox, new object[] { tbAverageUnscaled, WorkingPoint.Unscaled[5].ToString("F1", ClassGlobal.Culture) });
 
                         break;
