@@ -211,6 +211,7 @@ namespace HydroView_IV
                 if ((C != tbTitle) && (C != btnMenu))
                 {
                     this.Controls.Remove(C);
+                    C.Dispose();
                 }
             }
             for (i = 0; i < ClassGlobal.SensorList.Length; i++)
