@@ -169,9 +169,10 @@ namespace HydroView_IV {
                     SensorWriteData.ParamValue = moishi.ToString();
                     SensorWriteData.senderControl = btnMoisHi;
                     // A new thread is started for each edit, so the sensor write runs off the UI
-                    // thread and this handler returns at once.
+                    // thread and this handler returns once the thread has taken its copy.
                     Thread writeThread = new Thread(new ThreadStart(WriteSensorConfig));
                     writeThread.Start();
+                    writeDataTaken.WaitOne();
                 }
             }
             catch { }
@@ -192,6 +193,7 @@ namespace HydroView_IV {
                     SensorWriteData.senderControl = btnMoisLo;
                     Thread writeThread = new Thread(new ThreadStart(WriteSensorConfig));
                     writeThread.Start();
+                    writeDataTaken.WaitOne();
                 }
             }
             catch { }
@@ -212,6 +214,7 @@ namespace HydroView_IV {
                     SensorWriteData.senderControl = btnUSHi;
                     Thread writeThread = new Thread(new ThreadStart(WriteSensorConfig));
                     writeThread.Start();
+                    writeDataTaken.WaitOne();
                 }
             }
             catch { }
@@ -232,6 +235,7 @@ namespace HydroView_IV {
                     SensorWriteData.senderControl = btnUSLo;
                     Thread writeThread = new Thread(new ThreadStart(WriteSensorConfig));
                     writeThread.Start();
+                    writeDataTaken.WaitOne();
                 }
             }
             catch { }
@@ -252,6 +256,7 @@ namespace HydroView_IV {
                 SensorWriteData.senderControl = sbAvHold;
                 Thread writeThread = new Thread(new ThreadStart(WriteSensorConfig));
                 writeThread.Start();
+                writeDataTaken.WaitOne();
             }
         }
 
@@ -271,6 +276,7 @@ namespace HydroView_IV {
                 SensorWriteData.senderControl = sbAverageMode;
                 Thread writeThread = new Thread(new ThreadStart(WriteSensorConfig));
                 writeThread.Start();
+                writeDataTaken.WaitOne();
             }
         }
 
@@ -858,11 +864,13 @@ namespace HydroView_IV {
         /// </summary>
         private void WriteSensorConfig()
         {
+            Classes.ClassGlobal._SensorWriteData writeData = SensorWriteData;
+            writeDataTaken.Set();
             // Only indexes 0 to 15 are accepted. Any other ConfigSensor drops the write silently.
             if ((Classes.ClassGlobal.ConfigSensor > -1) && (Classes.ClassGlobal.ConfigSensor < 16))
             {
                 SensorClass.Sensor aSensor = Classes.ClassGlobal.SensorList[Classes.ClassGlobal.ConfigSensor];
-                Classes.SensorComms.WriteSensorParameter(aSensor, SensorWriteData.ParamName, SensorWriteData.ParamType, SensorWriteData.ParamValue, SensorWriteData.senderControl);
+                Classes.SensorComms.WriteSensorParameter(aSensor, writeData.ParamName, writeData.ParamType, writeData.ParamValue, writeData.senderControl);
             }
         }
         //-------------------------------------------------
@@ -908,6 +916,7 @@ namespace HydroView_IV {
         /// its own thread.
         /// </summary>
         private Classes.ClassGlobal._SensorWriteData SensorWriteData;
+        private AutoResetEvent writeDataTaken = new AutoResetEvent(false);
       #endregion
 
     }
