@@ -307,6 +307,7 @@ namespace HydroView_IV
             // Stays null when the user declines a .rom or no container image is chosen, which
             // skips the transfer block while the version refresh below still runs.
             FileStream strFile2 = null;
+            StreamReader strFile = null;
             System.Text.UTF8Encoding enc = new System.Text.UTF8Encoding(true);
             int Address;
             int Line;
@@ -332,14 +333,14 @@ namespace HydroView_IV
             btnUpgrade.Enabled = false;
             btnEventLog.Enabled = false;
             Refresh();
-            // Sets the shared SensorComms pause flag for the flash; it is cleared only at the end
-            // of the transfer block below.
+            // Sets the shared SensorComms pause flag for the flash; it is cleared after the
+            // transfer block below and again in the finally block.
             SensorComms.CommsPaused = true;
             try
             {
-                // The test is case-sensitive: only names ending in lower-case .zip are opened as
+                // The test ignores case: names ending in .zip in any case are opened as
                 // archives, and any other name is taken as a path under FirmwareFiles.
-                if (upgradefilename.EndsWith(".zip"))
+                if (upgradefilename.ToUpper().EndsWith(".ZIP"))
                 {
                     using (ZipFile zip = ZipFile.Read("\\Hard Disk\\HydroView_IV\\FirmwareFiles\\" + upgradefilename))
                     {
@@ -402,7 +403,7 @@ namespace HydroView_IV
                 {
                     // Any other file starts with a text header of image lines that ends in a line
                     // that is just "@", with the binary images after it.
-                    StreamReader strFile = new StreamReader(upgradefilename, enc);
+                    strFile = new StreamReader(upgradefilename, enc);
                     // Every image in this container format is sent as 512 blocks of 128 bytes,
                     // 65536 bytes in all.
                     EndLine = 512;
@@ -508,7 +509,7 @@ namespace HydroView_IV
                 if (strFile2 != null)
                 {
                     // The sensor timeout is shortened to 1000 for the block writes and put back
-                    // afterwards when EndLine is above 0.
+                    // afterwards.
                     SaveTimeOut = TempSensor.TimeOut;
                     TempSensor.TimeOut = 1000;
                     Address = 0;
@@ -564,6 +565,7 @@ namespace HydroView_IV
                     }
                     // The stream is closed whether or not any block was sent.
                     strFile2.Close();
+                    TempSensor.TimeOut = SaveTimeOut;
 
                     // The finishing call and the four-second pause only follow a transfer that had
                     // blocks to send.
@@ -579,6 +581,7 @@ namespace HydroView_IV
                     // Comms resume here, so the status requests below go through the normal queue.
                     SensorComms.CommsPaused = false;
                 }
+                SensorComms.CommsPaused = false;
 
                 // Snapshot of completed plus pending requests. Once RequestsComplete reaches this
                 // plus 2, both requests queued next have completed, e.g. 40 complete and 1 pending
@@ -636,9 +639,13 @@ namespace HydroView_IV
             }
             finally
             {
+                SensorComms.CommsPaused = false;
+                if (strFile != null) strFile.Close();
+                if (strFile2 != null) strFile2.Close();
                 btnMenu.Enabled = true;
                 btnNext.Enabled = true;
                 btnUpgrade.Enabled = (ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
+                btnUpgrade.Font = new Font(btnUpgrade.Font.Name, ClassGlobal.ControlFontSize, btnUpgrade.Font.Style);
                 btnUpgrade.Text = LangRes4.GetString("BtnTaskManagerText",ClassGlobal.Culture);
                 // After an upgrade, the event log is re-enabled only for Engineer users and only
                 // for the configurations listed here.
@@ -650,6 +657,7 @@ namespace HydroView_IV
                     case Sensor.SensorConfig.TSensorBeamEmitterNT:
                     case Sensor.SensorConfig.TPenetratorEmitterRF:
                     case Sensor.SensorConfig.TPenetratorEmitterRF_10V:
+                    case Sensor.SensorConfig.TPenetratorEmitterNT_10V:
                     case Sensor.SensorConfig.TPenetratorEmitterNT:
                     case Sensor.SensorConfig.T700EmitterRF:
                     case Sensor.SensorConfig.T700EmitterNT:
@@ -740,6 +748,7 @@ namespace HydroView_IV
                     for (EventRecordCount = 1; EventRecordCount < MaxRecordCount+1; EventRecordCount++)
                     {
                         btnEventLog.Text = (EventRecordCount * 2).ToString() + "%";
+                        btnEventLog.Refresh();
 
                         // Snapshot taken so that RequestsComplete reaching this plus 1 means the
                         // event-log request just queued has completed.
@@ -1161,7 +1170,7 @@ namespace HydroView_IV
                 btnMenu.Enabled = true;
                 btnNext.Enabled = true;
                 btnUpgrade.Enabled = (ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
-                // The event-log button comes back only for Engineer users on the listed
+                // The event-log button comes back for every level except Operator on the listed
                 // configurations.
                 switch (ClassGlobal.SensorList[ClassGlobal.ConfigSensor].CustomConfigs)
                 {
@@ -1171,11 +1180,12 @@ namespace HydroView_IV
                     case Sensor.SensorConfig.TSensorBeamEmitterNT:
                     case Sensor.SensorConfig.TPenetratorEmitterRF:
                     case Sensor.SensorConfig.TPenetratorEmitterRF_10V:
+                    case Sensor.SensorConfig.TPenetratorEmitterNT_10V:
                     case Sensor.SensorConfig.TPenetratorEmitterNT:
                     case Sensor.SensorConfig.T700EmitterRF:
                     case Sensor.SensorConfig.T700EmitterNT:
                     case Sensor.SensorConfig.TPenetratorEmitterRF_5V_10V :
-                        btnEventLog.Enabled = (ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
+                        btnEventLog.Enabled = (ClassGlobal.CurrentUser != ClassGlobal.AccessLevel.Operator);
                         break;
                     default:
                         btnEventLog.Enabled = false;
