@@ -63,6 +63,7 @@ namespace HydroView_IV
             DateTime tempdatetime;
             string recordstr;
             byte[] temparray;
+            FileStream filestream = null;
 
             // Everything after the point where the buttons are disabled runs inside this try. That
             // way the finally block always restores the buttons, whether a sensor read, the
@@ -203,7 +204,7 @@ namespace HydroView_IV
 
 
                         //start writing data to file as UTF-8 XML
-                        FileStream filestream = File.OpenWrite(tempstr);
+                        filestream = File.OpenWrite(tempstr);
                         // EF BB BF is the UTF-8 byte order mark. It is written by hand because the
                         // encoder was created without one.
                         filestream.WriteByte(0xEF);
@@ -2810,16 +2811,17 @@ namespace HydroView_IV
                                 break;
                         }
 
-                        // The root tag closes the file. Only this success path reaches the Close
-                        // call below.
+                        // The root tag closes the file. This success path closes the stream with
+                        // the call below.
                         temparray = strUTF8.GetBytes("</DalvevioSensorBackup>");                //closing root tag followed by CR/LF to make life easier for text editors
                         filestream.Write(temparray, 0, temparray.Length);
                         filestream.WriteByte(0x0D);
                         filestream.WriteByte(0x0A);
 
                         // Close flushes the written bytes and releases the file. Paths that throw
-                        // earlier go straight to catch without reaching this call.
+                        // earlier have the stream closed and the partial file removed in catch.
                         filestream.Close();
+                        filestream = null;
                     }
                 }
                 else
@@ -2833,6 +2835,11 @@ namespace HydroView_IV
             }
             catch (Exception ex)
             {
+                if (filestream != null)
+                {
+                    try { filestream.Close(); } catch { }
+                    File.Delete(@"\Hard Disk\HydroView_IV\BackupFiles\" + backupfilename);
+                }
                 // Any exception is shown with its message and stack trace in a plain message box,
                 // and it does not propagate to the caller. The finally block still restores the
                 // buttons afterwards.
