@@ -76,6 +76,7 @@ namespace HydroView_IV
             // falls through to the button reset after the if block.
             if (ClassGlobal.CustomMessageBox.Show(this, rmCMBSText.GetString("RestoringThisSensorText", ClassGlobal.Culture) + " " + backupfilename + " " + rmCMBSText.GetString("WillOverWriteSettingsText", ClassGlobal.Culture), MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
+                System.IO.StreamReader textFile = null;
                 try
                 {
                     // Every action button is disabled first, so no other backup, restore or
@@ -93,18 +94,19 @@ namespace HydroView_IV
                     this.Refresh();
                     // Snapshot of the communication counters taken before anything is queued. The
                     // wait loop treats the restore as done once RequestsComplete reaches this
-                    // snapshot plus _count. For example, with 40 complete and 2 pending at the
-                    // start and 12 counted requests, the loop waits until RequestsComplete reaches
-                    // 54.
+                    // snapshot plus the number of requests this restore queued, taken from a
+                    // second snapshot after the save. For example, with 40 complete and 2 pending
+                    // at the start and 12 queued requests, the loop waits until RequestsComplete
+                    // reaches 54.
                     int _id = SensorComms.RequestsComplete + SensorComms.RequestsPending;
-                    // Counts the queued requests that the final wait accounts for. Branches that
-                    // queue a request without incrementing it add nothing to the wait target or to
-                    // the timeout budget.
+                    // Counts the queued numeric and choice settings. The final wait target and
+                    // timeout budget come from the request counters, so they also cover requests
+                    // queued without incrementing it.
                     int _count = 0;
                     // The backup is read from a fixed folder on the device's hard disk. A missing
                     // file throws here and is reported by the catch below before any request has
                     // been queued.
-                    System.IO.StreamReader textFile = new System.IO.StreamReader(@"\Hard Disk\HydroView_IV\BackupFiles\" + backupfilename, m_Encoding);
+                    textFile = new System.IO.StreamReader(@"\Hard Disk\HydroView_IV\BackupFiles\" + backupfilename, m_Encoding);
                     // Starts each restore with no language selected, so any culture used later can
                     // only come from this file's own header line.
                     _culture = null;
@@ -865,10 +867,10 @@ namespace HydroView_IV
                                     _count++;
                                 }
                             }
-                            else if (_tok == rmIDGenText.GetString("OPVarText", ClassGlobal.Culture) + " " + rmIDGenText.GetString("MeasurementModeText", ClassGlobal.Culture))//Language String
+                            else if (_tok == rmIDGenText.GetString("OPVarText", _culture) + " " + rmIDGenText.GetString("MeasurementModeText", _culture))//Language String
                             {
-                                // The key for this branch is built with ClassGlobal.Culture, while
-                                // the values are looked up in the file's culture. No request is
+                                // The key and the values for this branch are looked up in the
+                                // file's culture. No request is
                                 // queued: only the in-memory sensor's ConfigOutputMode is set to
                                 // F, A, V, E or I, and an unmatched value leaves it unchanged.
                                 if (_value == rmIDGenText.GetString("StdModeText", _culture))//Language String
@@ -882,7 +884,7 @@ namespace HydroView_IV
                                 else if (_value == rmIDGenText.GetString("ModeIText", _culture))//Language String
                                     _matchingSensor.ConfigOutputMode = 'I';
                             }
-                            else if (_tok == rmIDGenText.GetString("OPVarText", ClassGlobal.Culture) + " 2 " + rmIDGenText.GetString("MeasurementModeText", ClassGlobal.Culture))//Language String
+                            else if (_tok == rmIDGenText.GetString("OPVarText", _culture) + " 2 " + rmIDGenText.GetString("MeasurementModeText", _culture))//Language String
                             {
                                 // Same as the first output's mode, but stored in
                                 // ConfigOutput2Mode. Its key has " 2 " between the two localized
@@ -1088,11 +1090,11 @@ namespace HydroView_IV
                                         _count++;
                                         break;
                                     default:
-                                        // Any other time is parsed with ClassGlobal.Culture and
+                                        // Any other time is parsed with the file's culture and
                                         // sent rounded to a whole number. Under a culture using
                                         // '.', "3.7" becomes 3.7 and is sent as "4". A value that
                                         // does not parse ends the restore through the outer catch.
-                                        _doubleval = Convert.ToDouble(_value, ClassGlobal.Culture);
+                                        _doubleval = Convert.ToDouble(_value, _culture);
                                         SensorComms.AddRequest(_matchingSensor, HydroLinkProtocol.HydroLink.MessageType.Parameter_set, SensorClass.Sensor.Parameter.MODBUS_FILTER_1_TIME, _doubleval.ToString("F0"));
                                         _count++;
                                         break;
@@ -1183,9 +1185,9 @@ namespace HydroView_IV
                                     _count++;
                                 }
                             }
-                            else if (_tok == rmIDGenText.GetString("FilterIncludeText", ClassGlobal.Culture))//Language String
+                            else if (_tok == rmIDGenText.GetString("FilterIncludeText", _culture))//Language String
                             {
-                                // This key comes from ClassGlobal.Culture. The value is forwarded
+                                // This key comes from the file's culture. The value is forwarded
                                 // as text with every comma turned into '.', so "2,5" is sent as
                                 // "2.5" whatever the culture. It is not counted in _count.
                                 _value = _value.Replace(',', '.');
@@ -1290,15 +1292,16 @@ namespace HydroView_IV
                     // request of this restore, and it is counted like them.
                     SensorComms.AddRequest(_matchingSensor, HydroLinkProtocol.HydroLink.MessageType.Command, SensorClass.Sensor.Parameter.PARAM_SAVE, "");
                     _count++;
-                    // The poll budget is two polls per counted request, at 300 ms each. For
-                    // example, 20 counted requests allow 40 polls, about 12 seconds, before the
-                    // loop gives up.
-                    int timeout = _count * 2;
-                    // Ends when RequestsComplete reaches the snapshot plus _count or when the
+                    // The poll budget is two polls per request queued by this restore, at 300 ms
+                    // each. For example, 20 queued requests allow 40 polls, about 12 seconds,
+                    // before the loop gives up.
+                    int _target = SensorComms.RequestsComplete + SensorComms.RequestsPending;
+                    int timeout = (_target - _id) * 2;
+                    // Ends when RequestsComplete reaches the second snapshot or when the
                     // budget is spent. Because timeout-- tests the old value, a budget of 2 allows
                     // exactly two polls. Nothing in this loop advances the counters, so they must
                     // change outside it.
-                    while ((SensorComms.RequestsComplete < (_id + _count)) && (timeout-- > 0))
+                    while ((SensorComms.RequestsComplete < _target) && (timeout-- > 0))
                     {
                         // While waiting, the restore button shows a large "/" or "\" glyph as a
                         // busy indicator, flipped once per poll.
@@ -1312,6 +1315,8 @@ namespace HydroView_IV
                 }
                 catch (Exception exp)
                 {
+                    if (textFile != null)
+                        textFile.Close();
                     // The message adds the last key and value read, so the failing line of the
                     // backup can be found. This method queues no save command for requests that
                     // were queued before the failure.
