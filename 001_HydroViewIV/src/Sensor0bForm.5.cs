@@ -15,8 +15,8 @@ namespace HydroView_IV
             try
             {
                 // A non-null Culture wins and DecimalSeperator is ignored; otherwise "3,5" with
-                // ',' becomes "3.5", parsed under the current thread culture.
-                return Culture != null ? Convert.ToDouble(ValueString, Culture) : Convert.ToDouble(ValueString.Replace(DecimalSeperator, '.'));
+                // ',' becomes "3.5", parsed under the invariant culture.
+                return Culture != null ? Convert.ToDouble(ValueString, Culture) : Convert.ToDouble(ValueString.Replace(DecimalSeperator, '.'), System.Globalization.CultureInfo.InvariantCulture);
             }
             catch
             {
