@@ -49,8 +49,7 @@ namespace HydroView_IV
       // element is treated as a leaf and PROCESS dispatches on this name.
       string newKey;
       // key is set only when a child tag directly follows an open tag's text; it then holds that
-      // outer tag's name, for example "Point3". A fresh open tag reached from IDLE clears it
-      // again.
+      // outer tag's name, for example "Point3". The close of that section clears it again.
       string key;
       // Text collected between an open tag and the next '<'. It is cleared when a tag opens from
       // IDLE but not when a child tag interrupts it.
@@ -181,10 +180,10 @@ namespace HydroView_IV
                   else
                   {
                     // A new opening tag seen from IDLE begins a fresh element: newKey starts with
-                    // this letter, and key and value are both cleared.
+                    // this letter and value is cleared, while key keeps the enclosing section.
                     State = StateType.KEY;
                     newKey = data.ToString();
-                    key = value = "";
+                    value = "";
                   }
                   break;
                 }
@@ -299,7 +298,7 @@ namespace HydroView_IV
                   // overridden this way.
                   if ((DecimalMark == '\0') && (sensorCulture != null))
                   {
-                    DecimalMark = sensorCulture.NumberFormat.CurrencyDecimalSeparator[0];
+                    DecimalMark = sensorCulture.NumberFormat.NumberDecimalSeparator[0];
                   }
                   // The key is matched with this exact spelling. A non-blank value sets the
                   // decimal mark to its first character, and this replaces any mark taken earlier
@@ -1112,7 +1111,7 @@ namespace HydroView_IV
                                                                                                                         // decides whether the autotrack sample interval
                                                                                                                         // request is queued and counted.
                                                                                                                         double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                                                                                                        SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAutotrackSampleInterval, value);
+                                                                                                                        SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAutotrackSampleInterval, value.Replace(DecimalMark, '.'));
                                                                                                                         count++;
                                                                                                                       }
                                                                                                                       catch { };
@@ -1407,6 +1406,7 @@ namespace HydroView_IV
                       }
                       catch { };
                     }
+                    key = "";
                     State = StateType.IDLE;
                   break;
                 }
