@@ -1216,7 +1216,9 @@ namespace HydroView_IV
                             case 12:
                             case 13:
                                 Invoke(ClassGlobal.ChangeControlVisible, new object[] { sbOPMode2, true });
-                                Invoke(ClassGlobal.ChangeControlEnable, new object[] { sbOPMode2, (ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer) });
+                                Invoke(ClassGlobal.ChangeControlEnable, new object[] { sbOPMode2, (ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer) &&
+                                                                                                  (tSensor.CustomConfigs != SensorClass.Sensor.SensorConfig.Current_LW_Single_Output) &&
+                                                                                                  (tSensor.FirmwareVersion.IndexOf("HS0048") < 0) });
                                 break;
                             default:
                                 Invoke(ClassGlobal.ChangeControlVisible, new object[] { sbOPMode2, false });
