@@ -4,7 +4,7 @@
  * engineer-only enabling. ReadSensorConfig queues GET requests and polls until the sensor object
  * is filled, then pushes the values into the controls through Invoke. After that, any change to
  * the selector or the moisture buttons' text copies the change into the shared SensorWriteData. A
- * new thread then runs WriteSensorConfig to send it. The readingconfig flag is set while the code
+ * new thread then sends a copy of it. The readingconfig flag is set while the code
  * itself writes to the controls, so its own updates are not sent back to the sensor.
  */
 using System;
@@ -35,7 +35,7 @@ namespace HydroView_IV
         /// </summary>
         private bool readingconfig;
         /// <summary>
-        /// Holds one pending write. A change handler fills it and WriteSensorConfig reads it on a
+        /// Holds one pending write. A change handler fills it and a copy of it is sent on a
         /// new thread.
         /// </summary>
         ClassGlobal._SensorWriteData SensorWriteData;
@@ -188,6 +188,8 @@ namespace HydroView_IV
                 // The listed sensor configurations get only the two current ranges. Every other
                 // configuration also gets the third localized output type, so the item list can
                 // differ from the one SetupControls built.
+                Invoke((EventHandler)delegate
+                {
                 switch (Sens.CustomConfigs)
                 {
                     case Sensor.SensorConfig.Solo100:
@@ -212,6 +214,7 @@ namespace HydroView_IV
                         sbIOType.Items.Add(languagestrings.GetString("CBOutputTypeText", ClassGlobal.Culture));
                         break;
                 }
+                });
                 // The sensor's output type is used directly as the item index. A value outside the
                 // list clears the selection. For example, type 2 on a Solo100 has only 2 items, so
                 // the selection becomes -1.
@@ -262,8 +265,8 @@ namespace HydroView_IV
         }
 
         /// <summary>
-        /// Runs on its own thread, started by a change handler. It writes the parameter described
-        /// in SensorWriteData only when ConfigSensor is between 0 and 15.
+        /// Writes the parameter described in SensorWriteData, only when ConfigSensor is between
+        /// 0 and 15.
         /// </summary>
         private void WriteSensorConfig()
         {
@@ -272,6 +275,21 @@ namespace HydroView_IV
                 Sensor Sens = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
                 SensorComms.WriteSensorParameter(Sens,SensorWriteData.ParamName,SensorWriteData.ParamType,SensorWriteData.ParamValue,SensorWriteData.senderControl);
             }
+        }
+
+        /// <summary>
+        /// Returns a thread body that writes the given copy of the pending write data.
+        /// </summary>
+        private ThreadStart WriteSensorConfigFor(ClassGlobal._SensorWriteData data)
+        {
+            return delegate
+            {
+                if (ClassGlobal.ConfigSensor > -1 && ClassGlobal.ConfigSensor < 16)
+                {
+                    Sensor Sens = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
+                    SensorComms.WriteSensorParameter(Sens,data.ParamName,data.ParamType,data.ParamValue,data.senderControl);
+                }
+            };
         }
 
         /// <summary>
@@ -340,7 +358,7 @@ namespace HydroView_IV
 
                 // The write runs on a new thread, so the UI thread is not blocked while the sensor
                 // is contacted.
-                Thread WriteSensorConfigThread = new Thread(WriteSensorConfig);
+                Thread WriteSensorConfigThread = new Thread(WriteSensorConfigFor(SensorWriteData));
                 WriteSensorConfigThread.Start();
             }
         }
@@ -357,7 +375,7 @@ namespace HydroView_IV
                 SensorWriteData.ParamValue = btnMoisLo.Text;
                 SensorWriteData.senderControl = btnMoisLo;
 
-                Thread WriteSensorConfigThread = new Thread(WriteSensorConfig);
+                Thread WriteSensorConfigThread = new Thread(WriteSensorConfigFor(SensorWriteData));
                 WriteSensorConfigThread.Start();
             }
         }
@@ -393,7 +411,7 @@ namespace HydroView_IV
                 SensorWriteData.ParamValue = sbIOType.SelectedIndex.ToString();
                 SensorWriteData.senderControl = sbIOType;
 
-                Thread WriteSensorConfigThread = new Thread(WriteSensorConfig);
+                Thread WriteSensorConfigThread = new Thread(WriteSensorConfigFor(SensorWriteData));
                 WriteSensorConfigThread.Start();
             }
         }
