@@ -31,9 +31,9 @@ namespace HydroView_IV
         /// </summary>
         private bool readingconfig = false;
         /// <summary>
-        /// Holds one pending write: a handler fills it, then starts a thread that reads it in
-        /// WriteSensorConfig. There is a single instance, so each change overwrites the previous
-        /// one.
+        /// Holds one pending write: a handler fills it, then starts a thread that passes a copy of
+        /// it to WriteSensorConfig. There is a single instance, so each change overwrites the
+        /// previous one.
         /// </summary>
         private ClassGlobal._SensorWriteData SensorWriteData;
 
@@ -638,17 +638,22 @@ namespace HydroView_IV
         }
 
         /// <summary>
-        /// Runs on the thread started by a selection handler. It passes whatever SensorWriteData
-        /// holds when the thread runs to SensorComms.WriteSensorParameter, with the box that was
-        /// changed as senderControl.
+        /// Runs on the thread started by a selection handler. It passes the copy of SensorWriteData
+        /// taken when the thread was started to SensorComms.WriteSensorParameter, with the box that
+        /// was changed as senderControl.
         /// </summary>
         private void WriteSensorConfig()
+        {
+            WriteSensorConfig(SensorWriteData);
+        }
+
+        private void WriteSensorConfig(ClassGlobal._SensorWriteData data)
         {
             // The write is skipped unless ConfigSensor is in the range 0 to 15.
             if ((ClassGlobal.ConfigSensor > -1) && (ClassGlobal.ConfigSensor < 16))
             {
                 Sensor sens = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
-                SensorComms.WriteSensorParameter(sens, SensorWriteData.ParamName, SensorWriteData.ParamType, SensorWriteData.ParamValue, SensorWriteData.senderControl);
+                SensorComms.WriteSensorParameter(sens, data.ParamName, data.ParamType, data.ParamValue, data.senderControl);
             }
         }
 
@@ -706,7 +711,8 @@ namespace HydroView_IV
                 SensorWriteData.senderControl = sbDig1Use;
                 // The write runs on a new thread, so the slow protocol call does not block the
                 // touch UI.
-                ThreadStart ts = new ThreadStart(WriteSensorConfig);
+                ClassGlobal._SensorWriteData data = SensorWriteData;
+                ThreadStart ts = delegate { WriteSensorConfig(data); };
                 Thread myThread = new Thread(ts);
                 myThread.Start();  
             }
@@ -733,7 +739,8 @@ namespace HydroView_IV
                 }                   
 
                 SensorWriteData.senderControl = sbDig2Use;
-                ThreadStart ts = new ThreadStart(WriteSensorConfig);
+                ClassGlobal._SensorWriteData data = SensorWriteData;
+                ThreadStart ts = delegate { WriteSensorConfig(data); };
                 Thread myThread = new Thread(ts);
                 myThread.Start();
          
@@ -768,7 +775,8 @@ namespace HydroView_IV
                 }
                 // The write runs on a new thread, the same way as for the two input boxes.
                 SensorWriteData.senderControl = sbOrbArmType;
-                ThreadStart ts = new ThreadStart(WriteSensorConfig);
+                ClassGlobal._SensorWriteData data = SensorWriteData;
+                ThreadStart ts = delegate { WriteSensorConfig(data); };
                 Thread myThread = new Thread(ts);
                 myThread.Start();
             }
