@@ -109,7 +109,16 @@ namespace HydroView_IV
                 // The value is capped before it is copied: typing 45 sets the text to "30", and 30
                 // is what is sent. Text that does not parse, such as the "---" placeholder, throws
                 // here, and the empty catch skips the write.
-                if (Convert.ToInt32(btnATTime.Text) > 30)
+                int time;
+                try
+                {
+                    time = Convert.ToInt32(btnATTime.Text);
+                }
+                catch (OverflowException)
+                {
+                    time = int.MaxValue;
+                }
+                if (time > 30)
                 {
                     btnATTime.Text = "30";
                 }
