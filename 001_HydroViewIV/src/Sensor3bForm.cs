@@ -57,6 +57,11 @@ namespace HydroView_IV
         bool readingconfig;
 
         /// <summary>
+        /// True while a LaserPT0300 shows its Brix set, so edits write the Brix coefficients.
+        /// </summary>
+        bool laserBrixShown;
+
+        /// <summary>
         /// Hand-over record between a TextChanged handler and WriteSensorConfig. The handler sets
         /// ParamName, ParamType, ParamValue and senderControl, then starts the thread that reads
         /// them, so every field must be filled before Start is called.
@@ -490,13 +495,13 @@ namespace HydroView_IV
                     c = ConfigSensor.BrixCoeffC;
                     d = ConfigSensor.BrixCoeffD;
 
-                    // Enabled before the text is set at the end of the try block, so the
-                    // TextChanged handlers parse the new values into a to d, while readingconfig
-                    // stops them from writing.
-                    Invoke(ClassGlobal.ChangeControlEnable, btnA, true);
-                    Invoke(ClassGlobal.ChangeControlEnable, btnB, true);
-                    Invoke(ClassGlobal.ChangeControlEnable, btnC, true);
-                    Invoke(ClassGlobal.ChangeControlEnable, btnD, true);
+                    // Enabled for engineers before the text is set at the end of the try block, so
+                    // for them the TextChanged handlers parse the new values into a to d, while
+                    // readingconfig stops them from writing.
+                    Invoke(ClassGlobal.ChangeControlEnable, btnA, ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
+                    Invoke(ClassGlobal.ChangeControlEnable, btnB, ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
+                    Invoke(ClassGlobal.ChangeControlEnable, btnC, ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
+                    Invoke(ClassGlobal.ChangeControlEnable, btnD, ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
 
                     Invoke(ClassGlobal.ChangeControlVisible, btnModeSel, false);
                     Invoke(ClassGlobal.ChangeControlVisible, lblMode, false);
@@ -631,6 +636,7 @@ namespace HydroView_IV
                     if (Math.Abs(ConfigSensor.CalibrationCoefficientA) > 0 || Math.Abs(ConfigSensor.CalibrationCoefficientB) > 0 || Math.Abs(ConfigSensor.CalibrationCoefficientC) > 0 ||
                         Math.Abs(ConfigSensor.CalibrationSSD) > 0)
                         {
+                        laserBrixShown = false;
                         a = ConfigSensor.CalibrationCoefficientA;
                         b = ConfigSensor.CalibrationCoefficientB;
                         c = ConfigSensor.CalibrationCoefficientC;
@@ -639,6 +645,7 @@ namespace HydroView_IV
                     else if (Math.Abs(ConfigSensor.BrixCoeffA) > 0 || Math.Abs(ConfigSensor.BrixCoeffB) > 0 ||
                         Math.Abs(ConfigSensor.BrixCoeffC) > 0 || Math.Abs(ConfigSensor.BrixCoeffD) > 0)
                         {
+                        laserBrixShown = true;
                         a = ConfigSensor.BrixCoeffA;
                         b = ConfigSensor.BrixCoeffB;
                         c = ConfigSensor.BrixCoeffC;
@@ -646,36 +653,36 @@ namespace HydroView_IV
                         }
                     else
                         {
+                        laserBrixShown = false;
                         a = ConfigSensor.CalibrationCoefficientA;
                         b = ConfigSensor.CalibrationCoefficientB;
                         c = ConfigSensor.CalibrationCoefficientC;
                         d = ConfigSensor.CalibrationSSD;
                         }
 						
-                    // Editable. When a value changes, its TextChanged handler picks the Brix or
-                    // calibration parameter by testing only the matching stored Brix value, not
-                    // the whole set tested here.
-                    Invoke(ClassGlobal.ChangeControlEnable, btnA, true);
-                    Invoke(ClassGlobal.ChangeControlEnable, btnB, true);
-                    Invoke(ClassGlobal.ChangeControlEnable, btnC, true);
-                    Invoke(ClassGlobal.ChangeControlEnable, btnD, true);
+                    // Editable for engineers. When a value changes, its TextChanged handler writes
+                    // the set shown here, Brix or calibration.
+                    Invoke(ClassGlobal.ChangeControlEnable, btnA, ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
+                    Invoke(ClassGlobal.ChangeControlEnable, btnB, ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
+                    Invoke(ClassGlobal.ChangeControlEnable, btnC, ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
+                    Invoke(ClassGlobal.ChangeControlEnable, btnD, ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
 
                     Invoke(ClassGlobal.ChangeControlVisible, btnModeSel, false);
                     Invoke(ClassGlobal.ChangeControlVisible, lblMode, false);
                     break;
 
                     default:
-                    // Other sensors show calibration A, B, C and the SSD, all editable, with no
-                    // mode controls.
+                    // Other sensors show calibration A, B, C and the SSD, all editable by
+                    // engineers, with no mode controls.
                     a = ConfigSensor.CalibrationCoefficientA;
                     b = ConfigSensor.CalibrationCoefficientB;
                     c = ConfigSensor.CalibrationCoefficientC;
                     d = ConfigSensor.CalibrationSSD;
 
-                    Invoke(ClassGlobal.ChangeControlEnable, btnA, true);
-                    Invoke(ClassGlobal.ChangeControlEnable, btnB, true);
-                    Invoke(ClassGlobal.ChangeControlEnable, btnC, true);
-                    Invoke(ClassGlobal.ChangeControlEnable, btnD, true);
+                    Invoke(ClassGlobal.ChangeControlEnable, btnA, ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
+                    Invoke(ClassGlobal.ChangeControlEnable, btnB, ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
+                    Invoke(ClassGlobal.ChangeControlEnable, btnC, ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
+                    Invoke(ClassGlobal.ChangeControlEnable, btnD, ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
 
                     Invoke(ClassGlobal.ChangeControlVisible, btnModeSel, false);
                     Invoke(ClassGlobal.ChangeControlVisible, lblMode, false);
@@ -1014,8 +1021,8 @@ namespace HydroView_IV
                         SensorWriteData.ParamName = tbTitle.Text + " " + lblA.Text;
 
                         // SP sensors write Brix A. LaserPT0300 writes Brix A only if the sensor's
-                        // stored BrixCoeffA is nonzero, and calibration A otherwise. Every other
-                        // sensor writes calibration A.
+                        // Brix set is shown, and calibration A otherwise. Every other sensor writes
+                        // calibration A.
                         switch(ClassGlobal.SensorList[ClassGlobal.ConfigSensor].CustomConfigs)
                             {
                             case Sensor.SensorConfig.SP01:      // Falling drop
@@ -1026,7 +1033,7 @@ namespace HydroView_IV
                             break;
 
                             case Sensor.SensorConfig.LaserPT0300:
-                            if (Math.Abs(ClassGlobal.SensorList[ClassGlobal.ConfigSensor].BrixCoeffA) > 0)
+                            if (laserBrixShown)
                                 { SensorWriteData.ParamType = Sensor.Parameter.Brix_Coeff_A; }
                             else
                                 { SensorWriteData.ParamType = Sensor.Parameter.Calibration_Coefficient_A; }
@@ -1078,7 +1085,7 @@ namespace HydroView_IV
 							break;
 
 							case Sensor.SensorConfig.LaserPT0300:
-							if (Math.Abs(ClassGlobal.SensorList[ClassGlobal.ConfigSensor].BrixCoeffB) > 0)
+							if (laserBrixShown)
 								{ SensorWriteData.ParamType = Sensor.Parameter.Brix_Coeff_B; }
 							else
 								{ SensorWriteData.ParamType = Sensor.Parameter.Calibration_Coefficient_B; }
@@ -1127,7 +1134,7 @@ namespace HydroView_IV
 							break;
 
 							case Sensor.SensorConfig.LaserPT0300:
-							if (Math.Abs(ClassGlobal.SensorList[ClassGlobal.ConfigSensor].BrixCoeffC) > 0)
+							if (laserBrixShown)
 								{ SensorWriteData.ParamType = Sensor.Parameter.Brix_Coeff_C; }
 							else
 								{ SensorWriteData.ParamType = Sensor.Parameter.Calibration_Coefficient_C; }
@@ -1175,7 +1182,7 @@ namespace HydroView_IV
 							break;
 
 							case Sensor.SensorConfig.LaserPT0300:
-							if (Math.Abs(ClassGlobal.SensorList[ClassGlobal.ConfigSensor].BrixCoeffD) > 0)
+							if (laserBrixShown)
 								{ SensorWriteData.ParamType = Sensor.Parameter.Brix_Coeff_D; }
 							else
 								{ SensorWriteData.ParamType = Sensor.Parameter.Calibration_SSD; }
