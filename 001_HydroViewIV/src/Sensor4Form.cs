@@ -38,7 +38,7 @@ namespace HydroView_IV
 		/// <summary>
 		/// Record for the next write: parameter name, parameter type, value as a string and the
 		/// control that caused it. Each handler fills it just before starting a write thread, and
-		/// WriteSensorConfig reads it from that thread.
+		/// CreateWriteThread hands that thread a copy of it.
 		/// </summary>
 		private HydroView_IV.Classes.ClassGlobal._SensorWriteData SensorWriteData;
 		/// <summary>
@@ -167,7 +167,7 @@ namespace HydroView_IV
 				{	
 					SensorWriteData.ParamValue = this.sbFilterTime.SelectedIndex.ToString();
 					SensorWriteData.senderControl = this.sbFilterTime;
-					writeThread = new System.Threading.Thread(this.WriteSensorConfig);
+					writeThread = this.CreateWriteThread();
 					writeThread.Start();
 				}
 				else if (this.sbFilterTime.SelectedIndex == (this.sbFilterTime.Items.Count - 1))
@@ -203,7 +203,7 @@ namespace HydroView_IV
 							SensorWriteData.ParamValue = "10";
 						}
 						SensorWriteData.senderControl = this.sbFilterTime;
-						writeThread = new System.Threading.Thread(this.WriteSensorConfig);
+						writeThread = this.CreateWriteThread();
 						writeThread.Start();
 					}
 					else
@@ -284,6 +284,7 @@ namespace HydroView_IV
 						// Count-2 reselects that entry, and any other value is shown as F1 text,
 						// for example "20.0" for 20.
 						SensorClass.Sensor sensor = HydroView_IV.Classes.ClassGlobal.SensorList[HydroView_IV.Classes.ClassGlobal.ConfigSensor];
+						this.readingconfig = true;
 						if (sensor.PositiveSlew > -1 && sensor.PositiveSlew < (sbSlewPos.Items.Count - 1))
 						{
 							sbSlewPos.SelectedIndex = sensor.PositiveSlew;
@@ -292,11 +293,13 @@ namespace HydroView_IV
 						{
 							sbSlewPos.Text = sensor.PositiveSlew.ToString("F1", HydroView_IV.Classes.ClassGlobal.Culture);
 						}
+						this.readingconfig = false;
+						return;
 					}
 				}
 				// One write serves both the preset and the custom path, using whatever the
 				// branches above left in SensorWriteData.
-				writeThread = new System.Threading.Thread(WriteSensorConfig);
+				writeThread = this.CreateWriteThread();
 				writeThread.Start();
 			}
 		}
@@ -354,6 +357,7 @@ namespace HydroView_IV
 					else
 					{
 						SensorClass.Sensor sensor = HydroView_IV.Classes.ClassGlobal.SensorList[HydroView_IV.Classes.ClassGlobal.ConfigSensor];
+						this.readingconfig = true;
 						if (sensor.NegativeSlew > -1 && sensor.NegativeSlew < this.sbSlewNeg.Items.Count - 1)
 						{
 							this.sbSlewNeg.SelectedIndex = sensor.NegativeSlew;
@@ -362,9 +366,11 @@ namespace HydroView_IV
 						{
 							this.sbSlewNeg.Text = sensor.NegativeSlew.ToString("F1", HydroView_IV.Classes.ClassGlobal.Culture);
 						}
+						this.readingconfig = false;
+						return;
 					}
 				}
-				writeThread = new System.Threading.Thread(this.WriteSensorConfig);
+				writeThread = this.CreateWriteThread();
 				writeThread.Start();
 			}
 		}
@@ -384,7 +390,7 @@ namespace HydroView_IV
 
 				this.SensorWriteData.ParamValue = this.sbDSP.SelectedIndex.ToString();
 				this.SensorWriteData.senderControl = this.sbDSP;
-				writeThread = new System.Threading.Thread(this.WriteSensorConfig);
+				writeThread = this.CreateWriteThread();
 				writeThread.Start();
 			}
 		}
@@ -420,7 +426,7 @@ namespace HydroView_IV
 					SensorWriteData.ParamType = SensorClass.Sensor.Parameter.FILTERINCLUDE;
 					SensorWriteData.ParamValue = this.btnFilterInclude.Text;
 					SensorWriteData.senderControl = btnFilterInclude;
-					writeThread = new System.Threading.Thread(this.WriteSensorConfig);
+					writeThread = this.CreateWriteThread();
 					writeThread.Start();
 				}
 			}
@@ -840,6 +846,7 @@ namespace HydroView_IV
 				value = sensor.PositiveSlew;
 				switch (sensor.CustomConfigs)
 				{
+					case SensorClass.Sensor.SensorConfig.StevensPowerSSSI:
 					case SensorClass.Sensor.SensorConfig.AquaproDERUK1power:
 					case SensorClass.Sensor.SensorConfig.AquaproDERUKNoTemp1:
 					case SensorClass.Sensor.SensorConfig.AquaproDERUKNoTemp1power:
@@ -882,6 +889,7 @@ namespace HydroView_IV
 				value = HydroView_IV.Classes.ClassGlobal.SensorList[HydroView_IV.Classes.ClassGlobal.ConfigSensor].NegativeSlew;
 				switch (sensor.CustomConfigs)
 				{
+					case SensorClass.Sensor.SensorConfig.StevensPowerSSSI:
 					case SensorClass.Sensor.SensorConfig.AquaproDERUK1power:
 					case SensorClass.Sensor.SensorConfig.AquaproDERUKNoTemp1:
 					case SensorClass.Sensor.SensorConfig.AquaproDERUKNoTemp1power:
@@ -999,17 +1007,34 @@ namespace HydroView_IV
 		}
 
 		/// <summary>
-		/// Runs on the thread each change handler starts and passes the current SensorWriteData to
-		/// SensorComms.WriteSensorParameter for the selected sensor. Nothing is written unless
-		/// ConfigSensor is between 0 and 15.
+		/// Passes the current SensorWriteData to SensorComms.WriteSensorParameter for the selected
+		/// sensor. Nothing is written unless ConfigSensor is between 0 and 15.
 		/// </summary>
 		private void WriteSensorConfig()
+		{
+			this.WriteSensorConfig(this.SensorWriteData);
+		}
+
+		/// <summary>
+		/// Runs on the thread each change handler starts and passes the given copy of the record
+		/// to SensorComms.WriteSensorParameter for the selected sensor.
+		/// </summary>
+		private void WriteSensorConfig(HydroView_IV.Classes.ClassGlobal._SensorWriteData data)
 		{
 			if (HydroView_IV.Classes.ClassGlobal.ConfigSensor > -1 && HydroView_IV.Classes.ClassGlobal.ConfigSensor < 16)
 			{
 				SensorClass.Sensor sensor = HydroView_IV.Classes.ClassGlobal.SensorList[HydroView_IV.Classes.ClassGlobal.ConfigSensor];
-				HydroView_IV.Classes.SensorComms.WriteSensorParameter(sensor, SensorWriteData.ParamName, SensorWriteData.ParamType, SensorWriteData.ParamValue, SensorWriteData.senderControl);
+				HydroView_IV.Classes.SensorComms.WriteSensorParameter(sensor, data.ParamName, data.ParamType, data.ParamValue, data.senderControl);
 			}
+		}
+
+		/// <summary>
+		/// Copies SensorWriteData as it is now and returns an unstarted thread that writes that copy.
+		/// </summary>
+		private System.Threading.Thread CreateWriteThread()
+		{
+			HydroView_IV.Classes.ClassGlobal._SensorWriteData data = this.SensorWriteData;
+			return new System.Threading.Thread(delegate() { this.WriteSensorConfig(data); });
 		}
 
 		#endregion
