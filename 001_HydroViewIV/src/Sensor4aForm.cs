@@ -6,7 +6,7 @@
  * re-reads whatever is still unset, and then fills in and shows the matching controls through
  * Invoke. The readingconfig flag stops the change handlers while controls are being filled by
  * code. Each change the user makes fills the shared SensorWriteData field and starts a new thread
- * that runs WriteSensorConfig.
+ * that writes its own copy of it.
  */
 using System;
 using System.ComponentModel;
@@ -534,7 +534,7 @@ namespace HydroView_IV
 
         /// <summary>
         /// A single shared set of write arguments. Each change handler overwrites it and then
-        /// starts a thread that reads it in WriteSensorConfig.
+        /// starts a thread that writes a copy of it.
         /// </summary>
         ClassGlobal._SensorWriteData SensorWriteData;
 
@@ -551,6 +551,18 @@ namespace HydroView_IV
                 // Passes the label text, the parameter, the value string and the control that
                 // raised the change to the comms layer.
                 SensorComms.WriteSensorParameter(sensor, SensorWriteData.ParamName, SensorWriteData.ParamType, SensorWriteData.ParamValue, SensorWriteData.senderControl);
+            }
+        }
+
+        /// <summary>
+        /// Thread body for a write that uses its own copy of the write arguments.
+        /// </summary>
+        private void WriteSensorConfigData(ClassGlobal._SensorWriteData writeData)
+        {
+            if (ClassGlobal.ConfigSensor > -1 && ClassGlobal.ConfigSensor < 16)
+            {
+                Sensor sensor = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
+                SensorComms.WriteSensorParameter(sensor, writeData.ParamName, writeData.ParamType, writeData.ParamValue, writeData.senderControl);
             }
         }
 
@@ -826,7 +838,8 @@ namespace HydroView_IV
                 SensorWriteData.senderControl = sbUnscaledType;
 
                 // Write to sensor
-                Thread threadWriteSensor = new Thread(this.WriteSensorConfig);
+                ClassGlobal._SensorWriteData writeData = SensorWriteData;
+                Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfigData(writeData); });
                 threadWriteSensor.Start();
 
             }
@@ -861,7 +874,8 @@ namespace HydroView_IV
                 SensorWriteData.senderControl = sbUnscaled2Type;
 
                 // Write to sensor
-                Thread threadWriteSensor = new Thread(this.WriteSensorConfig);
+                ClassGlobal._SensorWriteData writeData = SensorWriteData;
+                Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfigData(writeData); });
                 threadWriteSensor.Start();
 
             }
@@ -898,7 +912,8 @@ namespace HydroView_IV
                     SensorWriteData.senderControl = btnMatTempAlarmLo;
 
                     // Write to sensor
-                    Thread threadWriteSensor = new Thread(this.WriteSensorConfig);
+                    ClassGlobal._SensorWriteData writeData = SensorWriteData;
+                    Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfigData(writeData); });
                     threadWriteSensor.Start();
 
                 }
@@ -926,7 +941,8 @@ namespace HydroView_IV
                     SensorWriteData.senderControl = btnMatTempAlarmHi;
 
                     // Write to sensor
-                    Thread threadWriteSensor = new Thread(this.WriteSensorConfig);
+                    ClassGlobal._SensorWriteData writeData = SensorWriteData;
+                    Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfigData(writeData); });
                     threadWriteSensor.Start();
 
                 }
@@ -970,7 +986,8 @@ namespace HydroView_IV
                     SensorWriteData.senderControl = sbAlarmMode;
 
                     // Write to sensor
-                    Thread threadWriteSensor = new Thread(this.WriteSensorConfig);
+                    ClassGlobal._SensorWriteData writeData = SensorWriteData;
+                    Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfigData(writeData); });
                     threadWriteSensor.Start();
 
                 }
