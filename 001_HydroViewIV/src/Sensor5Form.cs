@@ -70,7 +70,7 @@ namespace HydroView_IV
         double matampcoeff = -99;
         /// <summary>
         /// Holds the one pending write: StartSensorWrite fills in its name, parameter, value text
-        /// and control, and WriteSensorConfig reads them on the worker thread.
+        /// and control, and each write thread is handed its own copy of them.
         /// </summary>
         ClassGlobal._SensorWriteData SensorWriteData;
         /// <summary>
@@ -408,9 +408,10 @@ namespace HydroView_IV
                 SensorWriteData.ParamValue = value.ToString();
                 SensorWriteData.senderControl = control;
                 // Each accepted edit runs on its own thread, so the UI thread does not wait on the
-                // sensor link; WriteSensorConfig reads SensorWriteData and
-                // ClassGlobal.ConfigSensor when that thread runs.
-                System.Threading.Thread writeThread = new System.Threading.Thread(new System.Threading.ThreadStart(WriteSensorConfig));
+                // sensor link; the thread gets a copy of SensorWriteData taken here and reads
+                // ClassGlobal.ConfigSensor when it runs.
+                ClassGlobal._SensorWriteData data = SensorWriteData;
+                System.Threading.Thread writeThread = new System.Threading.Thread(new System.Threading.ThreadStart(delegate { WriteSensorCopy(data); }));
                 writeThread.Start();
             }
         }
@@ -1013,6 +1014,16 @@ namespace HydroView_IV
                 // sensor ConfigSensor names at that moment, along with the label-based name and
                 // the edited control.
                 SensorComms.WriteSensorParameter(s, SensorWriteData.ParamName, SensorWriteData.ParamType, SensorWriteData.ParamValue, SensorWriteData.senderControl);
+            }
+        }
+
+        // Writes the given copy of a pending parameter to the sensor
+        private void WriteSensorCopy(ClassGlobal._SensorWriteData data)
+        {
+            if (ClassGlobal.ConfigSensor > -1 && ClassGlobal.ConfigSensor < 16)
+            {
+                Sensor s = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
+                SensorComms.WriteSensorParameter(s, data.ParamName, data.ParamType, data.ParamValue, data.senderControl);
             }
         }
     }
