@@ -63,8 +63,8 @@ namespace HydroView_IV
         /// </summary>
         bool readingconfig = false;
         /// <summary>
-        /// A single shared write request. Whichever TextChanged handler ran last fills it, and the
-        /// WriteSensorConfig thread that handler starts reads it.
+        /// A single shared write request. Whichever TextChanged handler ran last fills it, and that
+        /// handler passes a copy of it to the write thread it starts.
         /// </summary>
         ClassGlobal._SensorWriteData SensorWriteData;
         //------------------------------
@@ -142,8 +142,9 @@ namespace HydroView_IV
                     SensorWriteData.senderControl = this.btnFreqAir;
 
                     // Written on its own thread so the sensor exchange does not block the UI. The
-                    // thread reads SensorWriteData when it runs, not at the moment it is started.
-                    Thread t = new Thread(WriteSensorConfig);
+                    // thread gets a copy of SensorWriteData taken at the moment it is started.
+                    ClassGlobal._SensorWriteData writedata = SensorWriteData;
+                    Thread t = new Thread(delegate() { WriteSensorData(writedata); });
                     t.Start();
                 }
                 catch { }
@@ -163,7 +164,8 @@ namespace HydroView_IV
                     SensorWriteData.ParamValue = freqwater.ToString();
                     SensorWriteData.senderControl = this.btnFreqWater;
 
-                    Thread t = new Thread(WriteSensorConfig);
+                    ClassGlobal._SensorWriteData writedata = SensorWriteData;
+                    Thread t = new Thread(delegate() { WriteSensorData(writedata); });
                     t.Start();
                 }
                 catch { }
@@ -183,7 +185,8 @@ namespace HydroView_IV
                     SensorWriteData.ParamValue = ampair.ToString();
                     SensorWriteData.senderControl = this.btnAmpAir;
 
-                    Thread t = new Thread(WriteSensorConfig);
+                    ClassGlobal._SensorWriteData writedata = SensorWriteData;
+                    Thread t = new Thread(delegate() { WriteSensorData(writedata); });
                     t.Start();
                 }
                 catch { }
@@ -203,7 +206,8 @@ namespace HydroView_IV
                     SensorWriteData.ParamValue = ampwater.ToString();
                     SensorWriteData.senderControl = this.btnAmpWater;
 
-                    Thread t = new Thread(WriteSensorConfig);
+                    ClassGlobal._SensorWriteData writedata = SensorWriteData;
+                    Thread t = new Thread(delegate() { WriteSensorData(writedata); });
                     t.Start();
                 }
                 catch { }
@@ -559,6 +563,14 @@ namespace HydroView_IV
             {
                 SensorClass.Sensor thissensor = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
                 SensorComms.WriteSensorParameter(thissensor, SensorWriteData.ParamName, SensorWriteData.ParamType, SensorWriteData.ParamValue, SensorWriteData.senderControl);
+            }
+        }//************************************************************************************
+        private void WriteSensorData(ClassGlobal._SensorWriteData writedata)
+        {
+            if (ClassGlobal.ConfigSensor > -1 && ClassGlobal.ConfigSensor < 16)
+            {
+                SensorClass.Sensor thissensor = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
+                SensorComms.WriteSensorParameter(thissensor, writedata.ParamName, writedata.ParamType, writedata.ParamValue, writedata.senderControl);
             }
         }//************************************************************************************
         /// <summary>
