@@ -29,6 +29,12 @@ namespace HydroView_IV
         static string celsius;
 
         /// <summary>
+        /// True while a ReadTemperatures worker is running; set and checked on the UI thread,
+        /// cleared by the worker when it finishes.
+        /// </summary>
+        private volatile bool readInProgress;
+
+        /// <summary>
         /// Applies the global theme colours, fonts and localized texts. The five value buttons get
         /// white colours and zero corners so they render as plain boxes; the designer also disables
         /// them, so they never act as buttons.
@@ -287,6 +293,10 @@ namespace HydroView_IV
             catch
             {
             }
+            finally
+            {
+                readInProgress = false;
+            }
         }
 
 
@@ -332,12 +342,16 @@ namespace HydroView_IV
             {
                 // After the first tick, reads repeat every 2 s.
                 tmrReadTemperatures.Interval = 2000;
-                // The thread is started only while the form is visible; hidden forms just
-                // reschedule.
-                if (this.Visible) RequestThread.Start();
+                // The thread is started only while the form is visible and no earlier read is
+                // still running; otherwise the tick just reschedules.
+                if (this.Visible && !readInProgress)
+                {
+                    readInProgress = true;
+                    RequestThread.Start();
+                }
             }
             catch
-            { }
+            { readInProgress = false; }
 
         }
 
