@@ -134,7 +134,7 @@ namespace HydroView_IV
                     if (Temp.Length > 16)
                     {
                         // The alarm lights if either character 15 or character 17 is "1".
-                        iolMatTempAlarm.OnOff = (Temp.Substring(15, 1) == "1") || (Temp.Substring(17, 1) == "1");
+                        iolMatTempAlarm.OnOff = (Temp.Substring(15, 1) == "1") || ((Temp.Length > 17) && (Temp.Substring(17, 1) == "1"));
                         lblMatTempAlarm.Enabled = true;
                         iolMatTempAlarm.Enabled = true;
                     }
