@@ -37,6 +37,9 @@ namespace HydroView_IV
         private delegate void RefreshGraphCallBack();
         #endregion
 
+        // 1 while a ReadResonator thread is running, so ticks start no second reader.
+        private int _reading;
+
 
         #region controls
 
@@ -57,7 +60,7 @@ namespace HydroView_IV
         {
             // The timer keeps ticking while the form is hidden, so this check is what limits
             // sensor traffic to when the page is on screen.
-            if (Visible)
+            if (Visible && Interlocked.CompareExchange(ref _reading, 1, 0) == 0)
             {
                 Thread tr = new Thread(ReadResonator);
 
@@ -74,6 +77,7 @@ namespace HydroView_IV
                 }
                 catch
                 {
+                    Interlocked.Exchange(ref _reading, 0);
                 } // an error if already started
             }
         }
@@ -280,6 +284,7 @@ namespace HydroView_IV
                                 j++;
                             }
                         }
+                        if (j < 8) return;
 
                         // The seventh token is the frequency, shown to one decimal with
                         // ClassGlobal.Culture, so 12.34 displays as "12.3MHz".
@@ -292,6 +297,10 @@ namespace HydroView_IV
             }
             catch
             {
+            }
+            finally
+            {
+                Interlocked.Exchange(ref _reading, 0);
             }
         }
 
