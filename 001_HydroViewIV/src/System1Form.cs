@@ -74,7 +74,7 @@ namespace HydroView_IV
             btnNext.BaseColor = this.BackColor;
             btnNext.ForeColor = ClassGlobal.ButtonFontColour;
             // Any user above Operator may go on to the next page here. ChangeLanguage later
-            // applies its own rule to this button.
+            // applies the same rule to this button.
             btnNext.Enabled = (ClassGlobal.CurrentUser != ClassGlobal.AccessLevel.Operator);
             btnNext.Refresh();
             
@@ -326,11 +326,11 @@ namespace HydroView_IV
                 ClassGlobal.SetLanguage(ClassGlobal.Language.Vietnamese);
 
             // After the change, Date/Time follows the non-Operator rule again and Menu and the
-            // language box are re-enabled. Next is enabled only for Engineer, whereas
-            // SetupControls enables it for every non-Operator user.
+            // language box are re-enabled. Next is enabled for every non-Operator user, as in
+            // SetupControls.
             btnDateTime.Enabled = (ClassGlobal.CurrentUser != ClassGlobal.AccessLevel.Operator);
             btnMenu.Enabled = true;
-            btnNext.Enabled = (ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
+            btnNext.Enabled = (ClassGlobal.CurrentUser != ClassGlobal.AccessLevel.Operator);
             sbLanguage.Enabled = true;
         }
 
@@ -397,12 +397,13 @@ namespace HydroView_IV
                 // The short date uses ClassGlobal.Culture, followed by three spaces. The time
                 // parts are built separately, using 24-hour "HH" and the culture's TimeSeparator.
                 // For example, at 14:05:09 with ':' as the separator, the text ends in "
-                // 14:05:09". DateTime.Now is read once per part, so a tick that falls exactly on a
-                // second boundary can mix readings taken before and after that boundary.
-                ss = System.DateTime.Now.ToString("d", ClassGlobal.Culture) + "   ";
-                ss = ss + System.DateTime.Now.ToString("HH") + ClassGlobal.Culture.DateTimeFormat.TimeSeparator;
-                ss = ss + System.DateTime.Now.ToString("mm") + ClassGlobal.Culture.DateTimeFormat.TimeSeparator;
-                ss += System.DateTime.Now.ToString("ss");
+                // 14:05:09". DateTime.Now is read once, so every part comes from the same
+                // reading.
+                DateTime now = System.DateTime.Now;
+                ss = now.ToString("d", ClassGlobal.Culture) + "   ";
+                ss = ss + now.ToString("HH") + ClassGlobal.Culture.DateTimeFormat.TimeSeparator;
+                ss = ss + now.ToString("mm") + ClassGlobal.Culture.DateTimeFormat.TimeSeparator;
+                ss += now.ToString("ss");
                 btnDateTime.Text = ss;
             }
         }
