@@ -805,6 +805,7 @@ namespace HydroView_IV
 			Global.Menu.SetupControls();
 			Global.Sensor0.SetupControls();
 			Global.Sensor0a.SetupControls();
+			Global.Sensor0b.SetupControls();
 			Global.Sensor1.SetupControls();
 			Global.Sensor2.SetupControls();
 			Global.Sensor3.SetupControls();
