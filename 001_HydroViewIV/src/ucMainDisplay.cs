@@ -474,6 +474,7 @@ namespace HydroView_IV
 			e.Graphics.DrawLine (DkPen, 0, 1, Width - 2, 1);
 			e.Graphics.DrawLine (DkPen, 0, 0, 0, Height - 1);
 			e.Graphics.DrawLine (DkPen, 1, 0, 1, Height - 2);
+			DkPen.Dispose ();
 		}
 
 		/// <summary>
