@@ -254,8 +254,8 @@ namespace HydroLinkProtocol
             // In a culture whose decimal separator is a comma, "1,1" parses to 1.1. In a culture
             // using a dot, the comma is read as a group separator and the value is 11, so
             // commaformat ends false.
-            double TestValue = Convert.ToDouble(TestString);
-            if (TestValue == 1.1)
+            double TestValue;
+            if (double.TryParse(TestString, out TestValue) && TestValue == 1.1)
             {
                 this.commaformat = true;
             }
@@ -630,14 +630,22 @@ namespace HydroLinkProtocol
                     // The reply is split at its first space: the text before it is the ID and the
                     // trimmed rest is the name. So "1234 Probe A" gives ID "1234" and name "Probe
                     // A".
+                    if (RData == null)
+                    {
+                        RData = "";
+                    }
                     pos = RData.IndexOf(' ');
+                    if (pos < 0)
+                    {
+                        pos = RData.Length;
+                    }
                     SensInfo.Address = Address;
                     SensInfo.SensorID = RData.Substring(0, pos);
                     SensInfo.Name = RData.Substring(pos, RData.Length - pos);
                     SensInfo.Name = SensInfo.Name.Trim();
 
-                    // The reply to read 50 is stored as the firmware version. If GetReply times
-                    // out it sets RData to null, and that null skips the product-type read below.
+                    // The reply to read 50 is stored as the firmware version. If the send or the
+                    // reply fails, RData is set to null, and that null skips the product-type read below.
                     SendMessageParamCheck(Address, out SenAddress, 0, out HByte, out LByte, MessageType.Read, out BType, 50, out Parameter);
 
                     CreateMessage(ref ByteArray, SenAddress, HByte, LByte, BType, Parameter, null, out Len);
@@ -647,7 +655,12 @@ namespace HydroLinkProtocol
                         RetVal = GetReply(ref RData, ByteArray, (uint)TimeOut, ref tcpClient);
                     }
 
+                    if (RetVal != HLSTATUS.HL_OK)
+                    {
+                        RData = null;
+                    }
                     SensInfo.FirmwareVersion = RData;
+                    SensInfo.ProductType = 0;
 
                     try
                     {
@@ -916,10 +929,14 @@ namespace HydroLinkProtocol
             if (RetVal != HLSTATUS.HL_OK)
             {
                 this.channelbusy = false;
+                if (tcpClient.Client.Connected == true)
+                {
+                    tcpClient.Client.Close();
+                }
                 return RetVal;
             }
 
-            // The TCP connection is closed only after the reply wait, and the busy flag is cleared
+            // The TCP connection is closed after the reply wait, and the busy flag is cleared
             // whatever the reply status.
             RetVal = GetReply(ref RData, ByteArray, Timeout, ref tcpClient);
 
@@ -1094,6 +1111,7 @@ namespace HydroLinkProtocol
                 }
                 TransData[3] = 0xF8; //set to ID SET packet
 
+                Listener.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
                 Listener.SendTo(TransData, (EndPoint)Receive);
                 // Waits up to 7 s for a first answer, and each valid answer moves the deadline to
                 // 700 ms later. The search therefore ends 0.7 s after the last answer, and
@@ -1130,6 +1148,7 @@ namespace HydroLinkProtocol
             catch
             {
                 this.errortext = "Error occurred searching IP Address list";
+                Listener.Close();
                 return HLSTATUS.HL_EXCEPTION;
             }
             return HLSTATUS.HL_OK;
@@ -1248,6 +1267,7 @@ namespace HydroLinkProtocol
                             else
                             {
                                 this.errortext = "Incorrect response from Ethernet Adapter";
+                                this.channelopen = false;
                                 if (tcpClient.Client.Connected == true)
                                 {
                                     tcpClient.Client.Close();
@@ -1258,6 +1278,7 @@ namespace HydroLinkProtocol
                         else
                         {
                             this.errortext = "No response from Ethernet Adapter";
+                            this.channelopen = false;
                             if (tcpClient.Client.Connected == true)
                             {
                                 tcpClient.Client.Close();
@@ -1273,6 +1294,8 @@ namespace HydroLinkProtocol
                     catch
                     {
                         this.errortext = "Failed to connect to Ethernet Adapter";
+                        this.channelopen = false;
+                        tcpClient.Close();
                         return HLSTATUS.HL_FAIL;
                     }
                     break;
@@ -1557,7 +1580,15 @@ namespace HydroLinkProtocol
                         if (Status != FTDIUSB.FT_STATUS.FT_OK)
                         {
                             Status = this.USBDevice.Close();
-                            Status = this.USBDevice.Open(this.ChannelAddress);
+                            if (this.channeladdress.Substring(0, 2) == "HY")
+                            {
+                                Status = this.USBDevice.Open(this.ChannelAddress);
+                            }
+                            else
+                            {
+                                i = this.channeladdress.LastIndexOf(" ");
+                                Status = this.USBDevice.Open(int.Parse(this.channeladdress.Substring(i, this.channeladdress.Length - i)));
+                            }
                             Status = this.USBDevice.SetTimeOuts(WriteTimeOut, ReadTimeout);
                             Thread.Sleep(50);
                         }
@@ -1921,13 +1952,13 @@ namespace HydroLinkProtocol
         }
 
         /// <summary>
-        /// Copies length bytes into a new 255-byte array, puts a '-' after each '+', and grows
+        /// Copies length bytes into a new array twice that long, puts a '-' after each '+', and grows
         /// length by the number of dashes added. For example, 31 2B 32 ("1+2") with length 3
         /// becomes 31 2B 2D 32 with length 4.
         /// </summary>
         private byte[] UTF7Pad(byte[] data, ref int length)
         {
-            byte[] utf7 = new byte[255];
+            byte[] utf7 = new byte[length * 2];
 
             try
             {
@@ -2026,6 +2057,7 @@ namespace HydroLinkProtocol
                         }
                         catch
                         {
+                            tcpClient.Close();
                             return false;
                         }
 
@@ -2090,11 +2122,13 @@ namespace HydroLinkProtocol
                     }
                     return false;
                 }
+                tcpClient.Close();
                 return true;
 
             }
             catch
             {
+                tcpClient.Close();
                 return false;
             }
 
