@@ -581,11 +581,17 @@ namespace GraphControl
             if (!IsHandleCreated) return;
             if (yaxisright == false)
             {
-                Graph_Paint(this, new PaintEventArgs(this.CreateGraphics(), new Rectangle(YAxes[0].Right, 0, this.Width - (YAxes[0].Right - 1), this.Height - XAxes[0].Height)));
+                using (Graphics g = this.CreateGraphics())
+                {
+                    Graph_Paint(this, new PaintEventArgs(g, new Rectangle(YAxes[0].Right, 0, this.Width - (YAxes[0].Right - 1), this.Height - XAxes[0].Height)));
+                }
             }
             else
             {
-                Graph_Paint(this, new PaintEventArgs(this.CreateGraphics(), new Rectangle(0, 0, YAxes[0].Left, XAxes[0].Top)));
+                using (Graphics g = this.CreateGraphics())
+                {
+                    Graph_Paint(this, new PaintEventArgs(g, new Rectangle(0, 0, YAxes[0].Left, XAxes[0].Top)));
+                }
             }
         }
 
@@ -877,6 +883,8 @@ namespace GraphControl
                 // caught exception.
                 BufferGraphics.Dispose();
                 BufferImage.Dispose();
+                pen.Dispose();
+                brush.Dispose();
             }
         }
 
@@ -899,10 +907,10 @@ namespace GraphControl
                 //To Right of Frame
                 ThisPoint.X = XAxes[ThisLine.XAxis].TopLimit;
             }
-            // A gain of 1e300 or more fails this test, including positive infinity from a vertical
+            // A gain whose magnitude is 1e300 or more fails this test, including either infinity from a vertical
             // segment. NaN fails it too, because comparisons with NaN are false. Y is then set to
             // the top limit instead of being computed.
-            if (Gain < Math.Pow(10, 300))
+            if (Math.Abs(Gain) < Math.Pow(10, 300))
             {
                 ThisPoint.Y = (Gain * ThisPoint.X) + Offset;
             }
@@ -929,7 +937,7 @@ namespace GraphControl
             // stays; the same holds for huge gains. Segment (0,0)-(200,100) against X limits
             // 0..100 gives Gain 0.5: X is clamped to 100, Y = 50 lies within the limits, and X =
             // 50/0.5 = 100 again.
-            if (Gain != 0 && Gain < Math.Pow(10, 300))
+            if (Gain != 0 && Math.Abs(Gain) < Math.Pow(10, 300))
             {
                 ThisPoint.X = (ThisPoint.Y - Offset) / Gain;
             }
@@ -1207,13 +1215,14 @@ namespace GraphControl
                 Line.DataPoint newpoint = new Line.DataPoint();
 
                 mxaxis = XAxes[mline.XAxis];
-                // Pixels are offset by the first Y axis width, or for Y the first X axis height,
-                // then scaled by axis range over axis length. X limits 0..100, axis width 400,
-                // YAxes[0].Width 50 and e.X 250 give 100×200/400 = 50. Y limits 0..10, height 200,
-                // XAxes[0].Height 40, control height 250 and e.Y 110 give 10×100/200 = 5.
-                XReal = mxaxis.BottomLimit + ((mxaxis.TopLimit - mxaxis.BottomLimit) * (X - YAxes[0].Width) / (mxaxis.Width));
+                // Pixels are offset by the plot origin (the first Y axis right edge in the left
+                // layout, 0 in the right layout; for Y the height of the X axis stack), then
+                // scaled by axis range over axis length. X limits 0..100, axis width 400,
+                // YAxes[0].Right 50 and e.X 250 give 100×200/400 = 50. Y limits 0..10, height 200,
+                // an X stack 40 high, control height 250 and e.Y 110 give 10×100/200 = 5.
+                XReal = mxaxis.BottomLimit + ((mxaxis.TopLimit - mxaxis.BottomLimit) * (X - (yaxisright ? 0 : YAxes[0].Right)) / (mxaxis.Width));
                 mxaxis = YAxes[mline.YAxis];
-                YReal = mxaxis.BottomLimit + ((mxaxis.TopLimit - mxaxis.BottomLimit) * (Y - XAxes[0].Height) / (mxaxis.Height));
+                YReal = mxaxis.BottomLimit + ((mxaxis.TopLimit - mxaxis.BottomLimit) * (Y - (this.Height - XAxes[0].Top)) / (mxaxis.Height));
 
 
                 // A left click appends the point at the end of LineData. The next segment is drawn
@@ -1241,6 +1250,7 @@ namespace GraphControl
                         if (Math.Abs(newpoint.X - XReal) < Xtol && Math.Abs(newpoint.Y - YReal) < Ytol)
                         {
                             mline.LineData.Remove(newpoint);
+                            loop--;
                         }
                     }
                 }
