@@ -87,6 +87,7 @@ namespace GraphControl
 
             linestyle = DashStyle.Solid;
             linecolor = Color.Red;
+            linewidth = 1;
             dotsize = 1;
             dotsfilled = true;
             name = "Line";
@@ -231,9 +232,9 @@ namespace GraphControl
             {
                 name = value;
                 legendBox.Text = name;
-                // This width formula differs from the constructor's, so "Line" is 34 pixels wide
-                // after a rename against 49 at creation.
-                legendBox.Width = name.Length * 8 + 2;
+                // This width formula matches the constructor's, so "Line" is 49 pixels wide
+                // after a rename as at creation.
+                legendBox.Width = 17 + name.Length * 8;
                 legendBox.Refresh();
 
 
@@ -401,9 +402,9 @@ namespace GraphControl
 
                 for (b = 0; b < 4; b++)//Stepsize is calculated for each variable
                 {
-                    // Every step is taken from parameter a's range, so all four start at (105 -
+                    // Each step is taken from its own parameter's range, so a starts at (105 -
                     // 97) / 10000 = 0.0008.
-                    StepSize[b] = (MaxParameter[0] - MinParameter[0]) / 10000;
+                    StepSize[b] = (MaxParameter[b] - MinParameter[b]) / 10000;
 
                 }
 
@@ -481,9 +482,9 @@ namespace GraphControl
                         if (c > 0)//if we stepped back againg, then we need to move on to the next parameter
                         {
                             ParameterValue[e] = BestParameter[e];
-                            // The limit is this parameter's range / 10000, so with the shared
-                            // starting step of 0.0008 only c (limit 0.00004) ever shrinks, by a
-                            // factor of 0.8 at a time.
+                            // The limit is this parameter's range / 10000, the same as its
+                            // starting step; a larger step shrinks by a factor of 0.8 at a
+                            // time.
                             if (StepSize[e] > (MaxParameter[e] - MinParameter[e]) / 10000 * 1) //also, contract the step size further
                             {
                                 StepSize[e] *= 0.8F;
@@ -510,12 +511,11 @@ namespace GraphControl
                         CurrentGuess[e] = ParameterValue[e];
                     }
                 }
-                // Stores the search's last position, which is not always the BestParameter set
-                // that gave f.
-                brixa = CurrentGuess[0];
-                brixb = CurrentGuess[1];
-                brixc = CurrentGuess[2];
-                brixd = CurrentGuess[3];
+                // Stores the BestParameter set that gave f.
+                brixa = BestParameter[0];
+                brixb = BestParameter[1];
+                brixc = BestParameter[2];
+                brixd = BestParameter[3];
                 brixerror = f;
                 
             }
@@ -587,7 +587,7 @@ namespace GraphControl
             {
                 // The goodness-of-fit measure; with the example above every residual is 0 and the
                 // result is 1.
-                bestfiterror = 1 - (finalbigd / bigdavg);
+                bestfiterror = bigdavg != 0 ? 1 - (finalbigd / bigdavg) : 0;
             }
             catch
             {
@@ -628,13 +628,12 @@ namespace GraphControl
                     bigh += dp.Y;
                 }
                 ya = (bigh) / bige;
-                // Solves the three normal equations by dividing each one by a coefficient and
-                // subtracting, which removes the other unknowns; this needs the sums of x^4, x^3
-                // and x^2 to be nonzero, and x values symmetric about zero make the sum of x^3
-                // zero.
-                bestfitoffset = ((bigh / bigc - bigf / biga) / (bigd / bigc - bigb / biga) - (bigg / bigb - bigf / biga) / (bigc / bigb - bigb / biga)) / ((bigc / biga - bigd / bigb) / (bigc / bigb - bigb / biga) - (bigc / biga - bige / bigc) / (bigd / bigc - bigb / biga));
-                // Back-substitutes the constant term to get the coefficient of x.
-                bestfitslope = (bigh / bigc - bige / bigc * bestfitoffset - bigf / biga + bigc / biga * bestfitoffset) / (bigd / bigc - bigb / biga);
+                // Solves the three normal equations by determinants, which needs only the
+                // system's own determinant to be nonzero.
+                double det = biga * (bigc * bige - bigd * bigd) - bigb * (bigb * bige - bigd * bigc) + bigc * (bigb * bigd - bigc * bigc);
+                bestfitoffset = (biga * (bigc * bigh - bigg * bigd) - bigb * (bigb * bigh - bigg * bigc) + bigf * (bigb * bigd - bigc * bigc)) / det;
+                // The coefficient of x, from the same determinants.
+                bestfitslope = (biga * (bigg * bige - bigd * bigh) - bigf * (bigb * bige - bigd * bigc) + bigc * (bigb * bigh - bigg * bigc)) / det;
                 // Example: y = x squared at x = 1, 2, 3 gives offset 0, slope 0 and square 1.
                 bestfitsquare = bigf / biga - bigb / biga * bestfitslope - bigc / biga * bestfitoffset;
 
