@@ -157,7 +157,7 @@ namespace GraphControl
 		{get{ return horizontalposition; } internal set{if(value >= 0)horizontalposition = value;}}
 
 		/// <summary>Gets/ Sets the axis title</summary>
-		[System.ComponentModel.DefaultValue("Axis Title")]
+		[System.ComponentModel.DefaultValue("Axis")]
 		public string Title
 		{get{ return title;} set{title = value; this.TitleBox.Text = title;}}
 
@@ -356,6 +356,7 @@ namespace GraphControl
 				this.TopShiftUp.Text = "+";
 				this.TopShiftUp.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 10, System.Drawing.FontStyle.Regular);
 				this.TopShiftUp.Click += new System.EventHandler(this.TSUBtnGenericClick);
+				this.TopShiftUp.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ShiftBtn_RightMouseUp);
 				this.TopShiftUp.Height = this.buttonheight;
 				this.TopShiftUp.Width = this.buttonwidth;
 
@@ -364,6 +365,7 @@ namespace GraphControl
 				this.TopShiftDown.Text = "-";
 				this.TopShiftDown.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 10, System.Drawing.FontStyle.Regular);
 				this.TopShiftDown.Click += new System.EventHandler(this.TSDBtnGenericClick);
+				this.TopShiftDown.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ShiftBtn_RightMouseUp);
 				this.TopShiftDown.Height = this.buttonheight;
 				this.TopShiftDown.Width = this.buttonwidth;
 
@@ -372,6 +374,7 @@ namespace GraphControl
 				this.BottomShiftDown.Text = "-";
 				this.BottomShiftDown.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 10, System.Drawing.FontStyle.Regular);
 				this.BottomShiftDown.Click += new System.EventHandler(this.BSDBtnGenericClick);
+				this.BottomShiftDown.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ShiftBtn_RightMouseUp);
 				this.BottomShiftDown.Height = this.buttonheight;
 				this.BottomShiftDown.Width = this.buttonwidth;
 
@@ -380,6 +383,7 @@ namespace GraphControl
 				this.BottomShiftUp.Text = "+";
 				this.BottomShiftUp.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 10, System.Drawing.FontStyle.Regular);
 				this.BottomShiftUp.Click += new System.EventHandler(this.BSUBtnGenericClick);
+				this.BottomShiftUp.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ShiftBtn_RightMouseUp);
 				this.BottomShiftUp.Height = this.buttonheight;
 				this.BottomShiftUp.Width = this.buttonwidth;
 				//********* END Control BUTTONS *******
@@ -460,7 +464,7 @@ namespace GraphControl
 
 				this.BottomShiftUp.Location = new System.Drawing.Point(0,this.BottomShiftDown.Top - this.buttonheight);
 
-				this.TitleBox.Location = new System.Drawing.Point(0,this.TopShiftDown.Bottom +(this.TopShiftDown.Bottom - this.BottomShiftUp.Top-this.TitleBox.Height)/2  );
+				this.TitleBox.Location = new System.Drawing.Point(0,this.TopShiftDown.Bottom +(this.BottomShiftUp.Top - this.TopShiftDown.Bottom-this.TitleBox.Height)/2  );
 
 				this.axisscale = ((double) this.Height)/(System.Convert.ToDouble(this.TopLimitBox.Text) - System.Convert.ToDouble(this.BottomLimitBox.Text));
 			}
@@ -660,6 +664,16 @@ namespace GraphControl
 				}
 			}
 
+		/// <summary> Routes right mouse button releases on the shift buttons to the matching handler</summary>
+		private void ShiftBtn_RightMouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+			{
+				if(e.Button != MouseButtons.Right) return;
+				if(sender == this.TopShiftUp) this.btn_TSU_Click(sender, e);
+				else if(sender == this.TopShiftDown) this.btn_TSD_Click(sender, e);
+				else if(sender == this.BottomShiftDown) this.btn_BSD_Click(sender, e);
+				else if(sender == this.BottomShiftUp) this.btn_BSU_Click(sender, e);
+			}
+
 		/// <summary> On Got focus, prevents the user from typing into and textbox when LimitsEditable == False</summary>
 		private void LimitBox_GotFocus(object sender, System.EventArgs e)
 			{
@@ -695,6 +709,13 @@ namespace GraphControl
 										{
 											this.toplimit = System.Convert.ToDouble(this.TopLimitBox.Text);
 											this.bottomlimit = System.Convert.ToDouble(this.BottomLimitBox.Text);
+											if(dpprecisionenabled && System.Math.Round(this.toplimit,dpprecision) > System.Math.Round(this.bottomlimit,dpprecision))
+												{
+													this.toplimit = System.Math.Round(this.toplimit,dpprecision);
+													this.bottomlimit = System.Math.Round(this.bottomlimit,dpprecision);
+													this.TopLimitBox.Text = this.toplimit.ToString();
+													this.BottomLimitBox.Text = this.bottomlimit.ToString();
+												}
 										}
 									else
 										{
@@ -716,7 +737,11 @@ namespace GraphControl
 													this.toplimit = this.upperbound;
 													this.TopLimitBox.Text = this.toplimit.ToString();
 												}
-											if(System.Convert.ToDouble(this.BottomLimitBox.Text) >= this.lowerbound)
+											if(System.Convert.ToDouble(this.BottomLimitBox.Text) >= this.toplimit)
+												{
+													this.BottomLimitBox.Text = this.bottomlimit.ToString();
+												}
+											else if(System.Convert.ToDouble(this.BottomLimitBox.Text) >= this.lowerbound)
 												{
 													if(dpprecisionenabled == false)
 														{
