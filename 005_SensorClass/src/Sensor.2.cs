@@ -227,7 +227,7 @@ namespace SensorClass
                 SensorUpdate ts;
 
                 ts.MessageTyperequired = HydroLink.MessageType.Private;
-                ts.ReturnValue = "";
+                ts.ReturnValue = Convert.ToString(Type);
                 ts.SendParameter = Parameter.RESONATORGRAPH;
                 ts.ParamNumber = 10;
                 ts.ExtraParameter = null;
@@ -415,11 +415,12 @@ namespace SensorClass
             {
                 NewStation = ProbeID + "  " + Convert.ToString(NewAddress) + "   " + NewName;
             }
+            string reply = PrivateSensor(17, NewStation);
             TimeOut = 1200;
 
             // On "!" this object moves to the new sensoraddress and sensorname, so all later
             // messages from it go to the new address; on failure it stays on the old one.
-            if (string.Compare(PrivateSensor(17, NewStation), "!") == 0)
+            if (string.Compare(reply, "!") == 0)
             {
                 sensorname = NewName;
                 sensoraddress = NewAddress;
@@ -510,7 +511,7 @@ namespace SensorClass
             SensorUpdate ts;
 
             ts.MessageTyperequired = HydroLink.MessageType.Private;
-            ts.ReturnValue = "";
+            ts.ReturnValue = SecurityString;
             ts.SendParameter = Parameter.UPDATEFLASH;
             ts.ParamNumber = 19;
             ts.ExtraParameter = null;
@@ -563,7 +564,7 @@ namespace SensorClass
             ts.MessageTyperequired = HydroLink.MessageType.Private;
             ts.ReturnValue = "";
             ts.SendParameter = Parameter.SETPASSWORDSTATUS;
-            ts.ParamNumber = 30;
+            ts.ParamNumber = 31;
             ts.ExtraParameter = null;
 
             taskqueue.Add(ts);
