@@ -193,7 +193,7 @@ namespace SensorClass
 		{
 			if (AddToQueue == false)
 			{
-				return ReadCalibrationCoefficientA();
+				return Mode == (char)0 ? ReadCalibrationCoefficientA() : ReadCalibrationCoefficientA(Mode);
 			}
 			else
 			{
@@ -440,7 +440,7 @@ namespace SensorClass
 		{
 			if (AddToQueue == false)
 			{
-				return ReadCalibrationCoefficientC();
+				return Mode == (char)0 ? ReadCalibrationCoefficientC() : ReadCalibrationCoefficientC(Mode);
 			}
 			else
 			{
