@@ -609,18 +609,29 @@ namespace SensorClass
         /// <returns>HS_SUCCESS if the value was set, HS_FAIL if comms were broken.</returns>
         public HS_STATUS WriteMaterialTemperatureOffset(double Number)
         {
-            // This write has no config switch, so every config reaches WriteToSensor. The same
-            // tenths scaling and rounding apply: -1.26 becomes -12.6 and then -13.
-            if (WriteToSensor(54, Convert.ToInt32(Number * 10.0)) == HS_STATUS.HS_SUCCESS)
+            // Excluded configs return HS_FAIL before any write and leave materialtempoffset as it
+            // was. The same tenths scaling and rounding apply: -1.26 becomes -12.6 and then -13.
+            switch (this.customconfigs)
             {
-                // The cached materialtempoffset is set to the unrounded Number, and only on
-                // success.
-                materialtempoffset = Number;
-                return HS_STATUS.HS_SUCCESS;
-            }
-            else
-            {
-                return HS_STATUS.HS_FAIL;
+                case SensorConfig.HP02:
+                case SensorConfig.HP02V2:
+                case SensorConfig.HM05V1PRE15:
+                case SensorConfig.HM05V1POST15:
+                case SensorConfig.HM06:
+                    //not supported
+                    return HS_STATUS.HS_FAIL;
+                default:
+                    if (WriteToSensor(54, Convert.ToInt32(Number * 10.0)) == HS_STATUS.HS_SUCCESS)
+                    {
+                        // The cached materialtempoffset is set to the unrounded Number, and only on
+                        // success.
+                        materialtempoffset = Number;
+                        return HS_STATUS.HS_SUCCESS;
+                    }
+                    else
+                    {
+                        return HS_STATUS.HS_FAIL;
+                    }
             }
         }
 
