@@ -168,7 +168,7 @@ namespace SensorClass
        }
 
        /// <summary>
-       /// The queued form checks only that the value is non-negative before adding an HL_GIVEVALUE
+       /// The queued form applies the same HM05 and non-negative checks before adding an HL_GIVEVALUE
        /// task for parameter 14. It returns HS_SUCCESS straight away, and smoothtime is not changed
        /// by this call.
        /// </summary>
@@ -179,7 +179,7 @@ namespace SensorClass
                return WriteSmoothTime(Number);
            }
 
-           if (Number >= 0)
+           if (Number >= 0 && !(Number > 5 && ((customconfigs == SensorConfig.HM05) || (customconfigs == SensorConfig.HM05V1PRE15))))
            {
                SensorUpdate task;
 
@@ -273,7 +273,7 @@ namespace SensorClass
 
            task.MessageTyperequired = HydroLink.MessageType.HL_GIVEVALUE;
            task.ParamNumber = 15; //15 is the parameter value that identifies in the sensor firmware what we are trying to change
-           task.SendParameter = SensorClass.Sensor.Parameter.SMOOTHTIME;
+           task.SendParameter = SensorClass.Sensor.Parameter.MIXERMASK;
            task.ExtraParameter = null;
            // The mask text itself is stored in ReturnValue as the value to write.
            task.ReturnValue = NewValue;
@@ -773,7 +773,7 @@ namespace SensorClass
        /// </summary>
        public int ReadAlarmMode()
        {
-           alarmmode = ReadSensorString(326).Trim()[0]; //326 is the parameter value that identifies in the sensor firmware what we are trying to change '           
+           alarmmode = (ReadSensorString(326).Trim() + "\0")[0]; //326 is the parameter value that identifies in the sensor firmware what we are trying to change '           
 
            // This case list matches the one in both WriteAlarmMode overloads; if they drift apart,
            // a mode that can be written would read back as '\0'.
