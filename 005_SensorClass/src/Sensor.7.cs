@@ -357,7 +357,7 @@ namespace SensorClass
                 newtask.MessageTyperequired = HydroLinkProtocol.HydroLink.MessageType.Reader;
                 // Status is text, so the placeholder is an empty string rather than a number.
                 newtask.ReturnValue = "";
-                newtask.SendParameter = Parameter.AVERAGINGSTATUS;
+                newtask.SendParameter = Parameter.SENSORSTATUS;
                 newtask.ParamNumber = 69;
                 newtask.ExtraParameter = null;
                 taskqueue.Add(newtask);
@@ -2269,7 +2269,7 @@ namespace SensorClass
                 SensorUpdate newtask;
                 newtask.MessageTyperequired = HydroLinkProtocol.HydroLink.MessageType.Reader;
                 newtask.ReturnValue = "";
-                newtask.SendParameter = Parameter.SLOWTRENDRAWMOISTURE;
+                newtask.SendParameter = Parameter.SLOWTRENDSMOOTHUNSCALED;
                 newtask.ParamNumber = 108;
                 newtask.ExtraParameter = null;
                 taskqueue.Add(newtask);
