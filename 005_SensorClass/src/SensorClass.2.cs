@@ -902,7 +902,7 @@ namespace SensorClass
                 newtask.ReturnValue = "";
                 newtask.SendParameter = Parameter.CHANGEADDRESS;
                 newtask.ParamNumber = 13;
-                newtask.ExtraParameter = null;
+                newtask.ExtraParameter = id + " " + Convert.ToString(NewAddress);
                 taskqueue.Add(newtask);
                 return HS_STATUS.HS_SUCCESS;    // no failure concept with queues, don't know if it actually gets done.
             }
