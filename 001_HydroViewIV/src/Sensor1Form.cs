@@ -325,7 +325,8 @@ namespace HydroView_IV
                 // The write runs on its own thread, so the touch screen stays responsive while the
                 // link is busy. Each change starts a new thread, and each one sends whatever
                 // SensorWriteData holds at the moment it runs.
-                Thread WriteSensorConfig_t = new Thread(new ThreadStart(WriteSensorConfig));
+                ClassGlobal._SensorWriteData data = SensorWriteData;
+                Thread WriteSensorConfig_t = new Thread(delegate() { WriteSensorConfig(data); });
                 WriteSensorConfig_t.Start();
             }
         }
@@ -483,7 +484,8 @@ namespace HydroView_IV
                 }
                 // Same threading as output 1. The thread shares SensorWriteData with any write
                 // started by the other handlers.
-                Thread WriteSensorConfig_t = new Thread(new ThreadStart(WriteSensorConfig));
+                ClassGlobal._SensorWriteData data = SensorWriteData;
+                Thread WriteSensorConfig_t = new Thread(delegate() { WriteSensorConfig(data); });
                 WriteSensorConfig_t.Start();
             }
         }
@@ -1246,16 +1248,16 @@ namespace HydroView_IV
 
         /// <summary>
         /// Runs on the worker thread started by a variable handler. It sends the parameter named in
-        /// SensorWriteData to the configured sensor through SensorComms, passing along the control
-        /// that triggered the change. The range check keeps ConfigSensor between 0 and 15 before it
+        /// the copy of SensorWriteData it was given to the configured sensor through SensorComms,
+        /// passing along the control that triggered the change. The range check keeps ConfigSensor between 0 and 15 before it
         /// is used as an index. Outside that range, nothing is sent.
         /// </summary>
-        private void WriteSensorConfig()
+        private void WriteSensorConfig(ClassGlobal._SensorWriteData data)
         {
             if ((ClassGlobal.ConfigSensor > -1) && (ClassGlobal.ConfigSensor < 16))
             {
                 SensorClass.Sensor tSensor = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
-                SensorComms.WriteSensorParameter(tSensor, SensorWriteData.ParamName, SensorWriteData.ParamType, SensorWriteData.ParamValue, SensorWriteData.senderControl);
+                SensorComms.WriteSensorParameter(tSensor, data.ParamName, data.ParamType, data.ParamValue, data.senderControl);
             }
         }
 

@@ -123,16 +123,16 @@ namespace HydroView_IV
         }
 
         /// <summary>
-        /// Runs on its own thread and sends whatever SensorWriteData holds when it starts. When
+        /// Runs on its own thread and sends the copy of SensorWriteData it was started with. When
         /// ConfigSensor falls outside 0 to 15, nothing is sent.
         /// </summary>
-        private void WriteSensorConfig()
+        private void WriteSensorConfig(ClassGlobal._SensorWriteData data)
         {
             //read change and write to sensor
             if (ClassGlobal.ConfigSensor > -1 && ClassGlobal.ConfigSensor < 16)
             {
                 Sensor tempSensor = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
-                SensorComms.WriteSensorParameter(tempSensor, SensorWriteData.ParamName, SensorWriteData.ParamType, SensorWriteData.ParamValue, SensorWriteData.senderControl);
+                SensorComms.WriteSensorParameter(tempSensor, data.ParamName, data.ParamType, data.ParamValue, data.senderControl);
             }
         }
     }

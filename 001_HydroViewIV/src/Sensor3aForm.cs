@@ -21,8 +21,8 @@ namespace HydroView_IV
     {
         /// <summary>
         /// Describes the parameter for the next background write: label text, parameter type, value
-        /// text and the button it came from. The handlers fill it on the UI thread, and
-        /// WriteSensorConfig reads it when its thread runs.
+        /// text and the button it came from. The handlers fill it on the UI thread and hand a copy
+        /// of it to WriteSensorConfig's thread.
         /// </summary>
         private ClassGlobal._SensorWriteData SensorWriteData;
 
@@ -95,7 +95,8 @@ namespace HydroView_IV
                     SensorWriteData.senderControl = this.btnATDevThresh;
                     // Each accepted change gets its own thread, so sensor communication never
                     // blocks the touch screen.
-                    Thread SensorWriteThread = new Thread(WriteSensorConfig);
+                    ClassGlobal._SensorWriteData data = SensorWriteData;
+                    Thread SensorWriteThread = new Thread(delegate() { WriteSensorConfig(data); });
                     SensorWriteThread.Start();
                 }
             }
@@ -128,7 +129,8 @@ namespace HydroView_IV
                     SensorWriteData.ParamType = SensorClass.Sensor.Parameter.AutotrackTime;
                     SensorWriteData.ParamValue = this.btnATTime.Text;
                     SensorWriteData.senderControl = this.btnATTime;
-                    Thread SensorWriteThread = new Thread(WriteSensorConfig);
+                    ClassGlobal._SensorWriteData data = SensorWriteData;
+                    Thread SensorWriteThread = new Thread(delegate() { WriteSensorConfig(data); });
                     SensorWriteThread.Start();
                 }
             }

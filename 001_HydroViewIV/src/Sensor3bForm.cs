@@ -63,8 +63,8 @@ namespace HydroView_IV
 
         /// <summary>
         /// Hand-over record between a TextChanged handler and WriteSensorConfig. The handler sets
-        /// ParamName, ParamType, ParamValue and senderControl, then starts the thread that reads
-        /// them, so every field must be filled before Start is called.
+        /// ParamName, ParamType, ParamValue and senderControl, then starts the thread with a copy
+        /// of them, so every field must be filled before the copy is taken.
         /// </summary>
         ClassGlobal._SensorWriteData SensorWriteData;
 
@@ -716,7 +716,7 @@ namespace HydroView_IV
 		
 		// THREAD TO WRITE SENSOR CONFIGURATION VALUES ----------------------------------
 
-		void WriteSensorConfig()
+		void WriteSensorConfig(ClassGlobal._SensorWriteData data)
 			{
 			// Only sensor slots 0 to 15 are written; any other ConfigSensor index does nothing.
 			if (ClassGlobal.ConfigSensor > -1 && ClassGlobal.ConfigSensor < 16)
@@ -726,7 +726,7 @@ namespace HydroView_IV
 				// Runs on the thread started by a TextChanged handler and reads the
 				// SensorWriteData that handler filled, passing the sender control along with the
 				// name, type and value.
-				SensorComms.WriteSensorParameter(CSensor, SensorWriteData.ParamName, SensorWriteData.ParamType, SensorWriteData.ParamValue, SensorWriteData.senderControl);
+				SensorComms.WriteSensorParameter(CSensor, data.ParamName, data.ParamType, data.ParamValue, data.senderControl);
 				}
 			}
 		
@@ -1050,7 +1050,8 @@ namespace HydroView_IV
 
                         // Each edit starts its own thread, so the UI does not wait on the sensor;
                         // that thread reads SensorWriteData as it was just filled.
-                        var WrtThread = new Thread(WriteSensorConfig);
+                        ClassGlobal._SensorWriteData data = SensorWriteData;
+                        var WrtThread = new Thread(delegate() { WriteSensorConfig(data); });
 						WrtThread.Start();
 						}
                     }
@@ -1099,7 +1100,8 @@ namespace HydroView_IV
 						SensorWriteData.ParamValue = b.ToString();
                         SensorWriteData.senderControl = btnB;
 
-                        var WrtThread = new Thread(WriteSensorConfig);
+                        ClassGlobal._SensorWriteData data = SensorWriteData;
+                        var WrtThread = new Thread(delegate() { WriteSensorConfig(data); });
 						WrtThread.Start();
 						}
                     }
@@ -1148,7 +1150,8 @@ namespace HydroView_IV
 						SensorWriteData.ParamValue = c.ToString();
                         SensorWriteData.senderControl = btnC;
 
-                        var WrtThread = new Thread(WriteSensorConfig);
+                        ClassGlobal._SensorWriteData data = SensorWriteData;
+                        var WrtThread = new Thread(delegate() { WriteSensorConfig(data); });
 						WrtThread.Start();
 						}
                     }
@@ -1196,7 +1199,8 @@ namespace HydroView_IV
 						SensorWriteData.ParamValue = d.ToString();
                         SensorWriteData.senderControl = btnD;
 
-						var WrtThread = new Thread(WriteSensorConfig);
+						ClassGlobal._SensorWriteData data = SensorWriteData;
+						var WrtThread = new Thread(delegate() { WriteSensorConfig(data); });
 						WrtThread.Start();
 						}
                     }
