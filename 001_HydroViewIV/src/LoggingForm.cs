@@ -499,6 +499,7 @@ namespace HydroView_IV
             // Little-endian UTF-16; GetBytes never adds a byte order mark, so the two mark bytes
             // are written by hand at the start of the file.
             System.Text.UnicodeEncoding enc = new System.Text.UnicodeEncoding(false, true);
+            System.IO.FileStream loggingFile = null;
 
             try
             {
@@ -555,7 +556,7 @@ namespace HydroView_IV
                 loggingfilepath = "\\Hard Disk\\HydroView_IV\\LogFiles\\" + loggingfilename;
                 // OpenWrite opens an existing file or creates a new one, positioned at the
                 // beginning.
-                System.IO.FileStream loggingFile = System.IO.File.OpenWrite(loggingfilepath);
+                loggingFile = System.IO.File.OpenWrite(loggingfilepath);
 
                 // A drive folder whose creation time is under two seconds old is treated as one
                 // just made by the CreateDirectory call above rather than an attached drive, so
@@ -564,6 +565,7 @@ namespace HydroView_IV
                 {
                     Classes.ClassGlobal.CustomMessageBox.Show(this, rm7.GetString("LblNoDriveDescText", Classes.ClassGlobal.Culture));
                     lblMessage.Visible = false;
+                    loggingFile.Close();
                     System.IO.Directory.Delete("\\Hard Disk\\HydroView_IV\\LogFiles");
                     System.IO.Directory.Delete("\\Hard Disk\\HydroView_IV");
                     System.IO.Directory.Delete("\\Hard Disk");
@@ -1301,6 +1303,7 @@ namespace HydroView_IV
 
             catch
             {
+                if (loggingFile != null) try { loggingFile.Close(); } catch { }
                 // Any failure from the drive check onward, including file and sensor errors, shows
                 // the no-drive message and unlocks the page.
                 Classes.ClassGlobal.CustomMessageBox.Show(this, rm7.GetString("LblNoDriveDescText", Classes.ClassGlobal.Culture));
@@ -1417,11 +1420,12 @@ namespace HydroView_IV
             else
                 return;
 
+            System.IO.FileStream loggingFile = null;
             try
             {
                 // Append mode places the stream at the end, after the header and any earlier
                 // dumps.
-                System.IO.FileStream loggingFile = System.IO.File.Open(loggingfilepath, System.IO.FileMode.Append);
+                loggingFile = System.IO.File.Open(loggingfilepath, System.IO.FileMode.Append);
 
                 string writestring = "";
 
@@ -1635,6 +1639,7 @@ namespace HydroView_IV
             }
             catch (Exception ex)
             {
+                if (loggingFile != null) try { loggingFile.Close(); } catch { }
                 // Write errors are shown, and when they occur before the removal loop the buffers
                 // keep their rows.
                 System.Windows.Forms.MessageBox.Show(ex.Message, "Quentin");
@@ -1751,7 +1756,8 @@ namespace HydroView_IV
                 // TimeOfDay.ToString gives hours, minutes and seconds separated by colons, plus
                 // any fraction after a dot; slashes from the date and the colons become dashes, so
                 // at most the fraction's dot is left.
-                loggingfilename = "Log File " + DateTime.Now.Date.ToString("d", Classes.ClassGlobal.Culture) + " " + DateTime.Now.TimeOfDay.ToString();
+                DateTime now = DateTime.Now;
+                loggingfilename = "Log File " + now.Date.ToString("d", Classes.ClassGlobal.Culture) + " " + now.TimeOfDay.ToString();
                 loggingfilename = loggingfilename.Replace("/", "-");
                 loggingfilename = loggingfilename.Replace(":", "-");
                 // The dialog returns the edited text through the out argument straight into

@@ -52,6 +52,7 @@ namespace HydroView_IV
             // the catch, which only reports it. The finally block then restores the button
             // captions and enable states, so the form is usable again after a failed backup as
             // well as after a good one.
+            FileStream fFile = null;
             try
             {
                 // Disable the next and backup buttons to indicate busy
@@ -229,7 +230,7 @@ namespace HydroView_IV
                         Invoke(ClassGlobal.ChangeTextBox, btnBackupToFile, "100%");
 
                         // Open the file for writing
-                        FileStream fFile = File.OpenWrite(BackupFilePath);
+                        fFile = File.OpenWrite(BackupFilePath);
 
                         // Write a UTF-16 unicode byte order mark
                         fFile.WriteByte(0xff);
@@ -276,7 +277,8 @@ namespace HydroView_IV
                         fFile.WriteByte(0x00);
 
                         // Write the date and time
-                        fFile.Write(AsciiText.GetBytes(DateTime.Now.ToString("g", ClassGlobal.Culture)), 0, DateTime.Now.ToString("g", ClassGlobal.Culture).Length * 2);
+                        string now = DateTime.Now.ToString("g", ClassGlobal.Culture);
+                        fFile.Write(AsciiText.GetBytes(now), 0, now.Length * 2);
                         // "g" is the culture's general pattern: the short date followed by the
                         // short time, with no seconds, laid out as ClassGlobal.Culture defines.
                         // Two line breaks follow, so a blank line separates the timestamp from the
@@ -2232,6 +2234,7 @@ namespace HydroView_IV
             }
             catch (Exception Ex)
             {
+                if (fFile != null) try { fFile.Close(); } catch { }
                 // Any exception is shown with its message and stack trace in a plain MessageBox
                 // with a fixed caption. The method then returns normally after the finally block,
                 // so its caller sees no error.

@@ -93,6 +93,7 @@ namespace HydroView_IV
       // answering No still re-applies the access-level rules to the buttons.
       if (ClassGlobal.CustomMessageBox.Show(this, messageBoxLanguage.GetString("RestoringThisSensorText", ClassGlobal.Culture) + " " + backupfilename +" " + messageBoxLanguage.GetString("WillOverWriteSettingsText", ClassGlobal.Culture), MessageBoxButtons.YesNo) == DialogResult.Yes)
       {
+        StreamReader sr = null;
         try
         {
           // Every backup, restore, navigation and reset button is disabled so that no second
@@ -116,7 +117,7 @@ namespace HydroView_IV
           // The file is opened from a fixed backup folder on the device with backupfilename
           // appended. If it is missing, the exception goes to the outer catch and its message is
           // shown.
-          StreamReader sr = new StreamReader(@"\Hard Disk\HydroView_IV\BackupFiles\" + backupfilename,utfe);
+          sr = new StreamReader(@"\Hard Disk\HydroView_IV\BackupFiles\" + backupfilename,utfe);
           sensorCulture = null;
           DecimalMark = '\0';
           IDmatch = "";
@@ -1539,6 +1540,7 @@ namespace HydroView_IV
         }
         catch (Exception ert)
         {
+          if (sr != null) sr.Close();
           // Any exception from the file, the lists or the requests ends the restore here with its
           // message shown. The button reset below still runs.
           MessageBox.Show(ert.Message, "Alvin");

@@ -415,11 +415,12 @@ namespace HydroView_IV
         /// </summary>
         private void btnDateTime_Click(object sender, EventArgs e)
         {
-            ClassGlobal.DateTimeSetup.Hour = System.DateTime.Now.Hour;
-            ClassGlobal.DateTimeSetup.Minute = System.DateTime.Now.Minute;
-            ClassGlobal.DateTimeSetup.Date = System.DateTime.Now.Day;
-            ClassGlobal.DateTimeSetup.Month = System.DateTime.Now.Month;
-            ClassGlobal.DateTimeSetup.Year = System.DateTime.Now.Year;
+            DateTime now = System.DateTime.Now;
+            ClassGlobal.DateTimeSetup.Hour = now.Hour;
+            ClassGlobal.DateTimeSetup.Minute = now.Minute;
+            ClassGlobal.DateTimeSetup.Date = now.Day;
+            ClassGlobal.DateTimeSetup.Month = now.Month;
+            ClassGlobal.DateTimeSetup.Year = now.Year;
             foreach (Control s in this.Controls)
             {
                 s.Enabled = false;
