@@ -490,7 +490,7 @@ namespace SensorClass
                     SensorUpdate NewUpdate = new SensorUpdate();
                     NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                     NewUpdate.ReturnValue = Number;
-                    NewUpdate.SendParameter = Parameter.CONFIGOUTPUTTYPE;
+                    NewUpdate.SendParameter = Parameter.UNSCALEDTYPE2;
                     NewUpdate.ParamNumber = 47;
                     NewUpdate.ExtraParameter = null;
                     taskqueue.Add(NewUpdate);
@@ -607,7 +607,7 @@ namespace SensorClass
                         SensorUpdate NewUpdate = new SensorUpdate();
                         NewUpdate.MessageTyperequired = HydroLink.MessageType.MESSAGE_WRITE;
                         NewUpdate.ReturnValue = Number;
-                        NewUpdate.SendParameter = Parameter.UNSCALEDTYPE2;
+                        NewUpdate.SendParameter = Parameter.CONFIGORBARMTYPE;
                         NewUpdate.ParamNumber = 79;
                         NewUpdate.ExtraParameter = null;
                         taskqueue.Add(NewUpdate);
