@@ -1189,6 +1189,7 @@ namespace HydroView_IV
                                 subKey.SetValue("Tahoma", "\\Windows\\simsun.ac3,NSimSun");
                                 bMustRestart = true;
                             }
+                            subKey.Close();
                             break;
                         case ClassGlobal.Language.Korean:
                             CustomMessageBox.SetupControls(); //in case the message box is to be accessed before Form Load finishes
@@ -1203,6 +1204,7 @@ namespace HydroView_IV
                                 subKey.SetValue("Tahoma", "\\Windows\\gulim_1_60.ac3,Gulim");
                                 bMustRestart = true;
                             }
+                            subKey.Close();
                             break;
                         case ClassGlobal.Language.Vietnamese:
                             culture = CultureInfo.CreateSpecificCulture("vi-VN");
@@ -1503,6 +1505,7 @@ namespace HydroView_IV
 							subKey.SetValue("Tahoma", "\\Windows\\simsun.ac3,NSimSun");
 							bMustRestart = true;
 						}
+						subKey.Close();
 						break;
 					case ClassGlobal.Language.Korean:
 						culture = CultureInfo.CreateSpecificCulture("ko-KR");
@@ -1514,6 +1517,7 @@ namespace HydroView_IV
 							subKey.SetValue("Tahoma", "\\Windows\\gulim_1_60.ac3,Gulim");
 							bMustRestart = true;
 						}
+						subKey.Close();
 						break;
 					case ClassGlobal.Language.Vietnamese:
 						culture = CultureInfo.CreateSpecificCulture("vi-VN");
