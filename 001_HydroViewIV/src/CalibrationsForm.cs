@@ -172,7 +172,7 @@ namespace HydroView_IV
 
             // put the available calibrations into the list
             pnlCalibrations.Enabled = false;
-            pnlCalibrations.Controls.Clear();
+            while (pnlCalibrations.Controls.Count > 0) pnlCalibrations.Controls[0].Dispose();
             // Every reload discards the old buttons and builds all of them anew, each wired to
             // newButton_Click.
             foreach (Classes.ClassCalibrations._cal CalValue in CalibrationList)
@@ -551,7 +551,7 @@ namespace HydroView_IV
             CalibrationList = Classes.ClassCalibrations.SetupCalibrationList();
 
             // put the available calibrations into the list
-            pnlCalibrations.Controls.Clear();
+            while (pnlCalibrations.Controls.Count > 0) pnlCalibrations.Controls[0].Dispose();
             foreach (Classes.ClassCalibrations._cal CalValue in CalibrationList)
             {
                 // Same row styling as LoadCurrentCalibrations, so the highlight test on MainColour

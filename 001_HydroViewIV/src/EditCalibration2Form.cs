@@ -410,7 +410,7 @@ namespace HydroView_IV
             ucCalPointDisplay LastControl = (ucCalPointDisplay)pnlCalPoints.Controls[pnlCalPoints.Controls.Count - 1];
             // The trailing row counts as blank only when all three of its texts are empty. A
             // partly filled row is kept, and the new point goes after it.
-            if (LastControl.btnUnscaled.Text == "" && LastControl.btnMoisture.Text == "" && LastControl.btnDateTime.Text == "") { pnlCalPoints.Controls.Remove(LastControl); }
+            if (LastControl.btnUnscaled.Text == "" && LastControl.btnMoisture.Text == "" && LastControl.btnDateTime.Text == "") { LastControl.Dispose(); }
             if (pnlCalPoints.Controls.Count > 0)
             {
                 CalPointDisplay.Top = 1 + pnlCalPoints.Controls[pnlCalPoints.Controls.Count - 1].Bottom;

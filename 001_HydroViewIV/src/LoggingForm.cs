@@ -189,7 +189,7 @@ namespace HydroView_IV
             // With an empty list the panel is left as it is and no highlight is set.
             if (loggingobjectlist.Count > 0)
             {
-                pnlLogFeatures.Controls.Clear();
+                while (pnlLogFeatures.Controls.Count > 0) pnlLogFeatures.Controls[0].Dispose();
                 foreach (Classes.ClassLogging loggingobject in loggingobjectlist)
                 {
                     CustomControls.FancyButton Featurebutton = new CustomControls.FancyButton();
@@ -2039,7 +2039,7 @@ namespace HydroView_IV
                     // time.
                     if (((CustomControls.FancyButton)pnlLogFeatures.Controls[i]).MainColour == Classes.ClassGlobal.HighlightColour)
                     {
-                        pnlLogFeatures.Controls.RemoveAt(i);
+                        pnlLogFeatures.Controls[i].Dispose();
                         // Removing from loggingobjectlist at the same index keeps button i and
                         // feature i matched.
                         loggingobjectlist.RemoveAt(i);

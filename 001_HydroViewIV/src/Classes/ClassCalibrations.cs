@@ -834,6 +834,7 @@ namespace HydroView_IV.Classes
                     }
 
                     MsgBox.Hide();
+                    MsgBox.Dispose();
                 }
                 else
                 {
@@ -933,6 +934,7 @@ namespace HydroView_IV.Classes
                                     Time--;
                                 }
                                 MsgBox.Hide();
+                                MsgBox.Dispose();
                             }
 
                             sensorcal.Points.Clear();
@@ -1228,6 +1230,7 @@ namespace HydroView_IV.Classes
                         // other branches never show it.
                         MsgBox.Message = LangRes.GetString("WritingCalText", ClassGlobal.Culture) + " 100%";
                         MsgBox.Hide();
+                        MsgBox.Dispose();
                         break;
                     case Sensor.SensorConfig.Legacy_BR21:
                     case Sensor.SensorConfig.Native_BR:
@@ -1400,6 +1403,7 @@ namespace HydroView_IV.Classes
                             ClassGlobal.Calibrations.InhibitWriteAndEdit();
                         }
                         MsgBox.Hide();
+                        MsgBox.Dispose();
                         ClassGlobal.Calibrations.EnableWriteAndEdit();
                         break;
                     default:

@@ -949,6 +949,7 @@ namespace HydroView_IV.Classes
                     // The box shows the localised failure text, then newline and carriage return,
                     // then ParamName.
                     msgform.Show(null, msgmgr.GetString("FailedToWriteSettingText", ClassGlobal.Culture) + ": \n\r" + ParamName, System.Windows.Forms.MessageBoxButtons.OK);
+                    msgform.Dispose();
 
                     // With a sender, the control is reset to the value the sensor now holds. Every
                     // update goes through Menu.Invoke so it runs on the form's thread, and each
