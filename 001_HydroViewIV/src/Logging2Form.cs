@@ -443,6 +443,7 @@ namespace HydroView_IV
                         // and pH (7).
                         lblMode.Visible = (sbLogVariable.SelectedIndex < 6);
                         sbMode.Visible = lblMode.Visible;
+                        sbMode.SelectedIndex = (editinglogfeature.LogMode == 'F') ? 0 : (editinglogfeature.LogMode == 'V') ? 1 : (editinglogfeature.LogMode == 'E') ? 2 : -1;
                         break;
 
                     // Configurations not listed get an empty variable list, leaving nothing for
