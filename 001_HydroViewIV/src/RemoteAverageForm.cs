@@ -412,14 +412,22 @@ namespace HydroView_IV
 		}
 
         /// <summary>
-        /// Runs UpdateForm on a new thread each tick because UpdateForm sleeps while waiting for
-        /// sensor replies; UpdateForm sends its text box changes back to the form through Invoke.
+        /// True while an UpdateForm thread runs; set on the UI thread, cleared when it ends.
+        /// </summary>
+        private volatile bool updating;
+
+        /// <summary>
+        /// Runs UpdateForm on a new thread each tick, unless the last one is still running,
+        /// because UpdateForm sleeps while waiting for sensor replies; UpdateForm sends its text
+        /// box changes back to the form through Invoke.
         /// </summary>
         private void tmrAverage_Tick(object sender, EventArgs e)
         {
             Thread UpdateFormThread;
 
-            UpdateFormThread = new Thread(new ThreadStart(UpdateForm));
+            if (updating) return;
+            updating = true;
+            UpdateFormThread = new Thread(delegate() { try { UpdateForm(); } finally { updating = false; } });
             UpdateFormThread.Start();
         }
 
