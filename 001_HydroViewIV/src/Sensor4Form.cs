@@ -181,7 +181,8 @@ namespace HydroView_IV
 						int value = 0;
 						if (input != "")
 						{
-							value = Convert.ToInt32(input);
+							try { value = Convert.ToInt32(input); }
+							catch (OverflowException) { value = int.MaxValue; }
 						}
 						else
 						{
@@ -257,7 +258,8 @@ namespace HydroView_IV
 						int value = 0;
 						if (input != "")
 						{
-							value = Convert.ToInt32(input);
+							try { value = Convert.ToInt32(input); }
+							catch (OverflowException) { value = int.MaxValue; }
 						}
 						else
 						{
@@ -334,7 +336,8 @@ namespace HydroView_IV
 						int value = 0;
 						if (input != "")
 						{
-							value = Convert.ToInt32(input);
+							try { value = Convert.ToInt32(input); }
+							catch (OverflowException) { value = int.MaxValue; }
 						}
 						else
 						{
