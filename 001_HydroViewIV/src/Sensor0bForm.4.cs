@@ -1310,6 +1310,7 @@ namespace HydroView_IV
                             btnRestoreFromFile.Text = @"\";
                         else
                             btnRestoreFromFile.Text = "/";
+                        btnRestoreFromFile.Refresh();
                         System.Threading.Thread.Sleep(300);
                     }
                 }

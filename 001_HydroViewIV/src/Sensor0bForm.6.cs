@@ -1501,6 +1501,7 @@ namespace HydroView_IV
             }
             // The sleep paces the polling and holds the UI thread. Completion is detected only
             // through the SensorComms counters.
+            btnRestoreFromFile.Refresh();
             Thread.Sleep(300);
           }
           // Each of the four ActiveSensors slots is tied to one overview quadrant: 0 top-left, 1
