@@ -264,13 +264,13 @@ namespace HydroView_IV
                     WorkingPoint.Unscaled[3] = 0;
 
                 // Chooses which slot the F box feeds: slot 0 when lblF is shown, Show filled it from
-                // slot 0, or the config is one of the three named here, otherwise slot 5. This must stay in step with the
-                // slot Show chose for the same config. Unlike Show, this lookup does not check the
-                // sensor entry for null.
+                // slot 0, or the config is one of the three named here, otherwise slot 5. This must
+                // stay in step with the slot Show chose for the same config. A missing sensor entry
+                // matches none of the three.
                 if (lblF.Visible || FShowsSlot0 ||
-                    ClassGlobal.SensorList[ClassGlobal.ConfigSensor].CustomConfigs == Sensor.SensorConfig.SMT100M ||
-                    ClassGlobal.SensorList[ClassGlobal.ConfigSensor].CustomConfigs == Sensor.SensorConfig.IRT_E300 ||
-                    ClassGlobal.SensorList[ClassGlobal.ConfigSensor].CustomConfigs == Sensor.SensorConfig.TMP2)
+                    ClassGlobal.SensorList[ClassGlobal.ConfigSensor]?.CustomConfigs == Sensor.SensorConfig.SMT100M ||
+                    ClassGlobal.SensorList[ClassGlobal.ConfigSensor]?.CustomConfigs == Sensor.SensorConfig.IRT_E300 ||
+                    ClassGlobal.SensorList[ClassGlobal.ConfigSensor]?.CustomConfigs == Sensor.SensorConfig.TMP2)
                 {
                     /*The F box holds unscaled[0].  If it contains a number then update unscaled[0].  Otherwise, set unscaled[0] to be 0*/
                     if (btnUnscaledF.Text != "")

@@ -855,7 +855,7 @@ namespace HydroView_IV
             }
             // Sets which of rules and mode are available for the new type, according to the sensor
             // configuration.
-            switch (ClassGlobal.SensorList[ClassGlobal.ConfigSensor].CustomConfigs)
+            switch (ClassGlobal.SensorList[ClassGlobal.ConfigSensor]?.CustomConfigs)
             {
 
                 // Rules are offered only for Quadratic: choosing it restores the stored CalRules

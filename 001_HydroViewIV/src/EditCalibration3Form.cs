@@ -120,7 +120,7 @@ namespace HydroView_IV
             // Mode switching is offered only when several modes can be shown. Legacy mode 5, fit
             // type 3 and VARIO300 sensors stay on a single mode, so the button is disabled and the
             // F, V and E legend letters are hidden.
-            if ((WorkingCal.CalMode == 5) || (WorkingCal.CalType == 3) || (ClassGlobal.SensorList[ClassGlobal.ConfigSensor].CustomConfigs == SensorClass.Sensor.SensorConfig.VARIO300))
+            if ((WorkingCal.CalMode == 5) || (WorkingCal.CalType == 3) || (ClassGlobal.SensorList[ClassGlobal.ConfigSensor]?.CustomConfigs == SensorClass.Sensor.SensorConfig.VARIO300))
             {
                 // One chained assignment sets the button's Enabled and all three labels' Visible
                 // to the same value.
@@ -966,7 +966,7 @@ namespace HydroView_IV
             {
                 WorkingCalPoint = WorkingCal.Points[i];
 
-                switch (ClassGlobal.SensorList[ClassGlobal.ConfigSensor].CustomConfigs)
+                switch (ClassGlobal.SensorList[ClassGlobal.ConfigSensor]?.CustomConfigs)
                 {
                     case SensorClass.Sensor.SensorConfig.VARIO300:
                     case SensorClass.Sensor.SensorConfig.VARIO300_AgL:
