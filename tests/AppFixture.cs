@@ -96,8 +96,8 @@ namespace Tests
             ClassGlobal.Splash.BeginInvoke((Action)(() => Tap(c)));
         }
 
-        /// <summary>Answers the program's message box: types the text or picks the list entry, then OK/Yes.</summary>
-        public void Answer(string input = null)
+        /// <summary>Answers the program's message box: types the text or picks the list entry, then OK/Yes (or the button named).</summary>
+        public void Answer(string input = null, string button = null)
         {
             CustomMessageBoxForm box = ClassGlobal.CustomMessageBox;
             Assert.True(WaitFor(() => OnUi(() => box.Visible), 30000), "no message box");
@@ -111,7 +111,7 @@ namespace Tests
                     SelectionBox s = (SelectionBox)list;
                     s.SelectedIndex = s.Items.IndexOf(input);
                 }
-                Tap(box.Controls[box.Controls["btnYes"].Visible ? "btnYes" : "btnOK"]);
+                Tap(box.Controls[button ?? (box.Controls["btnYes"].Visible ? "btnYes" : "btnOK")]);
             });
             Assert.True(WaitFor(() => OnUi(() => !box.Visible || box.Controls["lblMessage"].Text != message), 10000));
         }

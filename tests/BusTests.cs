@@ -65,6 +65,12 @@ namespace Tests
             Assert.True(App.WaitFor(() => ClassGlobal.SensorList[1] != null, 40000), "sensor 2 not found by the probe");
             Assert.False(app.OnUi(() => ClassGlobal.DisplayWizard1.Visible));
             Assert.Equal("Mixer", ClassGlobal.SensorList[1].SensorName.Trim());
+
+            // A write whose value the setting cannot take is dropped, and the requests after it are served.
+            mark = app.SimMark();
+            SensorComms.AddRequest(ClassGlobal.SensorList[0], HydroLinkProtocol.HydroLink.MessageType.Write, SensorClass.Sensor.Parameter.ConfigOutputType, "");
+            SensorComms.AddRequest(ClassGlobal.SensorList[0], HydroLinkProtocol.HydroLink.MessageType.Read, SensorClass.Sensor.Parameter.SmoothTime);
+            Assert.True(app.WaitForSim(mark, "addr 1 R 14 []"), "requests no longer served");
         }
 
         [Fact]

@@ -120,8 +120,14 @@ namespace Tests
                 zip.AddEntry("HS0102.rom", image);
                 zip.Save(Folder + "FirmwareFiles/probe.zip");
             }
-            int mark = app.SimMark();
             Open(1, ClassGlobal.Sensor0a);
+            TapLater(Find(ClassGlobal.Sensor0a, "btnUpgrade"));
+            app.Answer("probe.zip");
+            app.Answer(null, "btnNo");
+            Finish(ClassGlobal.Sensor0a);
+            Assert.False(SensorComms.CommsPaused, "polling still paused after the upgrade was declined");
+
+            int mark = app.SimMark();
             TapLater(Find(ClassGlobal.Sensor0a, "btnUpgrade"));
             app.Answer("probe.zip");
             app.Answer();
@@ -159,7 +165,11 @@ namespace Tests
                 Assert.True(app.WaitForSim(mark, "addr 2 W 21 [80] -> [!]"));
                 Assert.True(app.WaitForSim(mark, "addr 2 A 1 [] -> [!]"));
                 Assert.True(SmoothTime(2, "3"));
-                if (file == "probe.xml") Restore(2, "mixer.xml");
+                if (file == "probe.xml")
+                {
+                    Assert.True(app.WaitForSim(mark, "addr 2 W 305 [0 19 "), "calibration points not restored");
+                    Restore(2, "mixer.xml");
+                }
             }
 
             // The sensor keeps these settings in its memory, is reset to its factory settings and gets them back.
