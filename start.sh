@@ -4,7 +4,7 @@
 # when there is no display. Lines written to /tmp/hv-sensors reach the stand-in ("stop 2").
 set -e
 cd "$(dirname "$0")"
-exe=001_HydroViewIV/bin/Debug/net48/HydroView_IV.exe
+exe=HydroView_IV/bin/Debug/net48/HydroView_IV.exe
 sim=stubs/SensorSim/bin/Debug/net48/SensorSim.exe
 [ -f "$exe" ] && [ -f "$sim" ] || dotnet build HydroView.sln -nologo -v q
 mkdir -p "/Hard Disk/HydroView_IV/"{LogFiles,BackupFiles,CalibrationFiles,EventLogFiles,FirmwareFiles} "/My Documents"
