@@ -102,18 +102,18 @@ namespace FTD2XXCompact
 	/// Word length uses the literal bit count, while stop bits and parity are driver codes starting
 	/// at zero, so for example FT_STOP_BITS_2 is 2 but FT_STOP_BITS_1 is 0.
 	/// </summary>
-	public const byte FT_BITS_8 = (byte)8;
-	public const byte FT_BITS_7 = (byte)7;
-	public const byte FT_BITS_6 = (byte)6;
-	public const byte FT_BITS_5 = (byte)5;
-	public const byte FT_STOP_BITS_1 = (byte)0;
-	public const byte FT_STOP_BITS_1_5 = (byte)1;
-	public const byte FT_STOP_BITS_2 = (byte)2;
-	public const byte FT_PARITY_NONE = (byte)0;
-	public const byte FT_PARITY_ODD = (byte)1;
-	public const byte FT_PARITY_EVEN = (byte)2;
-	public const byte FT_PARITY_MARK = (byte)3;
-	public const byte FT_PARITY_SPACE = (byte)4;
+	public const byte FT_BITS_8 = 8;
+	public const byte FT_BITS_7 = 7;
+	public const byte FT_BITS_6 = 6;
+	public const byte FT_BITS_5 = 5;
+	public const byte FT_STOP_BITS_1 = 0;
+	public const byte FT_STOP_BITS_1_5 = 1;
+	public const byte FT_STOP_BITS_2 = 2;
+	public const byte FT_PARITY_NONE = 0;
+	public const byte FT_PARITY_ODD = 1;
+	public const byte FT_PARITY_EVEN = 2;
+	public const byte FT_PARITY_MARK = 3;
+	public const byte FT_PARITY_SPACE = 4;
 	/// <summary>
 	/// The flow-control codes occupy distinct bits of a 16-bit value.
 	/// </summary>
@@ -620,9 +620,7 @@ namespace FTD2XXCompact
 			// called and FT_DEVICE_NOT_OPENED is returned.
 			if(porthandle > 0)
 			{
-				FT_STATUS ftStatus;
-				ftStatus = FT_ResetDevice(porthandle);
-				return ftStatus;
+				return FT_ResetDevice(porthandle);
 			}
 			return FT_STATUS.FT_DEVICE_NOT_OPENED;
 		}
@@ -747,9 +745,7 @@ namespace FTD2XXCompact
 			// the receive queue.
 			if(porthandle > 0)
 			{
-				FT_STATUS ftStatus;
-                ftStatus = FT_Purge(porthandle, PurgeMask);
-				return ftStatus;
+				return FT_Purge(porthandle, PurgeMask);
 			}
 			return FT_STATUS.FT_DEVICE_NOT_OPENED;
 		}
@@ -777,9 +773,7 @@ namespace FTD2XXCompact
 			// guard rejects the call.
 			if(porthandle > 0)
 			{
-				FT_STATUS ftStatus;
-				ftStatus = FT_GetQueueStatus(porthandle, ref lpdwAmountInRxQueue);
-				return ftStatus;
+				return FT_GetQueueStatus(porthandle, ref lpdwAmountInRxQueue);
 			}
 			return FT_STATUS.FT_DEVICE_NOT_OPENED;
 		}
@@ -790,9 +784,7 @@ namespace FTD2XXCompact
 			// All three out values come from one driver call, so they describe the same moment.
 			if(porthandle > 0)
 			{
-				FT_STATUS ftStatus;
-				ftStatus = FT_GetStatus(porthandle, ref lpdwAmountInRxQueue, ref lpdwAmountInTxQueue, ref lpdwEventStatus);
-				return ftStatus;
+				return FT_GetStatus(porthandle, ref lpdwAmountInRxQueue, ref lpdwAmountInTxQueue, ref lpdwEventStatus);
 			}
 			return FT_STATUS.FT_DEVICE_NOT_OPENED;
 		}

@@ -871,11 +871,10 @@ namespace GraphControl
                 e.Graphics.DrawImage(BufferImage, 0, 0);
 
             }
-            catch (Exception xx)
+            catch
             {
                 // Any exception while drawing is caught and its message discarded. The buffer is
                 // not copied, so nothing from this pass reaches the screen.
-                string foo = xx.Message;
             }
             finally
             {

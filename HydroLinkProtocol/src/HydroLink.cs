@@ -383,8 +383,7 @@ namespace HydroLinkProtocol
         /// </summary>
         public HLSTATUS OpenChannel()
         {
-            HLSTATUS Statuss = this.Open();
-            return Statuss;
+            return this.Open();
         }
 
         /// <summary>
@@ -410,8 +409,7 @@ namespace HydroLinkProtocol
                     if (ChannelAd != null)
                     {
                         this.channeladdress = ChannelAd;
-                        HLSTATUS Statuss = this.Open();
-                        return Statuss;
+                        return this.Open();
                     }
                     else
                     {
@@ -1063,14 +1061,14 @@ namespace HydroLinkProtocol
             {
 
                 this.serialportlist.Clear();
-                string[] TempString;
-                TempString = SerialPort.GetPortNames();
+                string[] PortNames;
+                PortNames = SerialPort.GetPortNames();
 
-                if (TempString != null)
+                if (PortNames != null)
                 {
-                    for (int COunter = 0;COunter < TempString.Length; COunter++)
+                    for (int Counter = 0;Counter < PortNames.Length; Counter++)
                     {
-                        this.serialportlist.Add(TempString[COunter]);
+                        this.serialportlist.Add(PortNames[Counter]);
                     }
                 }
             }
@@ -1490,7 +1488,7 @@ namespace HydroLinkProtocol
         private void CreateMessage(ref byte[] SensorMessage, byte SensorAddress, byte HighByte, byte LowByte, byte ByteType,
                                                 string Parameter1, string Parameter2, out int MessageLength)
         {
-            int Argh = 0;
+            int MessageIndex = 0;
             int Checksum = 0;
             SensorMessage[0] = 0xFF;
             SensorMessage[1] = 0xFF;
@@ -1500,13 +1498,13 @@ namespace HydroLinkProtocol
             SensorMessage[5] = LowByte;
             SensorMessage[6] = ByteType;
 
-            Argh = 7;
+            MessageIndex = 7;
             for (int i = 0; i < Parameter1.Length; i++)
             {
-                if (Argh < SensorMessage.Length)
+                if (MessageIndex < SensorMessage.Length)
                 {
-                    SensorMessage[Argh] = Convert.ToByte(Parameter1[i]);
-                    Argh++;
+                    SensorMessage[MessageIndex] = Convert.ToByte(Parameter1[i]);
+                    MessageIndex++;
                 }
             }
 
@@ -1515,27 +1513,27 @@ namespace HydroLinkProtocol
             {
                 if (ByteType != Convert.ToByte('P')) //Reserved for the Private message type
                 {
-                    SensorMessage[Argh++] = Convert.ToByte(32);
+                    SensorMessage[MessageIndex++] = Convert.ToByte(32);
                     //This is a whitespace character that seperates the parameters
                 }
                 for (int i = 0; i < Parameter2.Length; i++)
                 {
-                    if (Argh < SensorMessage.Length)
+                    if (MessageIndex < SensorMessage.Length)
                     {
-                        SensorMessage[Argh] = Convert.ToByte(Parameter2[i]);
-                        Argh++;
+                        SensorMessage[MessageIndex] = Convert.ToByte(Parameter2[i]);
+                        MessageIndex++;
                     }
                 }
             }
 
-            if (SensorMessage.Length > Argh)
+            if (SensorMessage.Length > MessageIndex)
             {
-                SensorMessage[Argh++] = ETX;
+                SensorMessage[MessageIndex++] = ETX;
             }
-            // The checksum is the XOR of the bytes from the address up to the last data byte. Argh
-            // has already moved past ETX, so Argh - 1 is the ETX and is left out, as are FF FF and
+            // The checksum is the XOR of the bytes from the address up to the last data byte. MessageIndex
+            // has already moved past ETX, so MessageIndex - 1 is the ETX and is left out, as are FF FF and
             // STX.
-            for (int i = 3; i < (Argh - 1); i++)
+            for (int i = 3; i < (MessageIndex - 1); i++)
             {
                 Checksum = Checksum ^ SensorMessage[i];
             }
@@ -1547,12 +1545,12 @@ namespace HydroLinkProtocol
             byte ChecksumByte2 = Convert.ToByte(Checksum % 16 + 0x40);
 
             // The two checksum bytes are added only when both fit.
-            if (SensorMessage.Length > (Argh + 1))
+            if (SensorMessage.Length > (MessageIndex + 1))
             {
-                SensorMessage[Argh++] = ChecksumByte;
-                SensorMessage[Argh++] = ChecksumByte2;
+                SensorMessage[MessageIndex++] = ChecksumByte;
+                SensorMessage[MessageIndex++] = ChecksumByte2;
             }
-            MessageLength = Argh;
+            MessageLength = MessageIndex;
         }
 
         /// <summary>
