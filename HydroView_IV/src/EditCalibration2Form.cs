@@ -170,7 +170,7 @@ namespace HydroView_IV
             btnRemoteAverage.BackColor = Color.PaleGoldenrod;
             btnRemoteAverage.BaseColor = Color.PaleGoldenrod;
             btnRemoteAverage.BorderColor = Color.Black;
-            btnRemoteAverage.CornerSize = new Size(MaxCalPointCount, MaxCalPointCount);
+            btnRemoteAverage.CornerSize = new Size(20, 20);
             btnRemoteAverage.Font = new Font("Arial", 14F, FontStyle.Regular);
             btnRemoteAverage.HoldDownRepeatAction = false;
             btnRemoteAverage.Location = new Point(114, 184);
@@ -186,7 +186,7 @@ namespace HydroView_IV
             //
             btnUp.BaseColor = Color.Empty;
             btnUp.BorderColor = Color.Black;
-            btnUp.CornerSize = new Size(MaxCalPointCount, MaxCalPointCount);
+            btnUp.CornerSize = new Size(20, 20);
             btnUp.Font = new Font("Arial", 16F, FontStyle.Regular);
             btnUp.HoldDownRepeatAction = false;
             btnUp.Location = new Point(8, 60);
@@ -203,7 +203,7 @@ namespace HydroView_IV
             //
             btnDown.BaseColor = Color.Empty;
             btnDown.BorderColor = Color.Black;
-            btnDown.CornerSize = new Size(MaxCalPointCount, MaxCalPointCount);
+            btnDown.CornerSize = new Size(20, 20);
             btnDown.Font = new Font("Arial", 16F, FontStyle.Regular);
             btnDown.HoldDownRepeatAction = false;
             btnDown.Location = new Point(8, 125);
@@ -221,7 +221,7 @@ namespace HydroView_IV
             btnModeSel.BackColor = Color.PaleGoldenrod;
             btnModeSel.BaseColor = Color.PaleGoldenrod;
             btnModeSel.BorderColor = Color.Black;
-            btnModeSel.CornerSize = new Size(MaxCalPointCount, MaxCalPointCount);
+            btnModeSel.CornerSize = new Size(20, 20);
             btnModeSel.Font = new Font("Arial", 14F, FontStyle.Regular);
             btnModeSel.HoldDownRepeatAction = false;
             btnModeSel.Location = new Point(8, 184);

@@ -1011,7 +1011,7 @@ namespace HydroView_IV
                             if (WorkingLineData.Y > YaxisMax) YaxisMax = WorkingLineData.Y;
                             if (WorkingLineData.X < XaxisMin) XaxisMin = WorkingLineData.X;
                             if (WorkingLineData.Y < YaxisMin) YaxisMin = WorkingLineData.Y;
-                            grCalibration.GraphData[5].LineData.Add(WorkingLineData);
+                            grCalibration.GraphData[LineDataLegacy].LineData.Add(WorkingLineData);
                         }
                         break;
                 }
