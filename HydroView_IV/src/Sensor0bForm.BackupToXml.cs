@@ -1316,7 +1316,7 @@ namespace HydroView_IV
                         // the raw index, not the mapped value.
                         switch (ClassGlobal.SensorList[ClassGlobal.ConfigSensor].AverageHoldDelay)
                         {
-                            case 0: tempstr = tempstr + ((int)0).ToString(ClassGlobal.Culture); break;
+                            case 0: tempstr = tempstr + 0.ToString(ClassGlobal.Culture); break;
                             case 1: tempstr = tempstr + 0.5.ToString(ClassGlobal.Culture); break;
                             case 2: tempstr = tempstr + (1.0).ToString(ClassGlobal.Culture); break;
                             case 3: tempstr = tempstr + 1.5.ToString(ClassGlobal.Culture); break;
@@ -1384,7 +1384,7 @@ namespace HydroView_IV
                         // keeps the raw value.
                         switch (ClassGlobal.SensorList[ClassGlobal.ConfigSensor].SmoothingTime)   //write filter time
                         {
-                            case 0: tempstr = tempstr + ((int)0).ToString(ClassGlobal.Culture); break;
+                            case 0: tempstr = tempstr + 0.ToString(ClassGlobal.Culture); break;
                             case 1: tempstr = tempstr + (1.0).ToString(ClassGlobal.Culture); break;
                             case 2: tempstr = tempstr + (2.5).ToString(ClassGlobal.Culture); break;
                             case 3: tempstr = tempstr + (5.0).ToString(ClassGlobal.Culture); break;

@@ -542,12 +542,12 @@ namespace HydroView_IV {
             // Six fixed delays are rebuilt on each call, so the item order, and so the index sent
             // to the sensor, always runs 0, 0.5, 1, 1.5, 2, 5 seconds.
             sbAvHold.Items.Clear();
-            sbAvHold.Items.Add(Convert.ToDouble(0).ToString("F1", Classes.ClassGlobal.Culture) + " s");
-            sbAvHold.Items.Add(Convert.ToDouble(0.5).ToString("F1", Classes.ClassGlobal.Culture) + " s");
-            sbAvHold.Items.Add(Convert.ToDouble(1).ToString("F1", Classes.ClassGlobal.Culture) + " s");
-            sbAvHold.Items.Add(Convert.ToDouble(1.5).ToString("F1", Classes.ClassGlobal.Culture) + " s");
-            sbAvHold.Items.Add(Convert.ToDouble(2).ToString("F1", Classes.ClassGlobal.Culture) + " s");
-            sbAvHold.Items.Add(Convert.ToDouble(5).ToString("F1", Classes.ClassGlobal.Culture) + " s");
+            sbAvHold.Items.Add(0.0.ToString("F1", Classes.ClassGlobal.Culture) + " s");
+            sbAvHold.Items.Add(0.5.ToString("F1", Classes.ClassGlobal.Culture) + " s");
+            sbAvHold.Items.Add(1.0.ToString("F1", Classes.ClassGlobal.Culture) + " s");
+            sbAvHold.Items.Add(1.5.ToString("F1", Classes.ClassGlobal.Culture) + " s");
+            sbAvHold.Items.Add(2.0.ToString("F1", Classes.ClassGlobal.Culture) + " s");
+            sbAvHold.Items.Add(5.0.ToString("F1", Classes.ClassGlobal.Culture) + " s");
             // If no entry was selected before, -1 is restored and the selector stays disabled.
             sbAvHold.SelectedIndex = tempselectedindex;
             sbAvHold.Enabled = (sbAvHold.SelectedIndex > -1);

@@ -108,7 +108,7 @@ namespace HydroView_IV.Classes
                 {
                     // This is the same value InitialiseDatabase writes into a new row and into an
                     // added column, so an unreadable setting looks exactly like a fresh one.
-                    return (int)2;      // Colours to relect sunlight
+                    return 2;      // Colours to relect sunlight
                 }
             }
             set
@@ -120,7 +120,7 @@ namespace HydroView_IV.Classes
                     // the current value in place with no error or return value to show it. The
                     // write touches memory only and marks row 0 Modified, ready for the next
                     // SaveSystemSettings.
-                    hv04dataset.Tables["SystemConfiguration"].Rows[0]["ColourScheme"] = (int) value;
+                    hv04dataset.Tables["SystemConfiguration"].Rows[0]["ColourScheme"] = value;
                 }
             }
         }
@@ -142,7 +142,7 @@ namespace HydroView_IV.Classes
                 catch
                 {
                     // Zero stands in for both the factory value and a failed read.
-                    return (int)0;
+                    return 0;
                 }
             }
             set
@@ -154,7 +154,7 @@ namespace HydroView_IV.Classes
                     // even though 0 is the default. Example: setting 12345 stores 12345, while
                     // setting 123456 or 0 keeps whatever number was there before. Memory only
                     // until SaveSystemSettings.
-                    hv04dataset.Tables["SystemConfiguration"].Rows[0]["SerialNumber"] = (int)value;
+                    hv04dataset.Tables["SystemConfiguration"].Rows[0]["SerialNumber"] = value;
                 }
             }
         }
@@ -395,10 +395,10 @@ namespace HydroView_IV.Classes
                 // All four columns are written only after every element has been translated, so
                 // the four views change together or not at all. Row 0 becomes Modified and waits
                 // for SaveSystemSettings.
-                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableType0"] = (int) i[0];
-                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableType1"] = (int) i[1];
-                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableType2"] = (int) i[2];
-                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableType3"] = (int) i[3];
+                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableType0"] = i[0];
+                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableType1"] = i[1];
+                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableType2"] = i[2];
+                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableType3"] = i[3];
             }
 
         }
@@ -500,10 +500,10 @@ namespace HydroView_IV.Classes
                 }
 
                 // Written together after translation. Memory only until SaveSystemSettings.
-                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableMode0"] = (int) i[0];
-                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableMode1"] = (int) i[1];
-                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableMode2"] = (int) i[2];
-                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableMode3"] = (int) i[3];
+                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableMode0"] = i[0];
+                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableMode1"] = i[1];
+                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableMode2"] = i[2];
+                hv04dataset.Tables["SystemConfiguration"].Rows[0]["ActiveVariableMode3"] = i[3];
             }
 
         }
@@ -583,10 +583,10 @@ namespace HydroView_IV.Classes
                 }
 
                 // Marks row 0 Modified. The values reach the file only through SaveSystemSettings.
-                hv04dataset.Tables["SystemConfiguration"].Rows[0]["MainViewStyle0"] = (int) d[0];
-                hv04dataset.Tables["SystemConfiguration"].Rows[0]["MainViewStyle1"] = (int) d[1];
-                hv04dataset.Tables["SystemConfiguration"].Rows[0]["MainViewStyle2"] = (int) d[2];
-                hv04dataset.Tables["SystemConfiguration"].Rows[0]["MainViewStyle3"] = (int) d[3];
+                hv04dataset.Tables["SystemConfiguration"].Rows[0]["MainViewStyle0"] = d[0];
+                hv04dataset.Tables["SystemConfiguration"].Rows[0]["MainViewStyle1"] = d[1];
+                hv04dataset.Tables["SystemConfiguration"].Rows[0]["MainViewStyle2"] = d[2];
+                hv04dataset.Tables["SystemConfiguration"].Rows[0]["MainViewStyle3"] = d[3];
             }
 
         }
@@ -978,62 +978,62 @@ namespace HydroView_IV.Classes
                         dr["KeyIndex"] = 1;
                         // Language Selection field, default setting is 0
                         // English Metric is selected
-                        dr["Language"] = (int)0;
+                        dr["Language"] = 0;
                         // Colour scheme Selection field, default setting is 2
                         // Colours to relect sunlight selected
-                        dr["ColourScheme"] = (int)2;
+                        dr["ColourScheme"] = 2;
                         // Variable Type Selection field, default setting is 0
                         // Unscaled Variable is selected
-                        dr["ActiveVariableType0"] = (int)0;
-                        dr["ActiveVariableType1"] = (int)0;
-                        dr["ActiveVariableType2"] = (int)0;
-                        dr["ActiveVariableType3"] = (int)0;
+                        dr["ActiveVariableType0"] = 0;
+                        dr["ActiveVariableType1"] = 0;
+                        dr["ActiveVariableType2"] = 0;
+                        dr["ActiveVariableType3"] = 0;
 
                         // Variable Mode Selection field, default setting is 5
                         // Mode Legacy is selected
-                        dr["ActiveVariableMode0"] = (int)5;
-                        dr["ActiveVariableMode1"] = (int)5;
-                        dr["ActiveVariableMode2"] = (int)5;
-                        dr["ActiveVariableMode3"] = (int)5;
+                        dr["ActiveVariableMode0"] = 5;
+                        dr["ActiveVariableMode1"] = 5;
+                        dr["ActiveVariableMode2"] = 5;
+                        dr["ActiveVariableMode3"] = 5;
 
                         // Graph Style Selection field, default setting is 0
                         // Numeric Style is selected
-                        dr["MainViewStyle0"] = (int)0;
-                        dr["MainViewStyle1"] = (int)0;
-                        dr["MainViewStyle2"] = (int)0;
-                        dr["MainViewStyle3"] = (int)0;
+                        dr["MainViewStyle0"] = 0;
+                        dr["MainViewStyle1"] = 0;
+                        dr["MainViewStyle2"] = 0;
+                        dr["MainViewStyle3"] = 0;
 
                         // Sensor Selection field, default setting is 0
-                        dr["ActiveSensor0"] = (int) 0;
-                        dr["ActiveSensor1"] = (int) 0;
-                        dr["ActiveSensor2"] = (int) 0;
-                        dr["ActiveSensor3"] = (int) 0;
+                        dr["ActiveSensor0"] = 0;
+                        dr["ActiveSensor1"] = 0;
+                        dr["ActiveSensor2"] = 0;
+                        dr["ActiveSensor3"] = 0;
 
                         // Default Time Bar setting is 3600
                         // 3600 Sec = 60 Min
-                        dr["GraphLength0"] = (int)3600;
-                        dr["GraphLength1"] = (int)3600;
-                        dr["GraphLength2"] = (int)3600;
-                        dr["GraphLength3"] = (int)3600;
+                        dr["GraphLength0"] = 3600;
+                        dr["GraphLength1"] = 3600;
+                        dr["GraphLength2"] = 3600;
+                        dr["GraphLength3"] = 3600;
 
                         // Default Limit bar setting is 100
-                        dr["GraphHeight0"] = (int)100;
-                        dr["GraphHeight1"] = (int) 100;
-                        dr["GraphHeight2"] = (int) 100;
-                        dr["Graphheight3"] = (int)100;
+                        dr["GraphHeight0"] = 100;
+                        dr["GraphHeight1"] = 100;
+                        dr["GraphHeight2"] = 100;
+                        dr["Graphheight3"] = 100;
 
                         // Default setting for visble is MainView 0 set to visible
-                        dr["MainViewCount"] = (int)1;
+                        dr["MainViewCount"] = 1;
 
 
                         // Supervisor PIN setting
-                        dr["SupervisorPIN"] = (int)3737;
+                        dr["SupervisorPIN"] = 3737;
 
                         // Engineer PIN setting
-                        dr["EngineerPIN"] = (int)336;      
+                        dr["EngineerPIN"] = 336;      
 
                         // Serial Number field, default setting is 0
-                        dr["SerialNumber"] = (int)0;
+                        dr["SerialNumber"] = 0;
 
                         // Add this one dummy datarow and save to the database.
                         hv04dataset.Tables["SystemConfiguration"].Rows.Add(dr);
@@ -1678,7 +1678,7 @@ namespace HydroView_IV.Classes
                             cmd.ExecuteNonQuery();
 
                             // Default Supervisor PIN
-                            hv04dataset.Tables["SystemConfiguration"].Rows[0]["SupervisorPIN"] = (int)3737;
+                            hv04dataset.Tables["SystemConfiguration"].Rows[0]["SupervisorPIN"] = 3737;
                         }
                         if (!hv04dataset.Tables["SystemConfiguration"].Columns.Contains("EngineerPIN"))
                         {
@@ -1696,7 +1696,7 @@ namespace HydroView_IV.Classes
                             cmd.ExecuteNonQuery();
 
                             // Default Engineer PIN
-                            hv04dataset.Tables["SystemConfiguration"].Rows[0]["EngineerPIN"] = (int)336;
+                            hv04dataset.Tables["SystemConfiguration"].Rows[0]["EngineerPIN"] = 336;
                         }
 
                         if (!hv04dataset.Tables["SystemConfiguration"].Columns.Contains("SerialNumber"))
@@ -1715,7 +1715,7 @@ namespace HydroView_IV.Classes
                             cmd.ExecuteNonQuery();
 
                             // Serial Number field, default setting is 0
-                            hv04dataset.Tables["SystemConfiguration"].Rows[0]["SerialNumber"] = (int)0;
+                            hv04dataset.Tables["SystemConfiguration"].Rows[0]["SerialNumber"] = 0;
                         }
 
                         
@@ -1732,61 +1732,61 @@ namespace HydroView_IV.Classes
                             dr["KeyIndex"] = 1;
                             // Language Selection field, default setting is 0
                             // English Metric is selected
-                            dr["Language"] = (int)0;
+                            dr["Language"] = 0;
                             // Colour scheme Selection field, default setting is 2
                             // Colours to relect sunlight selected
-                            dr["ColourScheme"] = (int)2;
+                            dr["ColourScheme"] = 2;
                             // Variable Type Selection field, default setting is 0
                             // Unscaled Variable is selected
-                            dr["ActiveVariableType0"] = (int)0;
-                            dr["ActiveVariableType1"] = (int)0;
-                            dr["ActiveVariableType2"] = (int)0;
-                            dr["ActiveVariableType3"] = (int)0;
+                            dr["ActiveVariableType0"] = 0;
+                            dr["ActiveVariableType1"] = 0;
+                            dr["ActiveVariableType2"] = 0;
+                            dr["ActiveVariableType3"] = 0;
 
                             // Variable Mode Selection field, default setting is 5
                             // Mode Legacy is selected
-                            dr["ActiveVariableMode0"] = (int)5;
-                            dr["ActiveVariableMode1"] = (int)5;
-                            dr["ActiveVariableMode2"] = (int)5;
-                            dr["ActiveVariableMode3"] = (int)5;
+                            dr["ActiveVariableMode0"] = 5;
+                            dr["ActiveVariableMode1"] = 5;
+                            dr["ActiveVariableMode2"] = 5;
+                            dr["ActiveVariableMode3"] = 5;
 
                             // Graph Style Selection field, default setting is 0
                             // Numeric Style is selected
-                            dr["MainViewStyle0"] = (int)0;
-                            dr["MainViewStyle1"] = (int)0;
-                            dr["MainViewStyle2"] = (int)0;
-                            dr["MainViewStyle3"] = (int)0;
+                            dr["MainViewStyle0"] = 0;
+                            dr["MainViewStyle1"] = 0;
+                            dr["MainViewStyle2"] = 0;
+                            dr["MainViewStyle3"] = 0;
 
                             // Sensor Selection field, default setting is 0
-                            dr["ActiveSensor0"] = (int)0;
-                            dr["ActiveSensor1"] = (int)0;
-                            dr["ActiveSensor2"] = (int)0;
-                            dr["ActiveSensor3"] = (int)0;
+                            dr["ActiveSensor0"] = 0;
+                            dr["ActiveSensor1"] = 0;
+                            dr["ActiveSensor2"] = 0;
+                            dr["ActiveSensor3"] = 0;
 
                             // Default Time Bar setting is 3600
                             // 3600 Sec = 60 Min
-                            dr["GraphLength0"] = (int)3600;
-                            dr["GraphLength1"] = (int)3600;
-                            dr["GraphLength2"] = (int)3600;
-                            dr["GraphLength3"] = (int)3600;
+                            dr["GraphLength0"] = 3600;
+                            dr["GraphLength1"] = 3600;
+                            dr["GraphLength2"] = 3600;
+                            dr["GraphLength3"] = 3600;
 
                             // Default Limit bar setting is 100
-                            dr["GraphHeight0"] = (int)100;
-                            dr["GraphHeight1"] = (int)100;
-                            dr["GraphHeight2"] = (int)100;
-                            dr["GraphHeight3"] = (int)100;
+                            dr["GraphHeight0"] = 100;
+                            dr["GraphHeight1"] = 100;
+                            dr["GraphHeight2"] = 100;
+                            dr["GraphHeight3"] = 100;
 
                             // Default setting for last graph visible is MainView 0 set to visible
-                            dr["MainViewCount"] = (int)1;
+                            dr["MainViewCount"] = 1;
                             
                             // Default Supervisor PIN
-                            dr["SupervisorPIN"] = (int)3737;
+                            dr["SupervisorPIN"] = 3737;
                             
                             // Default Engineer PIN
-                            dr["EngineerPIN"] = (int)336; 
+                            dr["EngineerPIN"] = 336; 
                             
                             // Serial Number field, default setting is 0
-                            dr["SerialNumber"] = (int)0;
+                            dr["SerialNumber"] = 0;
 
                             // Added to memory now and written to the file just below. The
                             // AcceptChanges at the end turns the Added state into Unchanged, so

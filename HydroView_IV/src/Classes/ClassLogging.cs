@@ -673,11 +673,10 @@ namespace HydroView_IV.Classes
 						logdata.RemoveAt(logdata.Count-1);
 					}
 				}
-				catch (Exception ex)
+				catch (Exception)
 				{
-					// The message is only kept in a local variable. A placeholder added before the
-					// failure stays in the list with whatever fields were already filled.
-					string n = ex.Message;
+					// The exception is ignored. A placeholder added before the failure stays in
+					// the list with whatever fields were already filled.
 				}
 			}
 		}
