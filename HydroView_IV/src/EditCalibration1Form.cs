@@ -585,7 +585,7 @@ namespace HydroView_IV
             resMan = new ResourceManager("HydroView_IV.LanguagesFolder.Common_Controls.FrmCustomMessageBox.LanguageStrings", Assembly.GetExecutingAssembly());
             resMan1 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig1.LanguageStrings", Assembly.GetExecutingAssembly());
 
-            Thread Wthread;
+            Thread saveThread;
 
             //determine if calibration name has been edited
             if (btnName.Text == "")
@@ -716,8 +716,8 @@ namespace HydroView_IV
                 // Every accepted edit is saved to the database on a background thread, whether or
                 // not the sensor was written. The form hides and returns to the calibration list
                 // without waiting for the save.
-                Wthread = new Thread(ClassDatabase.SaveCalibrations);
-                Wthread.Start();
+                saveThread = new Thread(ClassDatabase.SaveCalibrations);
+                saveThread.Start();
 
                 this.Visible = false; 
                 ClassGlobal.Calibrations.Show();

@@ -101,9 +101,9 @@ namespace HydroView_IV
 
             if (editinglogfeature.MySensor != null)
             {
-                for (int SLFIX = 0; SLFIX <= 15; SLFIX++)
+                for (int slot = 0; slot <= 15; slot++)
                 {
-                    if (ClassGlobal.SensorList[SLFIX] != null)
+                    if (ClassGlobal.SensorList[slot] != null)
                     {
                         SL++;
 
@@ -111,7 +111,7 @@ namespace HydroView_IV
                         // does not stop at a match, so if two filled slots share an address the
                         // later one is selected; if none matches, the index stays -1 and the
                         // variable list is cleared below.
-                        if (ClassGlobal.SensorList[SLFIX].SensorAddress == editinglogfeature.MySensor.SensorAddress)
+                        if (ClassGlobal.SensorList[slot].SensorAddress == editinglogfeature.MySensor.SensorAddress)
                         {
                             sbSensor.SelectedIndex = SL - 1;
                         }
@@ -497,25 +497,25 @@ namespace HydroView_IV
         private void sbSensor_SelectedIndexChanged(object sender, EventArgs e)
         {
             ResourceManager rm = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig1.LanguageStrings", Assembly.GetExecutingAssembly());
-            // SLNo counts filled slots as the loop goes; when it equals the list index, the
-            // current slot holds the chosen sensor. Example: with slots 0, 3 and 7 filled and
-            // index 1 chosen, SLNo reaches 1 at slot 3.
-            int SLNo=-1;
+            // filledSlotIndex counts filled slots as the loop goes; when it equals the list
+            // index, the current slot holds the chosen sensor. Example: with slots 0, 3 and 7
+            // filled and index 1 chosen, filledSlotIndex reaches 1 at slot 3.
+            int filledSlotIndex=-1;
 
             if (sbSensor.SelectedIndex > -1)
             {
-                for (int SLFIX = 0; SLFIX <= 15; SLFIX++)
+                for (int slot = 0; slot <= 15; slot++)
                 {
-                    if (ClassGlobal.SensorList[SLFIX] != null)
+                    if (ClassGlobal.SensorList[slot] != null)
                     {
-                        SLNo++;
+                        filledSlotIndex++;
 
-                        if (SLNo == sbSensor.SelectedIndex)
+                        if (filledSlotIndex == sbSensor.SelectedIndex)
                         {
-                            editinglogfeature.MySensor = ClassGlobal.SensorList[SLFIX];
+                            editinglogfeature.MySensor = ClassGlobal.SensorList[slot];
                             // Setting the loop variable past 15 ends the search at the first
                             // match.
-                            SLFIX = 16;
+                            slot = 16;
                         }
                     }
                 }

@@ -581,39 +581,39 @@ namespace HydroView_IV
                     return;
                 }
 
-                // start counts the replies to wait for, 10 per feature. timeout holds the link's
-                // complete-plus-pending total before anything is queued, so waiting for
-                // RequestsComplete to reach timeout + start also waits out requests that were
-                // already queued.
-                int start = 0;
-                int timeout = Classes.SensorComms.RequestsComplete+ Classes.SensorComms.RequestsPending;
+                // expectedReplies counts the replies to wait for, 10 per feature. requestBaseline
+                // holds the link's complete-plus-pending total before anything is queued, so
+                // waiting for RequestsComplete to reach requestBaseline + expectedReplies also
+                // waits out requests that were already queued.
+                int expectedReplies = 0;
+                int requestBaseline = Classes.SensorComms.RequestsComplete+ Classes.SensorComms.RequestsPending;
                 foreach (Classes.ClassLogging loggingobject in loggingobjectlist)
                 {
-                    Sensor senz = loggingobject.MySensor;
+                    Sensor sensor = loggingobject.MySensor;
                     // These reads refresh the address, smoothing, slew, analogue output and DSP
                     // settings on the sensor object, which the header rows below print.
-                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.SensorAddress, "");
-                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.SmoothingManualSet, "");
-                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.SlewPositiveManualSet, "");
-                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.SlewNegativeManualSet, "");
-                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.UnscaledType, "");
-                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.DSPType, "");
+                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.SensorAddress, "");
+                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.SmoothingManualSet, "");
+                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.SlewPositiveManualSet, "");
+                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.SlewNegativeManualSet, "");
+                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.UnscaledType, "");
+                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.DSPType, "");
                     // The coefficients read depend on the configuration: the three CMlt energy
                     // Brix configurations read the four Brix coefficients, the other Brix
                     // configurations read BrixSlope, and everything else reads calibration
                     // coefficients A to D.
-                    if ((senz.CustomConfigs == Sensor.SensorConfig.CMlt_Energy_Brix)
-                        || (senz.CustomConfigs == Sensor.SensorConfig.CMlt_Energy_Brix_II)
-                        || (senz.CustomConfigs == Sensor.SensorConfig.CMlt_Energy_Brix_III))
+                    if ((sensor.CustomConfigs == Sensor.SensorConfig.CMlt_Energy_Brix)
+                        || (sensor.CustomConfigs == Sensor.SensorConfig.CMlt_Energy_Brix_II)
+                        || (sensor.CustomConfigs == Sensor.SensorConfig.CMlt_Energy_Brix_III))
                     {
-                        Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.BrixCoeffA, "");
-                        Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.BrixCoeffB, "");
-                        Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.BrixCoeffC, "");
-                        Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.BrixCoeffD, "");
+                        Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.BrixCoeffA, "");
+                        Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.BrixCoeffB, "");
+                        Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.BrixCoeffC, "");
+                        Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.BrixCoeffD, "");
                     }
                     else
                     {
-                        switch (senz.CustomConfigs)
+                        switch (sensor.CustomConfigs)
                         {
                             case Sensor.SensorConfig.CMlt_Brix:
                             case Sensor.SensorConfig.Energy_Brix:
@@ -624,37 +624,38 @@ namespace HydroView_IV
                             case Sensor.SensorConfig.Spec_Brix_III:
                             case Sensor.SensorConfig.Spec_Brix_MF:
                                 {
-                                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.BrixSlope, "");
+                                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.BrixSlope, "");
                                     break;
                                 }
                             case Sensor.SensorConfig.CMlt_Zeus_:
                                 {
-                                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientA, "");
-                                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientB, "");
-                                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientC, "");
-                                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientD, "");
+                                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientA, "");
+                                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientB, "");
+                                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientC, "");
+                                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientD, "");
                                     break;
                                 }
                             default:
                                 {
-                                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientA, "");
-                                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientB, "");
-                                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientC, "");
-                                    Classes.SensorComms.AddRequest(senz, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientD, "");
+                                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientA, "");
+                                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientB, "");
+                                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientC, "");
+                                    Classes.SensorComms.AddRequest(sensor, HydroLink.MessageType.Read, Sensor.Parameter.CalibrationCoefficientD, "");
                                     break;
                                 }
                         }
                     }
                     // Fixed step of 10 per feature, whatever the number of reads queued for it.
-                    start += 10;
+                    expectedReplies += 10;
                 }
 
-                // Polls every 100 ms for at most start * 5 polls, half a second per expected
-                // reply. Example: two features give start = 20 and up to 100 polls, about 10 s,
-                // ending early once RequestsComplete reaches timeout + 20. If the wait runs out,
-                // the header is written from whatever the sensor objects hold.
-                int wait = start * 5;
-                while ((Classes.SensorComms.RequestsComplete < timeout+start) && (wait > 0))
+                // Polls every 100 ms for at most expectedReplies * 5 polls, half a second per
+                // expected reply. Example: two features give expectedReplies = 20 and up to 100
+                // polls, about 10 s, ending early once RequestsComplete reaches
+                // requestBaseline + 20. If the wait runs out, the header is written from whatever
+                // the sensor objects hold.
+                int wait = expectedReplies * 5;
+                while ((Classes.SensorComms.RequestsComplete < requestBaseline+expectedReplies) && (wait > 0))
                 {
                     System.Threading.Thread.Sleep(100);
                     wait--;
@@ -801,22 +802,22 @@ namespace HydroView_IV
                     switch (loggingobject.MySensor.SmoothingTime)
                     {
                         case 0:
-                            writestring += ((double)0.0).ToString("F1", Classes.ClassGlobal.Culture) + "s";
+                            writestring += 0.0.ToString("F1", Classes.ClassGlobal.Culture) + "s";
                             break;
                         case 1:
-                            writestring += ((double)1.0).ToString("F1", Classes.ClassGlobal.Culture) + "s";
+                            writestring += 1.0.ToString("F1", Classes.ClassGlobal.Culture) + "s";
                             break;
                         case 2:
-                            writestring += ((double)2.5).ToString("F1", Classes.ClassGlobal.Culture) + "s";
+                            writestring += 2.5.ToString("F1", Classes.ClassGlobal.Culture) + "s";
                             break;
                         case 3:
-                            writestring += ((double)5.0).ToString("F1", Classes.ClassGlobal.Culture) + "s";
+                            writestring += 5.0.ToString("F1", Classes.ClassGlobal.Culture) + "s";
                             break;
                         case 4:
-                            writestring += ((double)7.5).ToString("F1", Classes.ClassGlobal.Culture) + "s";
+                            writestring += 7.5.ToString("F1", Classes.ClassGlobal.Culture) + "s";
                             break;
                         case 5:
-                            writestring += ((double)10.0).ToString("F1", Classes.ClassGlobal.Culture) + "s";
+                            writestring += 10.0.ToString("F1", Classes.ClassGlobal.Culture) + "s";
                             break;
                         default:
                             writestring += ((double)loggingobject.MySensor.SmoothingTime).ToString("F1", Classes.ClassGlobal.Culture) + "s";

@@ -1,7 +1,7 @@
 /*
  * Builds a readable UTF-16 text report of the selected sensor's settings and saves it in the
- * backup folder on the \Hard Disk card. BackupSensor first locks the form's buttons and checks
- * that the card looks like a real mounted drive. It then refreshes the sensor's cached values
+ * backup folder on the \Hard Disk card. BackupSensorToText first locks the form's buttons and
+ * checks that the card looks like a real mounted drive. It then refreshes the sensor's cached values
  * through the ClassGlobal and ClassCalibrations readers and six queued SensorComms requests. Next
  * it writes one labelled line per setting, and the sensor's CustomConfigs value decides which
  * sections appear. Labels come from several localized resource sets in ClassGlobal.Culture, and
@@ -32,7 +32,7 @@ namespace HydroView_IV
         /// <summary>
         /// Backup all configuration settings of the active sensor into a file
         /// </summary>
-        private void BackupSensor()
+        private void BackupSensorToText()
         {
             // Create a resource manager for each of the languages strings of the local files that will be used
             ResourceManager LanguagesStringsConfigBackup = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.BackupFile.LanguageStrings", System.Reflection.Assembly.GetExecutingAssembly());
@@ -58,10 +58,11 @@ namespace HydroView_IV
                 // Disable the next and backup buttons to indicate busy
                 Invoke(ClassGlobal.ChangeControlEnable, btnMenu, false);
                 // Each change goes through Invoke, so it runs on the thread that owns the form's
-                // controls. That lets BackupSensor run on a worker thread, which it needs because
-                // it sleeps in the request wait loop further down. All seven action buttons are
-                // disabled, so the user cannot start a second backup, a restore, a factory reset
-                // or a page change while this one is reading the sensor and writing the file.
+                // controls. That lets BackupSensorToText run on a worker thread, which it needs
+                // because it sleeps in the request wait loop further down. All seven action
+                // buttons are disabled, so the user cannot start a second backup, a restore, a
+                // factory reset or a page change while this one is reading the sensor and writing
+                // the file.
                 Invoke(ClassGlobal.ChangeControlEnable, btnNext, false);
                 Invoke(ClassGlobal.ChangeControlEnable, btnBackupToFile, false);
                 Invoke(ClassGlobal.ChangeControlEnable, btnBackupToMemory, false);

@@ -269,7 +269,7 @@ namespace HydroView_IV
                 // gets the text backup, any other the XML one, as the restore picks its routine.
                 if (backupfilename != "")
                 {
-                    Thread backupthread = new Thread(new ThreadStart(backupfilename.EndsWith(".txt") ? (ThreadStart)BackupSensor : BackupSensorToXML));
+                    Thread backupthread = new Thread(new ThreadStart(backupfilename.EndsWith(".txt") ? (ThreadStart)BackupSensorToText : BackupSensorToXML));
                     backupthread.Name = "Sensor Backup";
                     backupthread.Start();
                 }
@@ -318,7 +318,7 @@ namespace HydroView_IV
                         }
                         else if (backupfilename.EndsWith(".txt"))
                         {
-                            RestoreSensor();
+                            RestoreSensorFromText();
                         }
                     }
                 }

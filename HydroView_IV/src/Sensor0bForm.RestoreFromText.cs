@@ -29,7 +29,7 @@ namespace HydroView_IV
         /// anything but Yes skips straight to the button restoration at the end. The form field
         /// backupfilename must name a file in the device's backup folder.
         /// </summary>
-        private void RestoreSensor()
+        private void RestoreSensorFromText()
         {
             // Index of the '=' or ':' separator in the current line, or -1 when the line has
             // neither.

@@ -2,7 +2,7 @@
  * Restores one sensor's settings from a saved backup file. After the user confirms, the file is
  * read one character at a time by a small state machine. Each finished element is matched by name
  * and then either queued on SensorComms as a set-parameter request for the sensor at
- * ClassGlobal.ConfigSensor, stored on the local GSP object, or held back as a pending name,
+ * ClassGlobal.ConfigSensor, stored on the local Sensor object, or held back as a pending name,
  * address, decimal mark or ID. Once the file has been read, an address change moves the sensor's
  * slot in ClassGlobal.SensorList and ActiveSensors, a rename or readdress is broadcast, and a
  * flash save is queued. The method then polls until all queued requests finish or a timeout runs
@@ -25,7 +25,7 @@ using System.IO;
 using System.Globalization;
 using HydroView_IV.Classes;
 using HydroLinkProtocol;
-using GSP = SensorClass.Sensor;
+using SensorClass;
 
 namespace HydroView_IV
 {
@@ -67,7 +67,7 @@ namespace HydroView_IV
       // character.
       char data;
       // Last ID value read from the file. It gates every per-unit frequency, amplitude and
-      // temperature value, which is sent only when this equals GetSensor.ID at the moment that
+      // temperature value, which is sent only when this equals sensor.ID at the moment that
       // element is processed.
       string IDmatch;
       // UTF-8 decoder for the reader. Characters outside printable ASCII are thrown away later
@@ -83,7 +83,7 @@ namespace HydroView_IV
 
       // Reference taken once, before any list changes. It keeps pointing at the same sensor object
       // even after an address change moves that object to another index.
-      GSP GetSensor = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
+      Sensor sensor = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
 
       // Localized strings for the dialogs and the restore button caption, looked up with
       // ClassGlobal.Culture.
@@ -129,8 +129,8 @@ namespace HydroView_IV
           // Both values start as the sensor's current ones. A file without SensorName or
           // SensorAddress elements, or one whose address does not parse, therefore changes
           // neither.
-          sensorName = GetSensor.SensorName;
-          sensoraddress = GetSensor.SensorAddress;
+          sensorName = sensor.SensorName;
+          sensoraddress = sensor.SensorAddress;
           // One pass per character, or per action for the PROCESS and SECTIONCOMPLETE states.
           // Parsing stops as soon as the reader reports end of stream.
           while (!sr.EndOfStream)
@@ -363,7 +363,7 @@ namespace HydroView_IV
                                 // mode argument taken from the key's suffix, here "F". The text
                                 // sent is the decimal-swapped value, not the parsed double. For
                                 // example, "1,25" with ',' as the mark is sent as "1.25".
-                                SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientA, "F", value.Replace(DecimalMark, '.'));
+                                SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientA, "F", value.Replace(DecimalMark, '.'));
                                 count++;
                               }
                               catch{};
@@ -376,7 +376,7 @@ namespace HydroView_IV
                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                   // Same as the ModeF case for coefficient A, with mode letter
                                   // "A".
-                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientA, "A", value.Replace(DecimalMark, '.'));
+                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientA, "A", value.Replace(DecimalMark, '.'));
                                   count++;
                                 }
                                 catch{};
@@ -389,7 +389,7 @@ namespace HydroView_IV
                                     double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                     // Coefficient A with mode letter "V". The request is queued
                                     // and counted only if the swapped text parses.
-                                    SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientA, "V", value.Replace(DecimalMark, '.'));
+                                    SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientA, "V", value.Replace(DecimalMark, '.'));
                                     count++;
                                   }
                                   catch{};
@@ -401,7 +401,7 @@ namespace HydroView_IV
                                     {
                                       double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                       // Coefficient A with mode letter "E".
-                                      SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientA, "E", value.Replace(DecimalMark, '.'));
+                                      SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientA, "E", value.Replace(DecimalMark, '.'));
                                       count++;
                                     }
                                     catch{};
@@ -414,7 +414,7 @@ namespace HydroView_IV
                                         double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                         // Coefficient A with mode letter "I". The ModeI branch is
                                         // the last of the five mode variants for this coefficient.
-                                        SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientA, "I", value.Replace(DecimalMark, '.'));
+                                        SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientA, "I", value.Replace(DecimalMark, '.'));
                                         count++;
                                       }
                                       catch{};
@@ -426,9 +426,9 @@ namespace HydroView_IV
                                         {
                                           double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                           // The B coefficient repeats the five mode variants,
-                                          // passing GSP.Parameter.CalibrationCoefficientB and the
+                                          // passing Sensor.Parameter.CalibrationCoefficientB and the
                                           // letter taken from the key suffix.
-                                          SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientB, "F", value.Replace(DecimalMark, '.'));
+                                          SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientB, "F", value.Replace(DecimalMark, '.'));
                                           count++;
                                         }
                                         catch { };
@@ -439,7 +439,7 @@ namespace HydroView_IV
                                           try
                                           {
                                             double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                            SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientB, "A", value.Replace(DecimalMark, '.'));
+                                            SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientB, "A", value.Replace(DecimalMark, '.'));
                                             count++;
                                           }
                                           catch { };
@@ -450,7 +450,7 @@ namespace HydroView_IV
                                             try
                                             {
                                               double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                              SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientB, "V", value.Replace(DecimalMark, '.'));
+                                              SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientB, "V", value.Replace(DecimalMark, '.'));
                                               count++;
                                             }
                                             catch { };
@@ -461,7 +461,7 @@ namespace HydroView_IV
                                               try
                                               {
                                                 double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                                SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientB, "E", value.Replace(DecimalMark, '.'));
+                                                SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientB, "E", value.Replace(DecimalMark, '.'));
                                                 count++;
                                               }
                                               catch { };
@@ -472,7 +472,7 @@ namespace HydroView_IV
                                                 try
                                                 {
                                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientB, "I", value.Replace(DecimalMark, '.'));
+                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientB, "I", value.Replace(DecimalMark, '.'));
                                                   count++;
                                                 }
                                                 catch { };
@@ -485,7 +485,7 @@ namespace HydroView_IV
                                                     double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                     // The C coefficient follows the same five mode
                                                     // variants as A and B.
-                                                    SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientC, "F", value.Replace(DecimalMark, '.'));
+                                                    SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientC, "F", value.Replace(DecimalMark, '.'));
                                                     count++;
                                                   }
                                                   catch { };
@@ -496,7 +496,7 @@ namespace HydroView_IV
                                                     try
                                                     {
                                                       double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                                      SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientC, "A", value.Replace(DecimalMark, '.'));
+                                                      SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientC, "A", value.Replace(DecimalMark, '.'));
                                                       count++;
                                                     }
                                                     catch { };
@@ -507,7 +507,7 @@ namespace HydroView_IV
                                                       try
                                                       {
                                                         double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                                        SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientC, "V", value.Replace(DecimalMark, '.'));
+                                                        SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientC, "V", value.Replace(DecimalMark, '.'));
                                                         count++;
                                                       }
                                                       catch { };
@@ -518,7 +518,7 @@ namespace HydroView_IV
                                                         try
                                                         {
                                                           double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                                          SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientC, "E", value.Replace(DecimalMark, '.'));
+                                                          SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientC, "E", value.Replace(DecimalMark, '.'));
                                                           count++;
                                                         }
                                                         catch { };
@@ -529,7 +529,7 @@ namespace HydroView_IV
                                                           try
                                                           {
                                                             double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                                            SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientC, "I", value.Replace(DecimalMark, '.'));
+                                                            SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientC, "I", value.Replace(DecimalMark, '.'));
                                                             count++;
                                                           }
                                                           catch { };
@@ -543,7 +543,7 @@ namespace HydroView_IV
                                                               // Key without a mode suffix. The overload used here
                                                               // takes no mode argument; otherwise the validation
                                                               // and counting are the same as in the mode variants.
-                                                              SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientA, value.Replace(DecimalMark, '.'));
+                                                              SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientA, value.Replace(DecimalMark, '.'));
                                                               count++;
                                                             }
                                                             catch { };
@@ -554,7 +554,7 @@ namespace HydroView_IV
                                                               try
                                                               {
                                                                 double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                                                SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientB, value.Replace(DecimalMark, '.'));
+                                                                SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientB, value.Replace(DecimalMark, '.'));
                                                                 count++;
                                                               }
                                                               catch { };
@@ -565,7 +565,7 @@ namespace HydroView_IV
                                                                 try
                                                                 {
                                                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationCoefficientC, value.Replace(DecimalMark, '.'));
+                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationCoefficientC, value.Replace(DecimalMark, '.'));
                                                                   count++;
                                                                 }
                                                                 catch { };
@@ -577,9 +577,9 @@ namespace HydroView_IV
                                                                   {
                                                                     double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                     // The file's CalibrationSSD key is written to
-                                                                    // GSP.Parameter.CalibrationTemperature. The key name
+                                                                    // Sensor.Parameter.CalibrationTemperature. The key name
                                                                     // in the file and the parameter name differ.
-                                                                    SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.CalibrationTemperature, value.Replace(DecimalMark, '.'));
+                                                                    SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.CalibrationTemperature, value.Replace(DecimalMark, '.'));
                                                                     count++;
                                                                   }
                                                                   catch { };
@@ -593,7 +593,7 @@ namespace HydroView_IV
                                                                       // The BrixCoeffA to BrixCoeffD keys map to
                                                                       // SaltCoefficientA to SaltCoefficientD, all as
                                                                       // decimal values.
-                                                                      SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.SaltCoefficientA, value.Replace(DecimalMark, '.'));
+                                                                      SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.SaltCoefficientA, value.Replace(DecimalMark, '.'));
                                                                       count++;
                                                                     }
                                                                     catch { };
@@ -604,7 +604,7 @@ namespace HydroView_IV
                                                                       try
                                                                       {
                                                                         double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                                                        SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.SaltCoefficientB, value.Replace(DecimalMark, '.'));
+                                                                        SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.SaltCoefficientB, value.Replace(DecimalMark, '.'));
                                                                         count++;
                                                                       }
                                                                       catch { };
@@ -615,7 +615,7 @@ namespace HydroView_IV
                                                                         try
                                                                         {
                                                                           double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                                                          SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.SaltCoefficientC, value.Replace(DecimalMark, '.'));
+                                                                          SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.SaltCoefficientC, value.Replace(DecimalMark, '.'));
                                                                           count++;
                                                                         }
                                                                         catch { };
@@ -630,7 +630,7 @@ namespace HydroView_IV
                                                                             // coefficients. The empty branch that follows
                                                                             // matches ConfigOrbArmType and OrbiterArmID, so
                                                                             // nothing is sent for those keys.
-                                                                            SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.SaltCoefficientD, value.Replace(DecimalMark, '.'));
+                                                                            SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.SaltCoefficientD, value.Replace(DecimalMark, '.'));
                                                                             count++;
                                                                           }
                                                                           catch { };
@@ -650,7 +650,7 @@ namespace HydroView_IV
                                                                                 // gets sent. Text such as "2.0" fails the check and
                                                                                 // is skipped.
                                                                                 int temp = Convert.ToInt32(value);
-                                                                                SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigOutputType, value);
+                                                                                SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigOutputType, value);
                                                                                 count++;
                                                                               }
                                                                               catch { };
@@ -663,7 +663,7 @@ namespace HydroView_IV
                                                                                   int temp = Convert.ToInt32(value);
                                                                                   // The file's ConfigOutputVariable key maps to the
                                                                                   // ConfigAnalogueVariable parameter.
-                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAnalogueVariable, value);
+                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAnalogueVariable, value);
                                                                                   count++;
                                                                                 }
                                                                                 catch { };
@@ -676,7 +676,7 @@ namespace HydroView_IV
                                                                                     int temp = Convert.ToInt32(value);
                                                                                     // Second output variable, sent as
                                                                                     // ConfigAnalogueVariable2.
-                                                                                    SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAnalogueVariable2, value);
+                                                                                    SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAnalogueVariable2, value);
                                                                                     count++;
                                                                                   }
                                                                                   catch { };
@@ -686,15 +686,15 @@ namespace HydroView_IV
                                                                                   {
                                                                                     if (value.Trim().Length > 0)
                                                                                     {
-                                                                                      // The output mode is stored only on the local GSP
+                                                                                      // The output mode is stored only on the local Sensor
                                                                                       // object as the first character of the trimmed
                                                                                       // value, and no request is queued. A blank value
                                                                                       // stores '\0'.
-                                                                                      GetSensor.ConfigOutputMode = value.Trim()[0];
+                                                                                      sensor.ConfigOutputMode = value.Trim()[0];
                                                                                     }
                                                                                     else
                                                                                     {
-                                                                                      GetSensor.ConfigOutputMode = '\0';
+                                                                                      sensor.ConfigOutputMode = '\0';
                                                                                     }
                                                                                   }
                                                                                   else if (newKey == "ConfigOutput2VariableMode")
@@ -703,11 +703,11 @@ namespace HydroView_IV
                                                                                     {
                                                                                       // Same local-only handling for the second output's
                                                                                       // mode.
-                                                                                      GetSensor.ConfigOutput2Mode = value.Trim()[0];
+                                                                                      sensor.ConfigOutput2Mode = value.Trim()[0];
                                                                                     }
                                                                                     else
                                                                                     {
-                                                                                      GetSensor.ConfigOutput2Mode = '\0';
+                                                                                      sensor.ConfigOutput2Mode = '\0';
                                                                                     }
                                                                                   }
                                                                                   else
@@ -719,7 +719,7 @@ namespace HydroView_IV
                                                                                         // Low moisture output limit, sent as
                                                                                         // ConfigAnalogueMinValue after the usual
                                                                                         // decimal-mark swap and parse check.
-                                                                                        SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAnalogueMinValue, value.Replace(DecimalMark, '.'));
+                                                                                        SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAnalogueMinValue, value.Replace(DecimalMark, '.'));
                                                                                         count++;
                                                                                       }
                                                                                       catch { };
@@ -732,7 +732,7 @@ namespace HydroView_IV
                                                                                           double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                           // High moisture output limit, sent as
                                                                                           // ConfigAnalogueMaxValue.
-                                                                                          SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAnalogueMaxValue, value.Replace(DecimalMark, '.'));
+                                                                                          SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAnalogueMaxValue, value.Replace(DecimalMark, '.'));
                                                                                           count++;
                                                                                         }
                                                                                         catch { };
@@ -745,7 +745,7 @@ namespace HydroView_IV
                                                                                             int temp = Convert.ToInt32(value);
                                                                                             // Input use setting, checked as an integer and sent
                                                                                             // unchanged.
-                                                                                            SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigInputUse, value);
+                                                                                            SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigInputUse, value);
                                                                                             count++;
                                                                                           }
                                                                                           catch { };
@@ -758,7 +758,7 @@ namespace HydroView_IV
                                                                                               int temp = Convert.ToInt32(value);
                                                                                               // Second I/O use setting, checked the same way as
                                                                                               // ConfigInputUse.
-                                                                                              SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigIO2Use, value);
+                                                                                              SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigIO2Use, value);
                                                                                               count++;
                                                                                             }
                                                                                             catch { };
@@ -771,7 +771,7 @@ namespace HydroView_IV
                                                                                               // down to MaterialAmplitudeCoefficient, each branch
                                                                                               // is skipped entirely on a mismatch and is neither
                                                                                               // sent nor counted.
-                                                                                              if (IDmatch == GetSensor.ID)
+                                                                                              if (IDmatch == sensor.ID)
                                                                                               {
                                                                                                 try
                                                                                                 {
@@ -779,7 +779,7 @@ namespace HydroView_IV
                                                                                                   // Air frequency reference, sent as
                                                                                                   // ConfigAirFrequency with the usual decimal
                                                                                                   // validation.
-                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAirFrequency, value.Replace(DecimalMark, '.'));
+                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAirFrequency, value.Replace(DecimalMark, '.'));
                                                                                                   count++;
                                                                                                 }
                                                                                                 catch { };
@@ -787,14 +787,14 @@ namespace HydroView_IV
                                                                                             }
                                                                                             else if (newKey == "FrequencyWaterCalibration")
                                                                                             {
-                                                                                              if (IDmatch == GetSensor.ID)
+                                                                                              if (IDmatch == sensor.ID)
                                                                                               {
                                                                                                 try
                                                                                                 {
                                                                                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                   // Water frequency maps to the ConfigLiquidFrequency
                                                                                                   // parameter.
-                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigLiquidFrequency, value.Replace(DecimalMark, '.'));
+                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigLiquidFrequency, value.Replace(DecimalMark, '.'));
                                                                                                   count++;
                                                                                                 }
                                                                                                 catch { };
@@ -802,13 +802,13 @@ namespace HydroView_IV
                                                                                             }
                                                                                             else if (newKey == "AmplitudeAirCalibration")
                                                                                             {
-                                                                                              if (IDmatch == GetSensor.ID)
+                                                                                              if (IDmatch == sensor.ID)
                                                                                               {
                                                                                                 try
                                                                                                 {
                                                                                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                   // Air amplitude reference, behind the same ID gate.
-                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAirAmplitude, value.Replace(DecimalMark, '.'));
+                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAirAmplitude, value.Replace(DecimalMark, '.'));
                                                                                                   count++;
                                                                                                 }
                                                                                                 catch { };
@@ -816,13 +816,13 @@ namespace HydroView_IV
                                                                                             }
                                                                                             else if (newKey == "AmplitudeWaterCalibration")
                                                                                             {
-                                                                                              if (IDmatch == GetSensor.ID)
+                                                                                              if (IDmatch == sensor.ID)
                                                                                               {
                                                                                                 try
                                                                                                 {
                                                                                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                   // Water amplitude maps to ConfigLiquidAmplitude.
-                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigLiquidAmplitude, value.Replace(DecimalMark, '.'));
+                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigLiquidAmplitude, value.Replace(DecimalMark, '.'));
                                                                                                   count++;
                                                                                                 }
                                                                                                 catch { };
@@ -830,14 +830,14 @@ namespace HydroView_IV
                                                                                             }
                                                                                             else if (newKey == "ElectronicsTemperatureOffset")
                                                                                             {
-                                                                                              if (IDmatch == GetSensor.ID)
+                                                                                              if (IDmatch == sensor.ID)
                                                                                               {
                                                                                                 try
                                                                                                 {
                                                                                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                   // Electronics temperature offset, ID-gated and
                                                                                                   // decimal-checked.
-                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigElectronicsTemperatureOffset, value.Replace(DecimalMark, '.'));
+                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigElectronicsTemperatureOffset, value.Replace(DecimalMark, '.'));
                                                                                                   count++;
                                                                                                 }
                                                                                                 catch { };
@@ -845,13 +845,13 @@ namespace HydroView_IV
                                                                                             }
                                                                                             else if (newKey == "ResonatorTemperatureOffset")
                                                                                             {
-                                                                                              if (IDmatch == GetSensor.ID)
+                                                                                              if (IDmatch == sensor.ID)
                                                                                               {
                                                                                                 try
                                                                                                 {
                                                                                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                   // Resonator temperature offset, ID-gated.
-                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigResonatorTemperatureOffset, value.Replace(DecimalMark, '.'));
+                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigResonatorTemperatureOffset, value.Replace(DecimalMark, '.'));
                                                                                                   count++;
                                                                                                 }
                                                                                                 catch { };
@@ -859,13 +859,13 @@ namespace HydroView_IV
                                                                                             }
                                                                                             else if (newKey == "MaterialTemperatureOffset")
                                                                                             {
-                                                                                              if (IDmatch == GetSensor.ID)
+                                                                                              if (IDmatch == sensor.ID)
                                                                                               {
                                                                                                 try
                                                                                                 {
                                                                                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                   // Material temperature offset, ID-gated.
-                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigMaterialTemperatureOffset, value.Replace(DecimalMark, '.'));
+                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigMaterialTemperatureOffset, value.Replace(DecimalMark, '.'));
                                                                                                   count++;
                                                                                                 }
                                                                                                 catch { };
@@ -873,14 +873,14 @@ namespace HydroView_IV
                                                                                             }
                                                                                             else if (newKey == "ElectronicsFrequencyCoefficient")
                                                                                             {
-                                                                                              if (IDmatch == GetSensor.ID)
+                                                                                              if (IDmatch == sensor.ID)
                                                                                               {
                                                                                                 try
                                                                                                 {
                                                                                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                   // Electronics frequency coefficient. The parameter
-                                                                                                  // name is used exactly as the GSP enum spells it.
-                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigElectronicsFrequencyCoeffcient, value.Replace(DecimalMark, '.'));
+                                                                                                  // name is used exactly as the Sensor enum spells it.
+                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigElectronicsFrequencyCoeffcient, value.Replace(DecimalMark, '.'));
                                                                                                   count++;
                                                                                                 }
                                                                                                 catch { };
@@ -888,13 +888,13 @@ namespace HydroView_IV
                                                                                             }
                                                                                             else if (newKey == "ResonatorFrequencyCoefficient")
                                                                                             {
-                                                                                              if (IDmatch == GetSensor.ID)
+                                                                                              if (IDmatch == sensor.ID)
                                                                                               {
                                                                                                 try
                                                                                                 {
                                                                                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                   // Resonator frequency coefficient, ID-gated.
-                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigResonatorFrequencyCoefficient, value.Replace(DecimalMark, '.'));
+                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigResonatorFrequencyCoefficient, value.Replace(DecimalMark, '.'));
                                                                                                   count++;
                                                                                                 }
                                                                                                 catch { };
@@ -902,7 +902,7 @@ namespace HydroView_IV
                                                                                             }
                                                                                             else if (newKey == "MaterialFrequencyCoefficient")
                                                                                             {
-                                                                                              if (IDmatch == GetSensor.ID)
+                                                                                              if (IDmatch == sensor.ID)
                                                                                               {
                                                                                                 try
                                                                                                 {
@@ -910,7 +910,7 @@ namespace HydroView_IV
                                                                                                   // Material frequency coefficient. As with the
                                                                                                   // electronics one, the enum member's spelling is
                                                                                                   // used as it stands.
-                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigMaterialFrequencyCoeffcient, value.Replace(DecimalMark, '.'));
+                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigMaterialFrequencyCoeffcient, value.Replace(DecimalMark, '.'));
                                                                                                   count++;
                                                                                                 }
                                                                                                 catch { };
@@ -918,13 +918,13 @@ namespace HydroView_IV
                                                                                             }
                                                                                             else if (newKey == "ElectronicsAmplitudeCoefficient")
                                                                                             {
-                                                                                              if (IDmatch == GetSensor.ID)
+                                                                                              if (IDmatch == sensor.ID)
                                                                                               {
                                                                                                 try
                                                                                                 {
                                                                                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                   // Electronics amplitude coefficient, ID-gated.
-                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigElectronicsAmplitudeCoefficient, value.Replace(DecimalMark, '.'));
+                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigElectronicsAmplitudeCoefficient, value.Replace(DecimalMark, '.'));
                                                                                                   count++;
                                                                                                 }
                                                                                                 catch { };
@@ -932,13 +932,13 @@ namespace HydroView_IV
                                                                                             }
                                                                                             else if (newKey == "ResonatorAmplitudeCoefficient")
                                                                                             {
-                                                                                              if (IDmatch == GetSensor.ID)
+                                                                                              if (IDmatch == sensor.ID)
                                                                                               {
                                                                                                 try
                                                                                                 {
                                                                                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                   // Resonator amplitude coefficient, ID-gated.
-                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigResonatorAmplitudeCoefficient, value.Replace(DecimalMark, '.'));
+                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigResonatorAmplitudeCoefficient, value.Replace(DecimalMark, '.'));
                                                                                                   count++;
                                                                                                 }
                                                                                                 catch { };
@@ -946,7 +946,7 @@ namespace HydroView_IV
                                                                                             }
                                                                                             else if (newKey == "MaterialAmplitudeCoefficient")
                                                                                             {
-                                                                                              if (IDmatch == GetSensor.ID)
+                                                                                              if (IDmatch == sensor.ID)
                                                                                               {
                                                                                                 try
                                                                                                 {
@@ -955,7 +955,7 @@ namespace HydroView_IV
                                                                                                   // ID-gated value. The empty branch that follows
                                                                                                   // matches MinimumTemperature and MaximumTemperature,
                                                                                                   // so nothing is sent for those keys.
-                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigMaterialAmplitudeCoefficient, value.Replace(DecimalMark, '.'));
+                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigMaterialAmplitudeCoefficient, value.Replace(DecimalMark, '.'));
                                                                                                   count++;
                                                                                                 }
                                                                                                 catch { };
@@ -973,7 +973,7 @@ namespace HydroView_IV
                                                                                                   // integer pattern: a parse check on the raw text,
                                                                                                   // which is then sent unchanged.
                                                                                                   int temp = Convert.ToInt32(value);
-                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.SlewPositive, value);
+                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.SlewPositive, value);
                                                                                                   count++;
                                                                                                 }
                                                                                                 catch { };
@@ -985,7 +985,7 @@ namespace HydroView_IV
                                                                                                   {
                                                                                                     int temp = Convert.ToInt32(value);
                                                                                                     // Negative slew limit, sent as SlewNegative.
-                                                                                                    SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.SlewNegative, value);
+                                                                                                    SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.SlewNegative, value);
                                                                                                     count++;
                                                                                                   }
                                                                                                   catch { };
@@ -998,7 +998,7 @@ namespace HydroView_IV
                                                                                                       int temp = Convert.ToInt32(value);
                                                                                                       // The file's SmoothingTime key maps to the
                                                                                                       // SmoothingLimit parameter.
-                                                                                                      SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.SmoothingLimit, value);
+                                                                                                      SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.SmoothingLimit, value);
                                                                                                       count++;
                                                                                                     }
                                                                                                     catch { };
@@ -1011,7 +1011,7 @@ namespace HydroView_IV
                                                                                                         int temp = Convert.ToInt32(value);
                                                                                                         // The file's DSPType key maps to
                                                                                                         // ConfigSmoothingMode.
-                                                                                                        SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigSmoothingMode, value);
+                                                                                                        SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigSmoothingMode, value);
                                                                                                         count++;
                                                                                                       }
                                                                                                       catch { };
@@ -1025,7 +1025,7 @@ namespace HydroView_IV
                                                                                                           // the decimal-mark swap and is sent as
                                                                                                           // ConfigAnalogueFilterInclude.
                                                                                                           double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                                                                                          SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAnalogueFilterInclude, value.Replace(DecimalMark, '.'));
+                                                                                                          SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAnalogueFilterInclude, value.Replace(DecimalMark, '.'));
                                                                                                           count++;
                                                                                                         }
                                                                                                         catch { };
@@ -1038,7 +1038,7 @@ namespace HydroView_IV
                                                                                                             int temp = Convert.ToInt32(value);
                                                                                                             // The file's AverageHoldDelay key maps to
                                                                                                             // ConfigTimeConstant and is checked as an integer.
-                                                                                                            SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigTimeConstant, value);
+                                                                                                            SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigTimeConstant, value);
                                                                                                             count++;
                                                                                                           }
                                                                                                           catch { };
@@ -1050,7 +1050,7 @@ namespace HydroView_IV
                                                                                                             {
                                                                                                               double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                               // Upper average include limit, sent as a decimal.
-                                                                                                              SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAnalogueAverageIncludeMax, value.Replace(DecimalMark, '.'));
+                                                                                                              SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAnalogueAverageIncludeMax, value.Replace(DecimalMark, '.'));
                                                                                                               count++;
                                                                                                             }
                                                                                                             catch { };
@@ -1062,7 +1062,7 @@ namespace HydroView_IV
                                                                                                               {
                                                                                                                 double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                                 // Lower average include limit, sent as a decimal.
-                                                                                                                SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAnalogueAverageIncludeMin, value.Replace(DecimalMark, '.'));
+                                                                                                                SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAnalogueAverageIncludeMin, value.Replace(DecimalMark, '.'));
                                                                                                                 count++;
                                                                                                               }
                                                                                                               catch { };
@@ -1074,7 +1074,7 @@ namespace HydroView_IV
                                                                                                                 {
                                                                                                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                                   // Upper unscaled average include limit.
-                                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAnalogueUnscaledAverageIncludeMax, value.Replace(DecimalMark, '.'));
+                                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAnalogueUnscaledAverageIncludeMax, value.Replace(DecimalMark, '.'));
                                                                                                                   count++;
                                                                                                                 }
                                                                                                                 catch { };
@@ -1086,7 +1086,7 @@ namespace HydroView_IV
                                                                                                                   {
                                                                                                                     double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                                     // Lower unscaled average include limit.
-                                                                                                                    SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAnalogueUnscaledAverageIncludeMin, value.Replace(DecimalMark, '.'));
+                                                                                                                    SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAnalogueUnscaledAverageIncludeMin, value.Replace(DecimalMark, '.'));
                                                                                                                     count++;
                                                                                                                   }
                                                                                                                   catch { };
@@ -1098,7 +1098,7 @@ namespace HydroView_IV
                                                                                                                     {
                                                                                                                       int temp = Convert.ToInt32(value);
                                                                                                                       // Averaging mode, checked as an integer.
-                                                                                                                      SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAveragingMode, value);
+                                                                                                                      SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAveragingMode, value);
                                                                                                                       count++;
                                                                                                                     }
                                                                                                                     catch { };
@@ -1112,7 +1112,7 @@ namespace HydroView_IV
                                                                                                                         // decides whether the autotrack sample interval
                                                                                                                         // request is queued and counted.
                                                                                                                         double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
-                                                                                                                        SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAutotrackSampleInterval, value.Replace(DecimalMark, '.'));
+                                                                                                                        SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAutotrackSampleInterval, value.Replace(DecimalMark, '.'));
                                                                                                                         count++;
                                                                                                                       }
                                                                                                                       catch { };
@@ -1125,7 +1125,7 @@ namespace HydroView_IV
                                                                                                                           double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                                           // Autotrack deviation threshold, sent as a decimal
                                                                                                                           // after the decimal-mark swap.
-                                                                                                                          SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAutotrackDeviation, value.Replace(DecimalMark, '.'));
+                                                                                                                          SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAutotrackDeviation, value.Replace(DecimalMark, '.'));
                                                                                                                           count++;
                                                                                                                         }
                                                                                                                         catch { };
@@ -1136,7 +1136,7 @@ namespace HydroView_IV
                                                                                                                           // The mixer mask is sent with no format check at
                                                                                                                           // all, so it is always queued and counted, even when
                                                                                                                           // the value is empty.
-                                                                                                                          SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigMixerDisable, value);
+                                                                                                                          SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigMixerDisable, value);
                                                                                                                           count++;
                                                                                                                         }
                                                                                                                         else
@@ -1146,7 +1146,7 @@ namespace HydroView_IV
                                                                                                                             {
                                                                                                                               int temp = Convert.ToInt32(value);
                                                                                                                               // First unscaled type, checked as an integer.
-                                                                                                                              SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.Unscaled1Type, value);
+                                                                                                                              SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.Unscaled1Type, value);
                                                                                                                               count++;
                                                                                                                             }
                                                                                                                             catch { };
@@ -1158,7 +1158,7 @@ namespace HydroView_IV
                                                                                                                               {
                                                                                                                                 int temp = Convert.ToInt32(value);
                                                                                                                                 // Second unscaled type, checked as an integer.
-                                                                                                                                SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.Unscaled2Type, value);
+                                                                                                                                SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.Unscaled2Type, value);
                                                                                                                                 count++;
                                                                                                                               }
                                                                                                                               catch { };
@@ -1171,7 +1171,7 @@ namespace HydroView_IV
                                                                                                                                   double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                                                   // High material temperature alarm, sent as
                                                                                                                                   // ConfigTemperatureAlarmHigh.
-                                                                                                                                  SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigTemperatureAlarmHigh, value.Replace(DecimalMark, '.'));
+                                                                                                                                  SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigTemperatureAlarmHigh, value.Replace(DecimalMark, '.'));
                                                                                                                                   count++;
                                                                                                                                 }
                                                                                                                                 catch { };
@@ -1184,7 +1184,7 @@ namespace HydroView_IV
                                                                                                                                     double temp = Convert.ToDouble(value.Replace(DecimalMark, '.'));
                                                                                                                                     // Low material temperature alarm, sent as
                                                                                                                                     // ConfigTemperatureAlarmLow.
-                                                                                                                                    SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigTemperatureAlarmLow, value.Replace(DecimalMark, '.'));
+                                                                                                                                    SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigTemperatureAlarmLow, value.Replace(DecimalMark, '.'));
                                                                                                                                     count++;
                                                                                                                                   }
                                                                                                                                   catch { };
@@ -1198,7 +1198,7 @@ namespace HydroView_IV
                                                                                                                                     // nothing is sent for that key.
                                                                                                                                     if (value.Trim().Length > 0)
                                                                                                                                     {
-                                                                                                                                      SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigTemperatureAlarmMode, value.Trim().Substring(0, 1));
+                                                                                                                                      SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigTemperatureAlarmMode, value.Trim().Substring(0, 1));
                                                                                                                                       count++;
                                                                                                                                     }
                                                                                                                                   }
@@ -1212,7 +1212,7 @@ namespace HydroView_IV
                                                                                                                                         // The calibration name is sent as raw text with no
                                                                                                                                         // check. Leading spaces stay in because value is not
                                                                                                                                         // trimmed.
-                                                                                                                                        SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigCalibrationName, value);
+                                                                                                                                        SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigCalibrationName, value);
                                                                                                                                         count++;
                                                                                                                                       }
                                                                                                                                       else
@@ -1223,7 +1223,7 @@ namespace HydroView_IV
                                                                                                                                             int temp = Convert.ToInt32(value);
                                                                                                                                             // The file's ConfigCalibrationType key maps to
                                                                                                                                             // ConfigCalibrationMode.
-                                                                                                                                            SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigCalibrationMode, value);
+                                                                                                                                            SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigCalibrationMode, value);
                                                                                                                                             count++;
                                                                                                                                           }
                                                                                                                                           catch { };
@@ -1236,7 +1236,7 @@ namespace HydroView_IV
                                                                                                                                               int temp = Convert.ToInt32(value);
                                                                                                                                               // The file's ConfigCalibrationRules key maps to
                                                                                                                                               // ConfigAnalogueProtection.
-                                                                                                                                              SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.ConfigAnalogueProtection, value);
+                                                                                                                                              SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.ConfigAnalogueProtection, value);
                                                                                                                                               count++;
                                                                                                                                             }
                                                                                                                                             catch { };
@@ -1246,14 +1246,14 @@ namespace HydroView_IV
                                                                                                                                             {
                                                                                                                                               // The calibration in use is sent as raw text with no
                                                                                                                                               // check.
-                                                                                                                                              SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.GenericCalibration, value);
+                                                                                                                                              SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.GenericCalibration, value);
                                                                                                                                               count++;
                                                                                                                                             }
                                                                                                                                             else if (newKey == "SampleTime")
                                                                                                                                             {
                                                                                                                                               // From here on, the keys describe one calibration
                                                                                                                                               // table point and are stored only in
-                                                                                                                                              // GetSensor.CalibrationPoints. They are used only
+                                                                                                                                              // sensor.CalibrationPoints. They are used only
                                                                                                                                               // when key, the enclosing tag name, begins with
                                                                                                                                               // "Point". The row is sent later, when
                                                                                                                                               // SECTIONCOMPLETE sees the section close.
@@ -1270,7 +1270,7 @@ namespace HydroView_IV
                                                                                                                                                   // The timestamp is parsed as an unsigned 32-bit
                                                                                                                                                   // integer, so a negative or fractional value is
                                                                                                                                                   // dropped by the catch.
-                                                                                                                                                  GetSensor.CalibrationPoints[point].TimeStamp = Convert.ToUInt32(value);
+                                                                                                                                                  sensor.CalibrationPoints[point].TimeStamp = Convert.ToUInt32(value);
                                                                                                                                                 }
                                                                                                                                                 catch { };
                                                                                                                                               }
@@ -1285,7 +1285,7 @@ namespace HydroView_IV
                                                                                                                                                   // Point values are parsed straight from value,
                                                                                                                                                   // without the decimal-mark swap the top-level keys
                                                                                                                                                   // get.
-                                                                                                                                                  GetSensor.CalibrationPoints[point].Unscaled_F = Convert.ToDouble(value);
+                                                                                                                                                  sensor.CalibrationPoints[point].Unscaled_F = Convert.ToDouble(value);
                                                                                                                                                 }
                                                                                                                                                 catch { };
                                                                                                                                               }
@@ -1299,7 +1299,7 @@ namespace HydroView_IV
                                                                                                                                                   int point = Convert.ToInt32(key.Remove(0, 5));
                                                                                                                                                   // Same storage pattern as ModeF, here for the A-mode
                                                                                                                                                   // unscaled reading of the point.
-                                                                                                                                                  GetSensor.CalibrationPoints[point].Unscaled_A = Convert.ToDouble(value);
+                                                                                                                                                  sensor.CalibrationPoints[point].Unscaled_A = Convert.ToDouble(value);
                                                                                                                                                 }
                                                                                                                                                 catch { };
                                                                                                                                               }
@@ -1312,7 +1312,7 @@ namespace HydroView_IV
                                                                                                                                                 {
                                                                                                                                                   int point = Convert.ToInt32(key.Remove(0, 5));
                                                                                                                                                   // V-mode unscaled reading of the point.
-                                                                                                                                                  GetSensor.CalibrationPoints[point].Unscaled_V = Convert.ToDouble(value);
+                                                                                                                                                  sensor.CalibrationPoints[point].Unscaled_V = Convert.ToDouble(value);
                                                                                                                                                 }
                                                                                                                                                 catch { };
                                                                                                                                               }
@@ -1325,7 +1325,7 @@ namespace HydroView_IV
                                                                                                                                                 {
                                                                                                                                                   int point = Convert.ToInt32(key.Remove(0, 5));
                                                                                                                                                   // E-mode unscaled reading of the point.
-                                                                                                                                                  GetSensor.CalibrationPoints[point].Unscaled_E = Convert.ToDouble(value);
+                                                                                                                                                  sensor.CalibrationPoints[point].Unscaled_E = Convert.ToDouble(value);
                                                                                                                                                 }
                                                                                                                                                 catch { };
                                                                                                                                               }
@@ -1338,7 +1338,7 @@ namespace HydroView_IV
                                                                                                                                                 {
                                                                                                                                                   int point = Convert.ToInt32(key.Remove(0, 5));
                                                                                                                                                   // I-mode unscaled reading of the point.
-                                                                                                                                                  GetSensor.CalibrationPoints[point].Unscaled_I = Convert.ToDouble(value);
+                                                                                                                                                  sensor.CalibrationPoints[point].Unscaled_I = Convert.ToDouble(value);
                                                                                                                                                 }
                                                                                                                                                 catch { };
                                                                                                                                               }
@@ -1351,7 +1351,7 @@ namespace HydroView_IV
                                                                                                                                                 {
                                                                                                                                                   int point = Convert.ToInt32(key.Remove(0, 5));
                                                                                                                                                   // Moisture value stored for the point.
-                                                                                                                                                  GetSensor.CalibrationPoints[point].Moisture = Convert.ToDouble(value);
+                                                                                                                                                  sensor.CalibrationPoints[point].Moisture = Convert.ToDouble(value);
                                                                                                                                                 }
                                                                                                                                                 catch { };
                                                                                                                                               }
@@ -1364,7 +1364,7 @@ namespace HydroView_IV
                                                                                                                                                 {
                                                                                                                                                   int point = Convert.ToInt32(key.Remove(0, 5));
                                                                                                                                                   // The include flag is stored as an integer.
-                                                                                                                                                  GetSensor.CalibrationPoints[point].Include = Convert.ToInt32(value);
+                                                                                                                                                  sensor.CalibrationPoints[point].Include = Convert.ToInt32(value);
                                                                                                                                                 }
                                                                                                                                                 catch { };
                                                                                                                                               }
@@ -1378,7 +1378,7 @@ namespace HydroView_IV
                                                                                                                                                   int point = Convert.ToInt32(key.Remove(0, 5));
                                                                                                                                                   // The note is stored as raw text. Only an invalid
                                                                                                                                                   // point index can make this branch fail.
-                                                                                                                                                  GetSensor.CalibrationPoints[point].Note = value;
+                                                                                                                                                  sensor.CalibrationPoints[point].Note = value;
                                                                                                                                                 }
                                                                                                                                                 catch { };
                                                                                                                                               }
@@ -1402,7 +1402,7 @@ namespace HydroView_IV
                         // Sends the point index and the point's string form as a TableCalibration
                         // request. An invalid index throws inside the try, and then nothing is
                         // sent or counted.
-                        SensorComms.AddRequest(GetSensor, HydroLink.MessageType.SETPARAMETER, GSP.Parameter.TableCalibration, point.ToString(), GetSensor.CalibrationPoints[point].ToString());
+                        SensorComms.AddRequest(sensor, HydroLink.MessageType.SETPARAMETER, Sensor.Parameter.TableCalibration, point.ToString(), sensor.CalibrationPoints[point].ToString());
                         count++;
                       }
                       catch { };
@@ -1418,7 +1418,7 @@ namespace HydroView_IV
           sr.Close();
           // Addresses are 1-based and SensorList indices are 0-based, so the staged address N
           // refers to SensorList[N - 1] throughout this block.
-          if (sensoraddress != GetSensor.SensorAddress) // address has been changed
+          if (sensoraddress != sensor.SensorAddress) // address has been changed
           {
             // The target slot is already taken. The user is told, and the staged address is reset
             // to the current one, so the later name/address broadcast happens only if the name
@@ -1426,7 +1426,7 @@ namespace HydroView_IV
             if (ClassGlobal.SensorList[sensoraddress - 1] != null)
             {
               ClassGlobal.CustomMessageBox.Show(this, messageBoxLanguage.GetString("CantChangeAddressText", ClassGlobal.Culture), MessageBoxButtons.OK);
-              sensoraddress = GetSensor.SensorAddress;
+              sensoraddress = sensor.SensorAddress;
               ClassGlobal.CustomMessageBox.Hide();
               Refresh();
             }
@@ -1466,19 +1466,19 @@ namespace HydroView_IV
               ClassGlobal.ConfigSensor = sensoraddress - 1;
             }
           }
-          // GetSensor.SensorAddress has not been changed in this method. A successful move
+          // sensor.SensorAddress has not been changed in this method. A successful move
           // therefore always differs here and triggers the broadcast, as does a name that differs
           // once both are trimmed.
-          if ((sensorName.Trim() != GetSensor.SensorName.Trim()) || (sensoraddress != GetSensor.SensorAddress)) // her name has been changed or address has been changed, need to set at the sensor's end
+          if ((sensorName.Trim() != sensor.SensorName.Trim()) || (sensoraddress != sensor.SensorAddress)) // her name has been changed or address has been changed, need to set at the sensor's end
           {
             // Address and name go in one broadcast as "address name". For example, address 5 and
             // name "Dryer" are sent as "5 Dryer".
-            SensorComms.AddRequest(GetSensor, HydroLink.MessageType.BROADCAST, GSP.Parameter.ConfigNameAddress, sensoraddress.ToString() + " " + sensorName);
+            SensorComms.AddRequest(sensor, HydroLink.MessageType.BROADCAST, Sensor.Parameter.ConfigNameAddress, sensoraddress.ToString() + " " + sensorName);
             count++;
           }
           // The flash save is queued after every set request and after the name/address broadcast,
           // and it is counted like them.
-          SensorComms.AddRequest(GetSensor, HydroLink.MessageType.MEMSAVE, GSP.Parameter.SaveToFlash, "");
+          SensorComms.AddRequest(sensor, HydroLink.MessageType.MEMSAVE, Sensor.Parameter.SaveToFlash, "");
           count++;
           // Each queued request allows two polls of 300 ms. For example, 30 requests give 60
           // polls, about 18 seconds at most, before the method moves on whether or not everything
@@ -1539,12 +1539,12 @@ namespace HydroView_IV
           // Runs after the wait ends, whether all requests completed or the timeout ran out.
           ClassGlobal.Sensor0.ReadSensorConfig();
         }
-        catch (Exception ert)
+        catch (Exception ex)
         {
           if (sr != null) sr.Close();
           // Any exception from the file, the lists or the requests ends the restore here with its
           // message shown. The button reset below still runs.
-          MessageBox.Show(ert.Message, "Alvin");
+          MessageBox.Show(ex.Message, "Alvin");
         }
       }
       // Undoes the busy indicator by restoring the standard font size and the localized caption.
@@ -1559,25 +1559,25 @@ namespace HydroView_IV
       // The memory backup, memory restore and factory reset buttons are re-enabled, for Engineers
       // only, for the sensor configurations listed here. For any other configuration, these three
       // keep their current state, which is disabled if the restore ran.
-      switch (GetSensor.CustomConfigs)
+      switch (sensor.CustomConfigs)
       {
-        case GSP.SensorConfig.KAMPAS801Basic:
-        case GSP.SensorConfig.KAMPAS801Refractometer:
-        case GSP.SensorConfig.KAMPAS801RefractometerORBv1:
-        case GSP.SensorConfig.KAMPAS801Plastics:
-        case GSP.SensorConfig.KAMPAS801PlasticsHB:
-        case GSP.SensorConfig.KAMPAS801PlasticsBitumen:
-        case GSP.SensorConfig.KAMPAS801PlasticsHBv2:
-        case GSP.SensorConfig.KAMPAS485Basic:
-        case GSP.SensorConfig.KAMPAS485Refractometer:
-        case GSP.SensorConfig.KAMPAS485RefractometerORBv1:
-        case GSP.SensorConfig.KAMPAS485Plastics:
-        case GSP.SensorConfig.KAMPAS485PlasticsHB:
-        case GSP.SensorConfig.KAMPAS485PlasticsBitumen:
-        case GSP.SensorConfig.KAMPAS485PlasticsHBv2:
-        case GSP.SensorConfig.KAMPAS485BitumenAD:
-        case GSP.SensorConfig.x956RS485:
-        case GSP.SensorConfig.x956Currentloop:
+        case Sensor.SensorConfig.KAMPAS801Basic:
+        case Sensor.SensorConfig.KAMPAS801Refractometer:
+        case Sensor.SensorConfig.KAMPAS801RefractometerORBv1:
+        case Sensor.SensorConfig.KAMPAS801Plastics:
+        case Sensor.SensorConfig.KAMPAS801PlasticsHB:
+        case Sensor.SensorConfig.KAMPAS801PlasticsBitumen:
+        case Sensor.SensorConfig.KAMPAS801PlasticsHBv2:
+        case Sensor.SensorConfig.KAMPAS485Basic:
+        case Sensor.SensorConfig.KAMPAS485Refractometer:
+        case Sensor.SensorConfig.KAMPAS485RefractometerORBv1:
+        case Sensor.SensorConfig.KAMPAS485Plastics:
+        case Sensor.SensorConfig.KAMPAS485PlasticsHB:
+        case Sensor.SensorConfig.KAMPAS485PlasticsBitumen:
+        case Sensor.SensorConfig.KAMPAS485PlasticsHBv2:
+        case Sensor.SensorConfig.KAMPAS485BitumenAD:
+        case Sensor.SensorConfig.x956RS485:
+        case Sensor.SensorConfig.x956Currentloop:
           {
             btnBackupToMemory.Enabled = (ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
             btnRestoreFromMemory.Enabled = (ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);

@@ -52,12 +52,12 @@ namespace HydroView_IV
             // Each ResourceManager reads one named set of embedded language strings from this
             // assembly. GetString with ClassGlobal.Culture picks the translation, and returns null
             // for a key that is missing from the set.
-            ResourceManager Sen0bResx = new ResourceManager("HydroView_IV.LanguagesFolder.System_Setup.FrmSystemMenu1.LanguageStrings", Assembly.GetExecutingAssembly());
+            ResourceManager SystemMenu1Resx = new ResourceManager("HydroView_IV.LanguagesFolder.System_Setup.FrmSystemMenu1.LanguageStrings", Assembly.GetExecutingAssembly());
             ResourceManager MsgBoxResx = new ResourceManager("HydroView_IV.LanguagesFolder.Common_Controls.FrmCustomMessageBox.LanguageStrings", Assembly.GetExecutingAssembly());
             ResourceManager MainMenuRes = new ResourceManager("HydroView_IV.LanguagesFolder.Common_Controls.FrmMainMenu.LanguageStrings", Assembly.GetExecutingAssembly());
-            ResourceManager frmSensorConfigResx1 = new ResourceManager("HydroView_IV.LanguagesFolder.System_Setup.FrmSystemMenu2.LanguageStrings", Assembly.GetExecutingAssembly());
-            ResourceManager frmSensorConfigResx2 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig4.LanguageStrings", Assembly.GetExecutingAssembly());
-            ResourceManager frmSensorConfigResx3 = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig3.LanguageStrings", Assembly.GetExecutingAssembly());
+            ResourceManager SystemMenu2Resx = new ResourceManager("HydroView_IV.LanguagesFolder.System_Setup.FrmSystemMenu2.LanguageStrings", Assembly.GetExecutingAssembly());
+            ResourceManager SensorConfig4Resx = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig4.LanguageStrings", Assembly.GetExecutingAssembly());
+            ResourceManager SensorConfig3Resx = new ResourceManager("HydroView_IV.LanguagesFolder.Sensor_Setup.FrmSensorConfig3.LanguageStrings", Assembly.GetExecutingAssembly());
             this.BackColor = ClassGlobal.FormColour;
             // The mouse cursor is hidden only when ClassGlobal.RunningCE is set. Otherwise it
             // stays visible.
@@ -70,7 +70,7 @@ namespace HydroView_IV
             tbTitle.PageNumber = 3;
             tbTitle.PageCount = 3;
             btnMenu.Font = new Font(ClassGlobal.ControlFontName, ClassGlobal.ControlFontSize, FontStyle.Regular);
-            btnMenu.Text = Sen0bResx.GetString("BtnMenuText", ClassGlobal.Culture);
+            btnMenu.Text = SystemMenu1Resx.GetString("BtnMenuText", ClassGlobal.Culture);
             btnMenu.MainColour  = ClassGlobal.ButtonColour;
             btnMenu.PressedColour = ClassGlobal.ButtonPressedColour;
             btnMenu.BackColor = this.BackColor;
@@ -78,7 +78,7 @@ namespace HydroView_IV
             btnMenu.ForeColor = ClassGlobal.ButtonFontColour;
 
             btnNext.Font = new Font(ClassGlobal.ControlFontName, ClassGlobal.ControlFontSize, FontStyle.Regular);
-            btnNext.Text = Sen0bResx.GetString("BtnNextText", ClassGlobal.Culture);
+            btnNext.Text = SystemMenu1Resx.GetString("BtnNextText", ClassGlobal.Culture);
             btnNext.MainColour = ClassGlobal.ButtonColour;
             btnNext.PressedColour = ClassGlobal.ButtonPressedColour;
             btnNext.BackColor = this.BackColor;
@@ -87,7 +87,7 @@ namespace HydroView_IV
 
             lblToFile.ForeColor = ClassGlobal.ControlFontColour;
             lblToFile.Font = new Font(ClassGlobal.ControlFontName, ClassGlobal.ControlFontSize, FontStyle.Regular);
-            lblToFile.Text = Sen0bResx.GetString("LblToFileText", ClassGlobal.Culture);
+            lblToFile.Text = SystemMenu1Resx.GetString("LblToFileText", ClassGlobal.Culture);
             lblToFile.Enabled = true;
 
             // The four backup and restore buttons use the function button colours instead of the
@@ -117,7 +117,7 @@ namespace HydroView_IV
 
             lblToMemory.ForeColor = ClassGlobal.ControlFontColour;
             lblToMemory.Font = new Font(ClassGlobal.ControlFontName, ClassGlobal.ControlFontSize, FontStyle.Regular);
-            lblToMemory.Text = Sen0bResx.GetString("LblToMemoryText", ClassGlobal.Culture);
+            lblToMemory.Text = SystemMenu1Resx.GetString("LblToMemoryText", ClassGlobal.Culture);
             // The memory row starts as Engineer-only. ReadSensorConfig may later turn it off
             // completely for some sensor configurations.
             lblToMemory.Enabled = (ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
@@ -141,7 +141,7 @@ namespace HydroView_IV
             btnRestoreFromMemory.Enabled = (ClassGlobal.CurrentUser == ClassGlobal.AccessLevel.Engineer);
 
             btnResetFactory.Font = new Font(ClassGlobal.ControlFontName, ClassGlobal.ControlFontSize, FontStyle.Regular);
-            btnResetFactory.Text = frmSensorConfigResx3.GetString("BtnResetFactoryText", ClassGlobal.Culture); 
+            btnResetFactory.Text = SensorConfig3Resx.GetString("BtnResetFactoryText", ClassGlobal.Culture); 
             btnResetFactory.MainColour = ClassGlobal.FunctionButtonColour; 
             btnResetFactory.PressedColour = ClassGlobal.FunctionButtonPressedColour;
             btnResetFactory.BackColor = this.BackColor;
@@ -264,7 +264,7 @@ namespace HydroView_IV
         /// </summary>
         private string[] SelectFiles(string PathName,string Extension)
         {
-            ResourceManager frmArchiveViewResx = new ResourceManager("HydroView_IV.LanguagesFolder.Common_Controls.FrmCustomMessageBox.LanguageStrings", Assembly.GetExecutingAssembly());
+            ResourceManager MsgBoxResx = new ResourceManager("HydroView_IV.LanguagesFolder.Common_Controls.FrmCustomMessageBox.LanguageStrings", Assembly.GetExecutingAssembly());
             List<string> temp = new List<string>();
             try
             {
@@ -309,10 +309,10 @@ namespace HydroView_IV
                     {
                         // The folder-missing message is shown, and the code still reaches the copy
                         // below and returns an empty array.
-                        ClassGlobal.CustomMessageBox.Show(this, frmArchiveViewResx.GetString("NoFileFoundText", ClassGlobal.Culture), MessageBoxButtons.OK);
+                        ClassGlobal.CustomMessageBox.Show(this, MsgBoxResx.GetString("NoFileFoundText", ClassGlobal.Culture), MessageBoxButtons.OK);
                     }
                 }
-                else { ClassGlobal.CustomMessageBox.Show(this, frmArchiveViewResx.GetString("LblNoDriveDescText", ClassGlobal.Culture), MessageBoxButtons.OK); }
+                else { ClassGlobal.CustomMessageBox.Show(this, MsgBoxResx.GetString("LblNoDriveDescText", ClassGlobal.Culture), MessageBoxButtons.OK); }
 
                 // Copies the collected names into a new array of exactly temp.Count entries, in
                 // the order they were added. The result is empty when nothing matched.

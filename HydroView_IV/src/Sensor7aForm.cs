@@ -100,7 +100,7 @@ namespace HydroView_IV
                 String Temp;
 
                 int Rc;
-                int Tmo = 50;
+                int timeout = 50;
     
                 // The request is counted as done only when RequestsComplete passes everything
                 // already queued or finished plus one. With 3 complete and 2 pending, Rc is 5 and
@@ -111,9 +111,9 @@ namespace HydroView_IV
                 // The loop polls every 100 ms for at most 50 passes, so it blocks the calling UI
                 // thread for up to about 5 seconds. On timeout, SensorStatus is read anyway and
                 // may still hold an earlier reply.
-                while ((SensorComms.RequestsComplete < (Rc + 1)) && (Tmo > 0))
+                while ((SensorComms.RequestsComplete < (Rc + 1)) && (timeout > 0))
                 {          // wait until incremented by one for this request to be complete
-                    Tmo--;
+                    timeout--;
                     System.Threading.Thread.Sleep(100);
                 }
                    

@@ -202,10 +202,10 @@ namespace HydroView_IV
             yAxis = null;
 
             // GraphData[0] is the line that ReadResonator clears and refills on every read.
-            Line lineTempHeadShoot = grResonator.GraphData[0];
-            lineTempHeadShoot.LegendBox.Visible = false;
-            lineTempHeadShoot.LineColor = Color.Blue;
-            lineTempHeadShoot.DotsVisible = false;
+            Line resonatorLine = grResonator.GraphData[0];
+            resonatorLine.LegendBox.Visible = false;
+            resonatorLine.LineColor = Color.Blue;
+            resonatorLine.DotsVisible = false;
 
             grResonator.Refresh();
         }

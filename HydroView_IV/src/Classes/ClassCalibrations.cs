@@ -508,7 +508,7 @@ namespace HydroView_IV.Classes
         /// <param name="DataPoints">Calibration point list</param>
         public static void CreateCalibration(string CalName, int SensorAddress, string GUID, int Type, int CalRules, double[] CoeffA, double[] CoeffB, double[] CoeffC, double[] CoeffD, double Tolerance, List<_calpoint> DataPoints)
         {
-            Thread Thr;
+            Thread saveThread;
             _cal CalItem;
 
             // Builds the entry from the arguments and adds it to the database. CalNum is left at 0
@@ -570,8 +570,8 @@ namespace HydroView_IV.Classes
             // waiting for it, then reloads the cache. The new entry reaches cal_list only through
             // that reload, and the save may still be running while it happens.
             ClassDatabase.AddCalibration(CalItem);
-            Thr = new Thread(ClassDatabase.SaveCalibrations);
-            Thr.Start();
+            saveThread = new Thread(ClassDatabase.SaveCalibrations);
+            saveThread.Start();
             // Reloading replaces the cache contents from the database, so list positions taken
             // before this call may no longer refer to the same calibrations.
             InitialiseCalibrations();

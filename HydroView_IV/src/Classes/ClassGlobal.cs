@@ -718,10 +718,10 @@ namespace HydroView_IV
 			public static string FindMyIPAddress()
 			{
 				string retval = "";
-				IPHostEntry HosyEntry=Dns.GetHostEntry((Dns.GetHostName()));
-				if (HosyEntry.AddressList.Length>0)
+				IPHostEntry hostEntry=Dns.GetHostEntry((Dns.GetHostName()));
+				if (hostEntry.AddressList.Length>0)
 				{
-					foreach (IPAddress ip in HosyEntry.AddressList)
+					foreach (IPAddress ip in hostEntry.AddressList)
 					{
 						if(ip.AddressFamily == AddressFamily.InterNetwork)
 						{

@@ -82,12 +82,12 @@ namespace HydroView_IV.Classes
             byte[] ReplyString = new byte[64];
             string TempString = null;
             uint Result;
-            TcpListener ethernetlistener = null;       //for listening to incoming tcp requests on port 18
-            TcpListener ethernetlistenerstream = null; //for listening to incoming tcp requests on port 23
-            TcpClient ethernetclientstream = null;     //this is the connection stream for port 18
-            NetworkStream networkstreamstream = null;  //for port 18 as above
-            TcpClient ethernetclientrequest = null;    //this is the connection stream for port 23
-            NetworkStream networkstreamrequest = null; //for port 23 as above
+            TcpListener streamListener = null;         //listens for stream clients on port 18
+            TcpListener requestListener = null;        //listens for request clients on port 23
+            TcpClient streamClient = null;             //the connected stream client on port 18
+            NetworkStream streamClientStream = null;   //network stream of the port 18 client
+            TcpClient requestClient = null;            //the connected request client on port 23
+            NetworkStream requestClientStream = null;  //network stream of the port 23 client
             FTDIUSB ftd01 = new FTDIUSB();
             FTDIUSB.FT_STATUS ftd01status;
             // Time of the last network stream packet or banner; the next packet is due
@@ -109,33 +109,33 @@ namespace HydroView_IV.Classes
                 string[] devices;
 
                 //start listening on port 18
-                if (ethernetlistener == null)
+                if (streamListener == null)
                 {
                     try
                     {
-                        ethernetlistener = new TcpListener(myipaddress, 18);
-                        ethernetlistener.Start();
+                        streamListener = new TcpListener(myipaddress, 18);
+                        streamListener.Start();
                     }
                     catch
                     {
                         // A listener that fails to start stays null. Listeners are only created
                         // here, before the loop, so port 18 stays unavailable until the loop is
                         // started again.
-                        ethernetlistener = null;
+                        streamListener = null;
                     }
                 }
 
                 //start listening on port 23
-                if (ethernetlistenerstream == null)
+                if (requestListener == null)
                 {
                     try
                     {
-                        ethernetlistenerstream = new TcpListener(myipaddress, 23);
-                        ethernetlistenerstream.Start();
+                        requestListener = new TcpListener(myipaddress, 23);
+                        requestListener.Start();
                     }
                     catch
                     {
-                        ethernetlistenerstream = null;
+                        requestListener = null;
                     }
                 }
 
@@ -144,15 +144,15 @@ namespace HydroView_IV.Classes
                 while (true)
                 {
                     //check for a client connection on port 18
-                    if ((ethernetlistener != null) && (ethernetclientstream == null))
+                    if ((streamListener != null) && (streamClient == null))
                     {
                         // Pending is checked first so AcceptTcpClient never blocks the loop. Only
                         // one stream client is held; a new client waits until the current one is
                         // dropped after a failed write.
-                        if (ethernetlistener.Pending())
+                        if (streamListener.Pending())
                         {
-                            ethernetclientstream = ethernetlistener.AcceptTcpClient();
-                            networkstreamstream = ethernetclientstream.GetStream();
+                            streamClient = streamListener.AcceptTcpClient();
+                            streamClientStream = streamClient.GetStream();
 
                             try
                             {
@@ -166,15 +166,15 @@ namespace HydroView_IV.Classes
                                     // buffer.
                                     Encoding.ASCII.GetBytes(TempString, 0, TempString.Length, ReplyString, 1);
                                     ReplyString[0] = (byte)'\f';  //clear screen for first line
-                                    networkstreamstream.Write(ReplyString, 0, TempString.Length + 1);
+                                    streamClientStream.Write(ReplyString, 0, TempString.Length + 1);
 
                                     TempString = "Hydro-View IV " + ClassGlobal.HydroViewVersion + "\n\r";
                                     ReplyString = Encoding.ASCII.GetBytes(TempString);
-                                    networkstreamstream.Write(ReplyString, 0, ReplyString.Length);
+                                    streamClientStream.Write(ReplyString, 0, ReplyString.Length);
 
                                     TempString = "================================================\n\r";
                                     ReplyString = Encoding.ASCII.GetBytes(TempString);
-                                    networkstreamstream.Write(ReplyString, 0, ReplyString.Length);
+                                    streamClientStream.Write(ReplyString, 0, ReplyString.Length);
 
                                     // Resets the timer so the first data packet follows the banner
                                     // by a full stream interval.
@@ -183,8 +183,8 @@ namespace HydroView_IV.Classes
                             }
                             catch
                             {
-                                ethernetclientstream.Client.Close();
-                                ethernetclientstream = null;
+                                streamClient.Client.Close();
+                                streamClient = null;
                             }
                         }
                     }
@@ -231,20 +231,20 @@ namespace HydroView_IV.Classes
                     }
 
                     //check for a client connection on port 23
-                    if ((ethernetlistenerstream != null) && (ethernetclientrequest == null))
+                    if ((requestListener != null) && (requestClient == null))
                     {
                         // As with port 18, at most one request client is held, and Pending stops
                         // AcceptTcpClient from blocking.
-                        if (ethernetlistenerstream.Pending())
+                        if (requestListener.Pending())
                         {
-                            ethernetclientrequest = ethernetlistenerstream.AcceptTcpClient();
-                            networkstreamrequest = ethernetclientrequest.GetStream();
+                            requestClient = requestListener.AcceptTcpClient();
+                            requestClientStream = requestClient.GetStream();
                         }
                     }
 
                     //do network streaming every x seconds
 
-                    if ((ethernetclientstream != null) && ethernetclientstream.Client.Connected)
+                    if ((streamClient != null) && streamClient.Client.Connected)
                     {
                         // Uses a strict later-than test on a 500 ms loop. With the default 5
                         // seconds, packets go out about every 5 to 5.5 seconds.
@@ -253,7 +253,7 @@ namespace HydroView_IV.Classes
                             try
                             {
                                 ReplyString = GenerateStreamData();
-                                networkstreamstream.Write(ReplyString, 0, ReplyString.Length);
+                                streamClientStream.Write(ReplyString, 0, ReplyString.Length);
                                 // The timer only moves on after a successful write. On failure the
                                 // client is dropped, which frees the slot for the next connection
                                 // on port 18.
@@ -261,8 +261,8 @@ namespace HydroView_IV.Classes
                             }
                             catch
                             {
-                                ethernetclientstream.Client.Close();
-                                ethernetclientstream = null;
+                                streamClient.Client.Close();
+                                streamClient = null;
                             }
                         }
                     }
@@ -298,29 +298,29 @@ namespace HydroView_IV.Classes
                     }
 
                     //do network request stream every half second
-                    if (ethernetclientrequest != null)
+                    if (requestClient != null)
                     {
                         // When network requests are disabled, a connected request client stays
                         // connected but is neither read nor sent keep-alive bytes.
                         if (ClassGlobal.EthernetRequest)
                         {
-                            if (networkstreamrequest.DataAvailable)
+                            if (requestClientStream.DataAvailable)
                             {
                                 try
                                 {
                                     ReplyString = new byte[64];
                                     // Reads up to 64 bytes into a fresh zeroed buffer. Unused
                                     // bytes stay zero and are trimmed away in ProcessRequest.
-                                    networkstreamrequest.Read(ReplyString, 0, ReplyString.Length);
+                                    requestClientStream.Read(ReplyString, 0, ReplyString.Length);
                                     ReplyString = ProcessRequest(ReplyString);
                                     // The reply may be a command answer, an echo of the input or
                                     // empty, depending on ProcessRequest.
-                                    networkstreamrequest.Write(ReplyString, 0, ReplyString.Length);
+                                    requestClientStream.Write(ReplyString, 0, ReplyString.Length);
                                 }
                                 catch
                                 {
-                                    ethernetclientrequest.Client.Close();
-                                    ethernetclientrequest = null;
+                                    requestClient.Client.Close();
+                                    requestClient = null;
                                 }
                             }
                             else
@@ -329,12 +329,12 @@ namespace HydroView_IV.Classes
                                 {
                                     // A failed write is also how a disconnected client is noticed,
                                     // which frees the port 23 slot for a new connection.
-                                    networkstreamrequest.WriteByte((byte)0);
+                                    requestClientStream.WriteByte((byte)0);
                                 }
                                 catch
                                 {
-                                    ethernetclientrequest.Client.Close();
-                                    ethernetclientrequest = null;
+                                    requestClient.Client.Close();
+                                    requestClient = null;
                                 }
                             }
                         }

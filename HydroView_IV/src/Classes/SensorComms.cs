@@ -123,10 +123,10 @@ namespace HydroView_IV.Classes
         public static void RunCommunications()
         {
             string msgresp;
-            // sensor is the last bus address probed, cycling 1 to 16 across cycles. argh holds the
-            // tick count at the start of a cycle for the pacing loops at its end.
+            // sensor is the last bus address probed, cycling 1 to 16 across cycles. cycleStart
+            // holds the tick count at the start of a cycle for the pacing loops at its end.
             int sensor = 0,
-                argh;
+                cycleStart;
             // Consecutive failed readings per display view. A good reading resets its entry, and a
             // sixth failure in a row retires the sensor.
             int[] alarm = new int[4];
@@ -158,7 +158,7 @@ namespace HydroView_IV.Classes
             {
                 // Start of this cycle in milliseconds. The pacing loops at the end wait until
                 // SensorCommsDelay has passed from this point.
-                argh = System.Environment.TickCount;
+                cycleStart = System.Environment.TickCount;
 
                 if (!commspaused)
                 {
@@ -561,12 +561,12 @@ namespace HydroView_IV.Classes
                 // start of T, requests run until about T+900 and the next cycle starts near
                 // T+1000. If polling already used the whole period, both loops are skipped and the
                 // next cycle starts at once.
-                for (; System.Environment.TickCount < (argh + ClassGlobal.SensorCommsDelay - 100); )
+                for (; System.Environment.TickCount < (cycleStart + ClassGlobal.SensorCommsDelay - 100); )
                 {
                     ProcessQueue();
                     System.Threading.Thread.Sleep(10);
                 }
-                while (System.Environment.TickCount < (argh + ClassGlobal.SensorCommsDelay))
+                while (System.Environment.TickCount < (cycleStart + ClassGlobal.SensorCommsDelay))
                     System.Threading.Thread.Sleep(10);
             }
         }
