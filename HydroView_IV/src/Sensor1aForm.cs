@@ -265,15 +265,15 @@ namespace HydroView_IV
         }
 
         /// <summary>
-        /// Writes the parameter described in SensorWriteData, only when ConfigSensor is between
-        /// 0 and 15.
+        /// Writes the parameter described in the given copy of SensorWriteData, only when
+        /// ConfigSensor is between 0 and 15.
         /// </summary>
-        private void WriteSensorConfig()
+        private void WriteSensorConfig(ClassGlobal._SensorWriteData data)
         {
             if (ClassGlobal.ConfigSensor > -1 && ClassGlobal.ConfigSensor < 16)
             {
                 Sensor Sens = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
-                SensorComms.WriteSensorParameter(Sens,SensorWriteData.ParamName,SensorWriteData.ParamType,SensorWriteData.ParamValue,SensorWriteData.senderControl);
+                SensorComms.WriteSensorParameter(Sens,data.ParamName,data.ParamType,data.ParamValue,data.senderControl);
             }
         }
 
@@ -282,14 +282,7 @@ namespace HydroView_IV
         /// </summary>
         private ThreadStart WriteSensorConfigFor(ClassGlobal._SensorWriteData data)
         {
-            return delegate
-            {
-                if (ClassGlobal.ConfigSensor > -1 && ClassGlobal.ConfigSensor < 16)
-                {
-                    Sensor Sens = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
-                    SensorComms.WriteSensorParameter(Sens,data.ParamName,data.ParamType,data.ParamValue,data.senderControl);
-                }
-            };
+            return delegate { WriteSensorConfig(data); };
         }
 
         /// <summary>

@@ -642,11 +642,6 @@ namespace HydroView_IV
         /// taken when the thread was started to SensorComms.WriteSensorParameter, with the box that
         /// was changed as senderControl.
         /// </summary>
-        private void WriteSensorConfig()
-        {
-            WriteSensorConfig(SensorWriteData);
-        }
-
         private void WriteSensorConfig(ClassGlobal._SensorWriteData data)
         {
             // The write is skipped unless ConfigSensor is in the range 0 to 15.

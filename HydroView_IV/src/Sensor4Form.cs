@@ -1010,17 +1010,9 @@ namespace HydroView_IV
 		}
 
 		/// <summary>
-		/// Passes the current SensorWriteData to SensorComms.WriteSensorParameter for the selected
-		/// sensor. Nothing is written unless ConfigSensor is between 0 and 15.
-		/// </summary>
-		private void WriteSensorConfig()
-		{
-			this.WriteSensorConfig(this.SensorWriteData);
-		}
-
-		/// <summary>
 		/// Runs on the thread each change handler starts and passes the given copy of the record
-		/// to SensorComms.WriteSensorParameter for the selected sensor.
+		/// to SensorComms.WriteSensorParameter for the selected sensor. Nothing is written unless
+		/// ConfigSensor is between 0 and 15.
 		/// </summary>
 		private void WriteSensorConfig(HydroView_IV.Classes.ClassGlobal._SensorWriteData data)
 		{

@@ -542,7 +542,7 @@ namespace HydroView_IV
         /// Thread entry point for a write. It checks that ConfigSensor is in the range 0–15 before
         /// indexing the sensor list; otherwise it does nothing.
         /// </summary>
-        private void WriteSensorConfig()
+        private void WriteSensorConfig(ClassGlobal._SensorWriteData writeData)
         {
             if (ClassGlobal.ConfigSensor > -1 && ClassGlobal.ConfigSensor < 16)
             {
@@ -550,18 +550,6 @@ namespace HydroView_IV
 
                 // Passes the label text, the parameter, the value string and the control that
                 // raised the change to the comms layer.
-                SensorComms.WriteSensorParameter(sensor, SensorWriteData.ParamName, SensorWriteData.ParamType, SensorWriteData.ParamValue, SensorWriteData.senderControl);
-            }
-        }
-
-        /// <summary>
-        /// Thread body for a write that uses its own copy of the write arguments.
-        /// </summary>
-        private void WriteSensorConfigData(ClassGlobal._SensorWriteData writeData)
-        {
-            if (ClassGlobal.ConfigSensor > -1 && ClassGlobal.ConfigSensor < 16)
-            {
-                Sensor sensor = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
                 SensorComms.WriteSensorParameter(sensor, writeData.ParamName, writeData.ParamType, writeData.ParamValue, writeData.senderControl);
             }
         }
@@ -839,7 +827,7 @@ namespace HydroView_IV
 
                 // Write to sensor
                 ClassGlobal._SensorWriteData writeData = SensorWriteData;
-                Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfigData(writeData); });
+                Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfig(writeData); });
                 threadWriteSensor.Start();
 
             }
@@ -875,7 +863,7 @@ namespace HydroView_IV
 
                 // Write to sensor
                 ClassGlobal._SensorWriteData writeData = SensorWriteData;
-                Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfigData(writeData); });
+                Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfig(writeData); });
                 threadWriteSensor.Start();
 
             }
@@ -913,7 +901,7 @@ namespace HydroView_IV
 
                     // Write to sensor
                     ClassGlobal._SensorWriteData writeData = SensorWriteData;
-                    Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfigData(writeData); });
+                    Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfig(writeData); });
                     threadWriteSensor.Start();
 
                 }
@@ -942,7 +930,7 @@ namespace HydroView_IV
 
                     // Write to sensor
                     ClassGlobal._SensorWriteData writeData = SensorWriteData;
-                    Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfigData(writeData); });
+                    Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfig(writeData); });
                     threadWriteSensor.Start();
 
                 }
@@ -987,7 +975,7 @@ namespace HydroView_IV
 
                     // Write to sensor
                     ClassGlobal._SensorWriteData writeData = SensorWriteData;
-                    Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfigData(writeData); });
+                    Thread threadWriteSensor = new Thread(delegate() { WriteSensorConfig(writeData); });
                     threadWriteSensor.Start();
 
                 }

@@ -411,7 +411,7 @@ namespace HydroView_IV
                 // sensor link; the thread gets a copy of SensorWriteData taken here and reads
                 // ClassGlobal.ConfigSensor when it runs.
                 ClassGlobal._SensorWriteData data = SensorWriteData;
-                System.Threading.Thread writeThread = new System.Threading.Thread(new System.Threading.ThreadStart(delegate { WriteSensorCopy(data); }));
+                System.Threading.Thread writeThread = new System.Threading.Thread(new System.Threading.ThreadStart(delegate { WriteSensorConfig(data); }));
                 writeThread.Start();
             }
         }
@@ -1003,7 +1003,7 @@ namespace HydroView_IV
         }
 
         // Writes a parameter to the sensor
-        private void WriteSensorConfig()
+        private void WriteSensorConfig(ClassGlobal._SensorWriteData data)
         {
             // Writes only when ConfigSensor is 0 to 15; any other index, such as -1, sends nothing
             // and shows nothing.
@@ -1013,16 +1013,6 @@ namespace HydroView_IV
                 // The sensor is looked up when this thread runs, so the write goes to whichever
                 // sensor ConfigSensor names at that moment, along with the label-based name and
                 // the edited control.
-                SensorComms.WriteSensorParameter(s, SensorWriteData.ParamName, SensorWriteData.ParamType, SensorWriteData.ParamValue, SensorWriteData.senderControl);
-            }
-        }
-
-        // Writes the given copy of a pending parameter to the sensor
-        private void WriteSensorCopy(ClassGlobal._SensorWriteData data)
-        {
-            if (ClassGlobal.ConfigSensor > -1 && ClassGlobal.ConfigSensor < 16)
-            {
-                Sensor s = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
                 SensorComms.WriteSensorParameter(s, data.ParamName, data.ParamType, data.ParamValue, data.senderControl);
             }
         }

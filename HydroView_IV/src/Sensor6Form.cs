@@ -144,7 +144,7 @@ namespace HydroView_IV
                     // Written on its own thread so the sensor exchange does not block the UI. The
                     // thread gets a copy of SensorWriteData taken at the moment it is started.
                     ClassGlobal._SensorWriteData writedata = SensorWriteData;
-                    Thread t = new Thread(delegate() { WriteSensorData(writedata); });
+                    Thread t = new Thread(delegate() { WriteSensorConfig(writedata); });
                     t.Start();
                 }
                 catch { }
@@ -165,7 +165,7 @@ namespace HydroView_IV
                     SensorWriteData.senderControl = this.btnFreqWater;
 
                     ClassGlobal._SensorWriteData writedata = SensorWriteData;
-                    Thread t = new Thread(delegate() { WriteSensorData(writedata); });
+                    Thread t = new Thread(delegate() { WriteSensorConfig(writedata); });
                     t.Start();
                 }
                 catch { }
@@ -186,7 +186,7 @@ namespace HydroView_IV
                     SensorWriteData.senderControl = this.btnAmpAir;
 
                     ClassGlobal._SensorWriteData writedata = SensorWriteData;
-                    Thread t = new Thread(delegate() { WriteSensorData(writedata); });
+                    Thread t = new Thread(delegate() { WriteSensorConfig(writedata); });
                     t.Start();
                 }
                 catch { }
@@ -207,7 +207,7 @@ namespace HydroView_IV
                     SensorWriteData.senderControl = this.btnAmpWater;
 
                     ClassGlobal._SensorWriteData writedata = SensorWriteData;
-                    Thread t = new Thread(delegate() { WriteSensorData(writedata); });
+                    Thread t = new Thread(delegate() { WriteSensorConfig(writedata); });
                     t.Start();
                 }
                 catch { }
@@ -551,22 +551,14 @@ namespace HydroView_IV
             readingconfig = false;
         }//************************************************************************************
         /// <summary>
-        /// Runs on the thread started by a TextChanged handler. It sends the shared SensorWriteData
-        /// through SensorComms.WriteSensorParameter and passes the edited button along as the
+        /// Runs on the thread started by a TextChanged handler. It sends the copy of SensorWriteData
+        /// it is given through SensorComms.WriteSensorParameter and passes the edited button along as the
         /// sender control.
         /// </summary>
-        private void WriteSensorConfig()
+        private void WriteSensorConfig(ClassGlobal._SensorWriteData writedata)
         {
             // Only ConfigSensor indices 0 to 15 are written. Any other index makes the edit a
             // silent no-op.
-            if (ClassGlobal.ConfigSensor > -1 && ClassGlobal.ConfigSensor < 16)
-            {
-                SensorClass.Sensor thissensor = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
-                SensorComms.WriteSensorParameter(thissensor, SensorWriteData.ParamName, SensorWriteData.ParamType, SensorWriteData.ParamValue, SensorWriteData.senderControl);
-            }
-        }//************************************************************************************
-        private void WriteSensorData(ClassGlobal._SensorWriteData writedata)
-        {
             if (ClassGlobal.ConfigSensor > -1 && ClassGlobal.ConfigSensor < 16)
             {
                 SensorClass.Sensor thissensor = ClassGlobal.SensorList[ClassGlobal.ConfigSensor];
