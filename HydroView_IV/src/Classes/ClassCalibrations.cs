@@ -1463,8 +1463,8 @@ namespace HydroView_IV.Classes
                                 case Sensor.SensorConfig.Native_BR_MultiCal:
                                 case Sensor.SensorConfig.Hinged_Probe_MultiCal:
                                     // Entries with any nonzero slot 5 coefficient are moved into a
-                                    // mode slot, their slot 5 values are zeroed, and the entry is
-                                    // saved. Entries with nothing in slot 5 are left unchanged and
+                                    // mode slot, their slot 5 values are zeroed when that slot is
+                                    // another one, and the entry is saved. Entries with nothing in slot 5 are left unchanged and
                                     // unsaved.
                                     if ((Math.Abs(cal_list[i].CoeffA[5]) > 0.0) ||
                                         (Math.Abs(cal_list[i].CoeffB[5]) > 0.0) ||
@@ -1491,21 +1491,26 @@ namespace HydroView_IV.Classes
                                         cal_list[i].CoeffC[cal_list[i].CalMode] = cal_list[i].CoeffC[5];
                                         cal_list[i].CoeffD[cal_list[i].CalMode] = cal_list[i].CoeffD[5];
 
-                                        cal_list[i].CoeffA[5] = 0.0;
-                                        cal_list[i].CoeffB[5] = 0.0;
-                                        cal_list[i].CoeffC[5] = 0.0;
-                                        cal_list[i].CoeffD[5] = 0.0;
+                                        // Slot 5 is cleared only when it was moved elsewhere.
+                                        if (cal_list[i].CalMode != 5)
+                                        {
+                                            cal_list[i].CoeffA[5] = 0.0;
+                                            cal_list[i].CoeffB[5] = 0.0;
+                                            cal_list[i].CoeffC[5] = 0.0;
+                                            cal_list[i].CoeffD[5] = 0.0;
+                                        }
 
                                         if (PocketGUID.PocketGUID.CheckGUID(cal_list[i].CalGUID) == false)
                                         {
                                             cal_list[i].CalGUID = PocketGUID.PocketGUID.NewGuid().ToString();
                                         }
                                         // Each point's slot 5 reading moves to the same mode slot,
-                                        // overwriting what that slot held, and slot 5 is cleared.
+                                        // overwriting what that slot held, and slot 5 is cleared
+                                        // unless it is that mode slot.
                                         foreach (_calpoint Pnt in cal_list[i].Points)
                                         {
                                             Pnt.Unscaled[cal_list[i].CalMode] = Pnt.Unscaled[5];
-                                            Pnt.Unscaled[5] = 0.0;
+                                            if (cal_list[i].CalMode != 5) Pnt.Unscaled[5] = 0.0;
                                         }
                                         // CalRules 1 becomes 2 as part of this move. Any other
                                         // value is kept.
