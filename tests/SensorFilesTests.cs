@@ -155,6 +155,8 @@ namespace Tests
             app.SimCommand("set 1 21 80.00");
             Backup(1, "probe.xml");
             Backup(1, "probe.txt");
+            string amplitude = Convert.ToDouble(ClassGlobal.SensorList[0].ResonatorParameters.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[3]).ToString(ClassGlobal.Culture);
+            Assert.Contains("Amplitude = " + amplitude, File.ReadAllLines(Folder + "BackupFiles/probe.txt", System.Text.Encoding.Unicode));
             app.SimCommand("set 1 14 1");
             app.SimCommand("set 1 21 100.00");
             foreach (string file in new[] { "probe.xml", "probe.txt" })

@@ -1867,6 +1867,10 @@ namespace HydroView_IV
                         fFile.WriteByte(0x0a);
                         fFile.WriteByte(0x00);
 
+                        // Step past the uncompensated oscillator frequency
+                        Index++;
+                        while (TmpParameters[Index] == "") Index++;
+
                         // Skip the compensated oscillator frequency
                         Index++;
                         while (TmpParameters[Index] == "") Index++;
@@ -1877,10 +1881,10 @@ namespace HydroView_IV
 
                         // Parse the amplitude
                         TmpText = LanguagesStringsConfigBackup.GetString("AmplitudeText", ClassGlobal.Culture) + " = ";
-                        // From the first token, two single steps reach the third non-empty token,
-                        // and that is the token parsed for this line. In the example above, Index
-                        // moves to 3 (790.1) and then to 4 (0.98), so 0.98 is printed after the
-                        // amplitude label and 430 is never read.
+                        // From the first token, three single steps reach the fourth non-empty
+                        // token, and that is the token parsed for this line. In the example above,
+                        // Index moves to 3 (790.1), 4 (0.98) and 5 (430), so 430 is printed after
+                        // the amplitude label.
                         TmpDouble = Convert.ToDouble(TmpParameters[Index]);
                         fFile.Write(AsciiText.GetBytes(TmpText + TmpDouble.ToString(ClassGlobal.Culture)), 0, (TmpText + TmpDouble.ToString(ClassGlobal.Culture)).Length * 2);
                         fFile.WriteByte(0x0d);

@@ -1592,10 +1592,11 @@ namespace HydroView_IV
                         filestream.WriteByte(0x0A);
 
                         // Split on a single space produces an empty entry for each extra space,
-                        // and the while loops step past them. Example: "  1234.5   0.25  812"
-                        // gives "", "", "1234.5", "", "", "0.25", "", "812". The frequency is read
-                        // at index 2, the loops then pass "0.25", and "812" at index 7 becomes the
-                        // amplitude, shown as "812.0". Too few tokens ends in the catch block.
+                        // and the while loops step past them. Example: "  1234.5   1230.2  0.25
+                        // 812" gives "", "", "1234.5", "", "", "1230.2", "", "0.25", "812". The
+                        // frequency is read at index 2, the loops then pass "1230.2" and "0.25", and
+                        // "812" at index 8 becomes the amplitude, shown as "812.0". Too few tokens
+                        // ends in the catch block.
                         string[] temps = ClassGlobal.SensorList[ClassGlobal.ConfigSensor].ResonatorParameters.Split(Convert.ToChar(" "));  //resonator parameters
                         int iter2 = 0;
                         while (temps[iter2] == "") iter2++;  //number of uncompensated freqeuncy
@@ -1607,6 +1608,8 @@ namespace HydroView_IV
                         filestream.WriteByte(0x0A);
                         iter2++;
                         while (temps[iter2] == "") iter2++; //skip uncompensated freq
+                        iter2++;
+                        while (temps[iter2] == "") iter2++; //skip compensated freq
                         iter2++;
                         while (temps[iter2] == "") iter2++; //skip freq coefficient
                         tempstr = rm.GetString("AmplitudeText", ClassGlobal.Culture) + " = "; //amplitude
