@@ -1088,7 +1088,7 @@ namespace SensorClass
                 if (!demo)
                 {
                     if ((value >= 0) && (value < 4096))
-                        WriteDACLoop1(value);
+                        WriteDACLoop2(value);
                 }
                 else
                     dacloop2 = value;
