@@ -93,7 +93,7 @@ namespace SensorClass
                     case SensorConfig.HITEMPMIX:
                     case SensorConfig.HITEMPPROBE:
                     case SensorConfig.UNSPECIFIED:
-                        if (NewRules >= 0 && NewRules < 2)
+                        if (NewRules >= 0 && NewRules < 6)
                         {
                             string NewValue = Calibration.ToString() + " " + NewRules.ToString();
                             // The update carries the message type, the value to send, and the
