@@ -707,9 +707,8 @@ namespace SensorClass
        }
 
        /// <summary>
-       /// Accepts 0.0 to 100.0 inclusive. The value is sent as text from Number.ToString(), which
-       /// also follows the current culture, so under a comma decimal separator 12.5 goes out as
-       /// 12,5. The matching read parses with the same culture, so on one device the two agree.
+       /// Accepts 0.0 to 100.0 inclusive. The value goes out with a '.' decimal point, as the
+       /// other numeric writes send theirs, so 12.5 goes out as 12.5 under any culture.
        /// </summary>
        public HS_STATUS WriteAutotrackDeviationThreshold(Double Number)
        {
@@ -717,7 +716,7 @@ namespace SensorClass
 
            if (Number >= 0.0 && Number <= 100.0)
            {
-               Status = WriteToSensor(19, Number.ToString()); //19 is the parameter value that identifies in the sensor firmware what we are trying to change '           
+               Status = WriteToSensor(19, Number); //19 is the parameter value that identifies in the sensor firmware what we are trying to change '           
                if (Status == HS_STATUS.HS_SUCCESS)
                {
                    autotrackdeviationthreshold = Number;
