@@ -106,6 +106,14 @@ namespace Tests
                     string text = ReadUntil(stream.GetStream(), "\x03\r\n");
                     Assert.Contains("Hydro-View IV " + ClassGlobal.HydroViewVersion, text);
                     CheckPacket(text);
+
+                    // Once the first has gone, a second stream client gets its banner too, whatever the requests answered meanwhile.
+                    stream.Close();
+                    using (TcpClient again = new TcpClient(me, 18))
+                    {
+                        Task<string> banner = Task.Run(() => ReadUntil(again.GetStream(), ClassGlobal.HydroViewVersion, 30));
+                        while (!banner.Wait(300)) { Send(s, "5 01\r"); ReadUntil(s, "\r"); }
+                    }
                 }
             }
             finally

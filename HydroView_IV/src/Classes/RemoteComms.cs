@@ -162,8 +162,9 @@ namespace HydroView_IV.Classes
 
                                     // Encodes the banner line from offset 1 so that a form feed
                                     // can go in byte 0. The 48 equals signs plus CR LF are 50
-                                    // bytes, plus the form feed makes 51, which fits the 64-byte
-                                    // buffer.
+                                    // bytes, plus the form feed makes 51, which fits a fresh
+                                    // 64-byte buffer.
+                                    ReplyString = new byte[64];
                                     Encoding.ASCII.GetBytes(TempString, 0, TempString.Length, ReplyString, 1);
                                     ReplyString[0] = (byte)'\f';  //clear screen for first line
                                     streamClientStream.Write(ReplyString, 0, TempString.Length + 1);
