@@ -144,6 +144,22 @@ namespace Tests
             string[] log = File.ReadAllLines(Folder + "EventLogFiles/probe events.txt", System.Text.Encoding.Unicode);
             Assert.Contains("Probe\t12340001", log);
             Assert.Contains(log, l => l.EndsWith("\tWatchdog reset"));
+
+            // A sensor silent for the first block, answering again later, is not told to take the image.
+            using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile())
+            {
+                zip.AddEntry("HS0102.rom", new byte[65536]);
+                zip.Save(Folder + "FirmwareFiles/stall.zip");
+            }
+            mark = app.SimMark();
+            TapLater(Find(ClassGlobal.Sensor0a, "btnUpgrade"));
+            app.Answer("stall.zip");
+            app.SimCommand("stop 1");
+            new Thread(() => { Thread.Sleep(8000); app.SimCommand("start 1"); }).Start();
+            app.Answer();
+            Finish(ClassGlobal.Sensor0a);
+            Assert.DoesNotContain(app.SimLogSince(mark), l => l.Contains("firmware updated"));
+            File.Delete("HS0102.rom");
             Close(ClassGlobal.Sensor0a);
         }
 

@@ -532,7 +532,7 @@ namespace HydroView_IV
                             for( int NewIndex = 0; NewIndex < TempRead.Length ; StrTemp = StrTemp + Convert.ToChar(TempRead[NewIndex++]));
                         }
                         // Each block gets up to five failed writes. After the fifth failure the
-                        // loop moves on to the next block without that block having been written.
+                        // transfer ends with that block unwritten.
                         if (RetryCounter < 5)
                         {
                             if (TempSensor.PrivateWriteFlash(Address, StrTemp) == Sensor.HS_STATUS.OK)
@@ -549,9 +549,7 @@ namespace HydroView_IV
                         }
                         else
                         {
-                            Address++;
-                            Retried = false;
-                            RetryCounter = 0;
+                            break;
                         }
                         // Integer percentage, e.g. block 256 of 512 gives 50%. The button is
                         // redrawn only when the text changes, so about a hundred repaints happen
@@ -566,6 +564,9 @@ namespace HydroView_IV
                     // The stream is closed whether or not any block was sent.
                     strFile2.Close();
                     TempSensor.TimeOut = SaveTimeOut;
+                    // A transfer that ended early gets no finishing call, and the sensor's error
+                    // is shown.
+                    if (Address < EndLine) throw new Exception(TempSensor.ErrorText);
 
                     // The finishing call and the four-second pause only follow a transfer that had
                     // blocks to send.
