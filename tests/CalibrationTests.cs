@@ -249,6 +249,33 @@ namespace Tests
             return sim.Where(l => l.Contains(request + " -> [")).Select(l => double.Parse(l.Split('[')[2].TrimEnd(']'), CultureInfo.InvariantCulture)).ToArray();
         }
 
+        static ClassLogging Feature(int rows)
+        {
+            ClassLogging f = new ClassLogging(ClassGlobal.SensorList[0]);
+            for (int i = 0; i < rows; i++)
+                f.LogData.Add(new ClassLogging._logdata { Time = DateTime.Now, LogValue = 10 + i, ElecTemp = 25, ResTemp = 30 });
+            return f;
+        }
+
+        // The logging page's dump of the features' buffers, partial as its timer runs it or full as
+        // Stop does; the lines it appended to an empty file.
+        string[] Dump(bool partial, params ClassLogging[] features)
+        {
+            const BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
+            LoggingForm page = ClassGlobal.Logging;
+            string path = "/Hard Disk/HydroView_IV/LogFiles/dump.txt";
+            File.WriteAllText(path, "");
+            FieldInfo list = typeof(LoggingForm).GetField("loggingobjectlist", own);
+            object kept = list.GetValue(page);
+            list.SetValue(page, new List<ClassLogging>(features));
+            typeof(LoggingForm).GetField("loggingfilepath", own).SetValue(page, path);
+            bool done = false;
+            ClassGlobal.Splash.BeginInvoke((Action)(() => { typeof(LoggingForm).GetMethod("DumpLogData", own).Invoke(page, new object[] { partial }); done = true; }));
+            try { Assert.True(App.WaitFor(() => done, 5000), "dump failed"); }
+            finally { list.SetValue(page, kept); }
+            return File.ReadAllLines(path, System.Text.Encoding.Unicode);
+        }
+
         [Fact]
         public void LoggingWritesTheSensorsReadingsToAFileAtTheInterval()
         {
@@ -267,6 +294,12 @@ namespace Tests
                 if (i > 0)
                     Assert.InRange(Seconds(rows[i]) - Seconds(rows[i - 1]), 1, 3);
             }
+
+            // A partial dump while a feature has no rows yet, as one logging only when averaging
+            // does between batches, keeps the rows for later; the full dump writes them.
+            ClassLogging three = Feature(3);
+            Assert.Empty(Dump(true, Feature(0), three));
+            Assert.Equal(3, Dump(false, Feature(0), three).Length);
         }
 
         [Fact]

@@ -1385,7 +1385,8 @@ namespace HydroView_IV
 
         /// <summary>
         /// Appends buffered rows to the log file, one line per sample index with one block per
-        /// feature in list order. A partial dump writes shortest - 1 rows, which every buffer has,
+        /// feature in list order. A partial dump writes shortest - 1 rows, which every buffer has
+        /// (none while a buffer is empty, as one logging only when averaging is between batches),
         /// and removes them, leaving the newest sample of each buffer behind; a full dump writes as
         /// many rows as the longest buffer and clears all. Example: buffers of 50 and 47 give 46
         /// rows on a partial dump, leaving 4 and 1; a full dump writes 50 rows, padding the second
@@ -1431,7 +1432,7 @@ namespace HydroView_IV
                 string writestring = "";
 
                 if (PartialDump)
-                    longest = shortest - 1;
+                    longest = Math.Max(shortest - 1, 0);
                 else
                     longest = counter;
 
