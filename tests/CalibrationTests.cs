@@ -300,6 +300,13 @@ namespace Tests
             ClassLogging three = Feature(3);
             Assert.Empty(Dump(true, Feature(0), three));
             Assert.Equal(3, Dump(false, Feature(0), three).Length);
+
+            // Two temperatures are two cells, and a row padded for the shorter feature is as wide.
+            ClassLogging temps = Feature(1);
+            temps.LogElectronicsTemperature = temps.LogResonatorTemperature = true;
+            string[] dumped = Dump(false, temps, Feature(2));
+            Assert.Contains(30.0.ToString("F1", ClassGlobal.Culture), dumped[0].Split('\t'));
+            Assert.Equal(dumped[0].Split('\t').Length, dumped[1].Split('\t').Length);
         }
 
         [Fact]

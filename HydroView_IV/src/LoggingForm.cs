@@ -1185,9 +1185,9 @@ namespace HydroView_IV
                 loggingFile.WriteByte((byte)0);
 
                 // Column headings per feature: the time label twice (clock time, then seconds
-                // since start), then the variable name when no temperature is logged, or the
-                // material temperature name when that flag is set; with only electronics or
-                // resonator temperature set, no name is added.
+                // since start), then the variable name when no temperature is logged, or an empty
+                // value cell and the material temperature name when that flag is set; with only
+                // electronics or resonator temperature set, no name is added.
                 writestring = "";
                 foreach (Classes.ClassLogging loggingobject in loggingobjectlist)
                 {
@@ -1230,7 +1230,7 @@ namespace HydroView_IV
                         }
                     }
                     else if (loggingobject.LogMaterialTemperature)
-                        writestring += rm3.GetString("CBOPVarJText", Classes.ClassGlobal.Culture);
+                        writestring += "\t" + rm3.GetString("CBOPVarJText", Classes.ClassGlobal.Culture);
                     switch (loggingobject.LogMode)
                     {
                         case 'F':
@@ -1470,7 +1470,8 @@ namespace HydroView_IV
                                         writestring += "\t";
                                         // The value is left out when any temperature is logged;
                                         // values of -95 or lower are treated as missing and leave
-                                        // the cell empty.
+                                        // the cell empty. Each temperature follows in a cell of
+                                        // its own, as the padding below counts them.
                                         if ((loggingobject.LogElectronicsTemperature == false) && (loggingobject.LogMaterialTemperature == false) && (loggingobject.LogResonatorTemperature == false) && (currentrow.LogValue > -95))
                                             writestring += currentrow.LogValue.ToString("F1", Classes.ClassGlobal.Culture);
                                         if (loggingobject.LogWhenAveraging)
@@ -1480,11 +1481,11 @@ namespace HydroView_IV
                                                 writestring += currentrow.BatchAverage.ToString("F1", Classes.ClassGlobal.Culture);
                                         }
                                         if (loggingobject.LogElectronicsTemperature)
-                                            writestring += currentrow.ElecTemp.ToString("F1", Classes.ClassGlobal.Culture);
+                                            writestring += "\t" + currentrow.ElecTemp.ToString("F1", Classes.ClassGlobal.Culture);
                                         if (loggingobject.LogResonatorTemperature)
-                                            writestring += currentrow.ResTemp.ToString("F1", Classes.ClassGlobal.Culture);
+                                            writestring += "\t" + currentrow.ResTemp.ToString("F1", Classes.ClassGlobal.Culture);
                                         if (loggingobject.LogMaterialTemperature)
-                                            writestring += currentrow.MatTemp.ToString("F1", Classes.ClassGlobal.Culture);
+                                            writestring += "\t" + currentrow.MatTemp.ToString("F1", Classes.ClassGlobal.Culture);
                                         break;
                                     }
                                 // Same layout as Standard plus an Unscaled2 cell; values of -95 or
@@ -1509,11 +1510,11 @@ namespace HydroView_IV
                                                 writestring += currentrow.BatchAverage.ToString("F1", Classes.ClassGlobal.Culture);
                                         }
                                         if (loggingobject.LogElectronicsTemperature)
-                                            writestring += currentrow.ElecTemp.ToString("F1", Classes.ClassGlobal.Culture);
+                                            writestring += "\t" + currentrow.ElecTemp.ToString("F1", Classes.ClassGlobal.Culture);
                                         if (loggingobject.LogResonatorTemperature)
-                                            writestring += currentrow.ResTemp.ToString("F1", Classes.ClassGlobal.Culture);
+                                            writestring += "\t" + currentrow.ResTemp.ToString("F1", Classes.ClassGlobal.Culture);
                                         if (loggingobject.LogMaterialTemperature)
-                                            writestring += currentrow.MatTemp.ToString("F1", Classes.ClassGlobal.Culture);
+                                            writestring += "\t" + currentrow.MatTemp.ToString("F1", Classes.ClassGlobal.Culture);
                                         break;
                                     }
                                 // Short analysis writes frequency, amplitude and both
