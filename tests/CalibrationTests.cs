@@ -307,6 +307,13 @@ namespace Tests
             string[] dumped = Dump(false, temps, Feature(2));
             Assert.Contains(30.0.ToString("F1", ClassGlobal.Culture), dumped[0].Split('\t'));
             Assert.Equal(dumped[0].Split('\t').Length, dumped[1].Split('\t').Length);
+            foreach (ClassLogging._logtype type in new[] { ClassLogging._logtype.StandardPlusUnscaled2, ClassLogging._logtype.ShortMeasurementAnalysis })
+            {
+                ClassLogging shorter = Feature(1);
+                typeof(ClassLogging).GetField("logtype", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(shorter, type);
+                dumped = Dump(false, shorter, Feature(2));
+                Assert.Equal(dumped[0].Split('\t').Length, dumped[1].Split('\t').Length);
+            }
         }
 
         [Fact]

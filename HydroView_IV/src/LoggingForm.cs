@@ -1569,10 +1569,10 @@ namespace HydroView_IV
                             //need to write blank spaces and equivalent number of tabs!
                             switch (loggingobject.LogType)
                             {
-                                // Padding writes tabs in place of the missing values, one more for
-                                // each option the feature has enabled, so the next feature's
-                                // values still start further right rather than sliding into this
-                                // feature's columns.
+                                // Padding writes a tab in place of each cell a written row of the
+                                // feature holds, one more for each option the feature has
+                                // enabled, so the next feature's values stay in the columns they
+                                // have on written rows.
                                 case Classes.ClassLogging._logtype.Standard:
                                     writestring += "\t\t";
                                     if (loggingobject.LogWhenAveraging)
@@ -1585,7 +1585,7 @@ namespace HydroView_IV
                                         writestring += "\t";
                                     break;
                                 case Classes.ClassLogging._logtype.StandardPlusUnscaled2:
-                                    writestring += "\t\t\t";
+                                    writestring += "\t\t\t\t";
                                     if (loggingobject.LogWhenAveraging)
                                         writestring += "\t";
                                     if (loggingobject.LogElectronicsTemperature)
@@ -1596,7 +1596,7 @@ namespace HydroView_IV
                                         writestring += "\t";
                                     break;
                                 case Classes.ClassLogging._logtype.ShortMeasurementAnalysis:
-                                    writestring += "\t\t\t\t";
+                                    writestring += "\t\t\t\t\t";
                                     break;
                                 case Classes.ClassLogging._logtype.FullMeasurementAnalysis:
                                     {
