@@ -126,7 +126,7 @@ namespace Tests
         {
             object[] saved = Save();
             Form f = ClassGlobal.SensorSummary;
-            string guid = Guid.NewGuid().ToString();
+            string guid = Guid.NewGuid().ToString(), guid2 = Guid.NewGuid().ToString(), guid3 = Guid.NewGuid().ToString();
             try
             {
                 app.OnUi(() =>
@@ -140,6 +140,9 @@ namespace Tests
                     ClassGlobal.ConfigSensor = 1;
                     double[] b = { 0.25, 0.25, 0.25, 0.25, 0.25, 0.25 }, c = { -5, -5, -5, -5, -5, -5 };
                     ClassCalibrations.CreateCalibration("BusCal", 2, guid, 1, 0, new double[6], b, c, new double[6], 0.5, new List<ClassCalibrations._calpoint>());
+                    // A name of 18 characters, as long as the calibration page allows, kept for the mixer and the probe.
+                    ClassCalibrations.CreateCalibration("BusCal with a name", 2, guid2, 1, 0, new double[6], b, c, new double[6], 0.5, new List<ClassCalibrations._calpoint>());
+                    ClassCalibrations.CreateCalibration("BusCal with a name", 1, guid3, 1, 0, new double[6], b, c, new double[6], 0.5, new List<ClassCalibrations._calpoint>());
                 });
                 Open();
                 string before = ClassCalibrations.CurrentSensorCalibration.CalGUID;
@@ -169,6 +172,10 @@ namespace Tests
                 app.OnUi(() => Tap(Find(f, "btnOK")));
                 Open();
                 Assert.Equal("BusCal", app.OnUi(() => Box(f, "sbCurrentCalibration").Text));
+                Choose("BusCal with a n", guid2);
+                app.OnUi(() => Tap(Find(f, "btnOK")));
+                Open();
+                Assert.Equal(app.OnUi(() => Box(f, "sbCurrentCalibration").Items.IndexOf("BusCal with a n")), app.OnUi(() => Box(f, "sbCurrentCalibration").SelectedIndex));
                 Choose(ClassCalibrations.CalibrationsList.First(c => c.SensorNode == 2 && c.CalGUID == before).CalName, before);
                 app.OnUi(() => Tap(Find(f, "btnOK")));
             }
@@ -177,8 +184,8 @@ namespace Tests
                 app.OnUi(() =>
                 {
                     if (f.Visible) Tap(Find(f, "btnOK"));
-                    ClassCalibrations._cal cal = ClassCalibrations.CalibrationsList.FirstOrDefault(c => c.CalGUID == guid);
-                    if (cal != null) ClassCalibrations.DeleteCalibration(cal.CalNum);
+                    foreach (ClassCalibrations._cal cal in ClassCalibrations.CalibrationsList.Where(c => new[] { guid, guid2, guid3 }.Contains(c.CalGUID)).ToList())
+                        ClassCalibrations.DeleteCalibration(cal.CalNum);
                     ClassDatabase.SaveCalibrations();
                     ClassGlobal.CurrentUser = ClassGlobal.AccessLevel.Operator;
                 });

@@ -182,10 +182,9 @@ namespace HydroView_IV
             }
 
             SetupCalibrationList();
-            // SetupCalibrationList stores names cut to 15 characters, so for a longer name IndexOf
-            // with the full name finds no entry and the index becomes -1, while the text below
-            // still shows the first 12 characters.
-            this.sbCurrentCalibration.SelectedIndex = sbCurrentCalibration.Items.IndexOf(cl);
+            // SetupCalibrationList stores names cut to 15 characters, so the name is cut the same
+            // way before IndexOf; the text below still shows the first 12 characters.
+            this.sbCurrentCalibration.SelectedIndex = sbCurrentCalibration.Items.IndexOf((cl.Length > 15) ? cl.Substring(0, 15) : cl);
             // The displayed text is limited to 12 characters; for example, a 20 character name
             // shows its first 12 only.
             if (cl.Length > 12)
@@ -301,12 +300,12 @@ namespace HydroView_IV
 
                     // Work out which calibration they have selected
                     ClassCalibrations._cal newcal = null;
-                    // The loop does not stop at the first match, so with duplicate names the last
-                    // matching entry in CalibrationsList wins; the name is compared as it appears
-                    // in the list, which is cut to 15 characters.
+                    // Only this panel's sensor's calibrations are compared, each name cut to 15
+                    // characters as SetupCalibrationList lists it. The loop does not stop at the
+                    // first match, so with duplicate names the last matching entry wins.
                     foreach (ClassCalibrations._cal c in ClassCalibrations.CalibrationsList)
                     {
-                        if (c.CalName == sbCurrentCalibration.Items[sbCurrentCalibration.SelectedIndex])
+                        if ((c.SensorNode == (ClassGlobal.ActiveSensors[WhichPanel] + 1)) && (((c.CalName.Length > 15) ? c.CalName.Substring(0, 15) : c.CalName) == sbCurrentCalibration.Items[sbCurrentCalibration.SelectedIndex]))
                         {
                             newcal = c;
                         }
@@ -825,8 +824,8 @@ namespace HydroView_IV
                     // sensor at index 0 matches calibrations whose SensorNode is 1.
                     if (c.SensorNode == (ClassGlobal.ActiveSensors[WhichPanel] + 1))
                     {
-                        // Names longer than 15 characters are stored cut, which is why lookups by
-                        // full name elsewhere can miss them.
+                        // Names longer than 15 characters are stored cut, so lookups against this
+                        // list cut the name the same way.
                         if (c.CalName.Length > 15)
                         {
                             sbCurrentCalibration.Items.Add(c.CalName.Substring(0, 15));
