@@ -269,6 +269,9 @@ namespace Tests
                 Assert.Equal(1, app.OnUi(() => Box(w2, "sbMode").SelectedIndex));
                 app.OnUi(() => Tap(Find(w2, "btnNext")));
                 Assert.Equal(new[] { "Mixer", "Average Unscaled", "" }, app.OnUi(() => new[] { "sbSensor", "sbVariable", "sbMode" }.Select(n => Find(w2, n).Text).ToArray()));
+                // A listed sensor that has since left the bus leaves the panel without a sensor.
+                app.OnUi(() => { Box(w2, "sbSensor").Items.Add("Gone"); Box(w2, "sbSensor").SelectedIndex = 2; });
+                Assert.Equal(-1, ClassGlobal.ActiveSensors[1]);
                 app.OnUi(() => Tap(Find(w2, "btnExit")));
             }
             finally

@@ -1258,8 +1258,8 @@ namespace HydroView_IV
 				}
 			}
 			// Mode visibility for the new sensor. A hidden box stores Legacy only for types in the
-			// moisture and unscaled group; for any other type the box is hidden and the stored
-			// mode is left as it was.
+			// moisture and unscaled group, as does a panel left without a sensor; for any other type
+			// the box is hidden and the stored mode is left as it was.
 			switch(ClassGlobal.ActiveVariableType[WhichPanel - 1])
 			{
 				case ClassGlobal.DisplayVariable.Moisture:
@@ -1268,7 +1268,7 @@ namespace HydroView_IV
 				case ClassGlobal.DisplayVariable.AvUnscaled:
 				case ClassGlobal.DisplayVariable.AutotrackMoisture:
 				case ClassGlobal.DisplayVariable.AutotrackDeviation:
-					switch(ClassGlobal.SensorList[ClassGlobal.ActiveSensors[WhichPanel - 1]].CustomConfigs)
+					switch((ClassGlobal.ActiveSensors[WhichPanel - 1] > -1) ? ClassGlobal.SensorList[ClassGlobal.ActiveSensors[WhichPanel - 1]]?.CustomConfigs : null)
 					{
 						case SensorClass.Sensor.SensorConfig.cfgMU150SDI:
 						case SensorClass.Sensor.SensorConfig.cfgMU150RS485:
