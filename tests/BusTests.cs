@@ -272,6 +272,8 @@ namespace Tests
                 // A listed sensor that has since left the bus leaves the panel without a sensor.
                 app.OnUi(() => { Box(w2, "sbSensor").Items.Add("Gone"); Box(w2, "sbSensor").SelectedIndex = 2; });
                 Assert.Equal(-1, ClassGlobal.ActiveSensors[1]);
+                // A variable picked from the list it leaves behind is mapped without a sensor.
+                app.OnUi(() => Box(w2, "sbVariable").SelectedIndex = 0);
                 app.OnUi(() => Tap(Find(w2, "btnExit")));
             }
             finally

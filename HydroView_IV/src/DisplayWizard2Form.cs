@@ -883,13 +883,14 @@ namespace HydroView_IV
 		}
 
 		/// <summary>
-		/// Expects this panel to have a valid sensor, because the configuration is read straight
-		/// from SensorList. For example, item 2 means BRIX for an MU120 sensor but AvUnscaled for
-		/// the others; any position not listed stores Unscaled.
+		/// The position is mapped by the configuration of this panel's sensor, read straight from
+		/// SensorList, and by the last mapping when the panel has no sensor. For example, item 2
+		/// means BRIX for an MU120 sensor but AvUnscaled for the others; any position not listed
+		/// stores Unscaled.
 		/// </summary>
 		private void sbVariable_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			switch(ClassGlobal.SensorList[ClassGlobal.ActiveSensors[WhichPanel - 1]].CustomConfigs)
+			switch((ClassGlobal.ActiveSensors[WhichPanel - 1] > -1) ? ClassGlobal.SensorList[ClassGlobal.ActiveSensors[WhichPanel - 1]]?.CustomConfigs : null)
 			{
 				case SensorClass.Sensor.SensorConfig.cfgMU120SDI:
 				case SensorClass.Sensor.SensorConfig.cfgMU120RS485:
