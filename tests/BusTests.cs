@@ -220,6 +220,9 @@ namespace Tests
             object[] db = { ClassDatabase.MainViewCount, ClassDatabase.ActiveSensors, ClassDatabase.ActiveVariableType, ClassDatabase.ActiveVariableMode,
                 ClassDatabase.MainViewStyle, ClassDatabase.GraphLength, ClassDatabase.GraphHeight };
             Form w1 = ClassGlobal.DisplayWizard1, w2 = ClassGlobal.DisplayWizard2;
+            SensorClass.Sensor mixer = ClassGlobal.SensorList[1];
+            FieldInfo config = typeof(SensorClass.Sensor).GetField("customconfigs", BindingFlags.NonPublic | BindingFlags.Instance);
+            object own = config.GetValue(mixer);
             try
             {
                 app.OnUi(() => Tap(Find(ClassGlobal.System3, "btnSetupDisplay")));
@@ -274,6 +277,15 @@ namespace Tests
                 Assert.Equal(-1, ClassGlobal.ActiveSensors[1]);
                 // A variable picked from the list it leaves behind is mapped without a sensor.
                 app.OnUi(() => Box(w2, "sbVariable").SelectedIndex = 0);
+                // The Mixer taken for an MU120 SDI sensor, picked again, keeps the temperature shown for it.
+                config.SetValue(mixer, SensorClass.Sensor.SensorConfig.cfgMU120SDI);
+                app.OnUi(() =>
+                {
+                    Box(w2, "sbSensor").SelectedIndex = 0;
+                    Box(w2, "sbVariable").SelectedIndex = Box(w2, "sbVariable").Items.IndexOf("Temperature");
+                    Box(w2, "sbSensor").SelectedIndex = 1;
+                });
+                Assert.Equal("Temperature", app.OnUi(() => Find(w2, "sbVariable").Text));
                 app.OnUi(() => Tap(Find(w2, "btnExit")));
             }
             finally
@@ -285,6 +297,7 @@ namespace Tests
                     ClassGlobal.System3.Hide();
                     ClassGlobal.System3.Enabled = true;
                 });
+                config.SetValue(mixer, own);
                 Thread.Sleep(1000);
                 ClassDatabase.MainViewCount = (int)db[0];
                 ClassDatabase.ActiveSensors = (int[])db[1];

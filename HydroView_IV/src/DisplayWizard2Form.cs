@@ -1091,18 +1091,20 @@ namespace HydroView_IV
 				SensorClass.Sensor.SensorConfig SensorConfig = ClassGlobal.SensorList[ClassGlobal.ActiveSensors[WhichPanel - 1]].CustomConfigs;
 				switch(SensorConfig)
 				{
-					// Here MU120SDI gets only three entries, with no temperature, so a stored
-					// Temperature falls to the default and becomes Unscaled.
+					// MU120SDI lists temperature at position 3, after BRIX at 2, as SetupControls does.
 					case SensorClass.Sensor.SensorConfig.cfgMU120SDI:
 						sbVariable.Items.Add(rwm.GetString("CBOPVarEText", ClassGlobal.Culture));
 						sbVariable.Items.Add(rwm.GetString("CBOPVarFText", ClassGlobal.Culture));
 						sbVariable.Items.Add(rwm.GetString("CBOPVarHText", ClassGlobal.Culture)); //BRIX
+						sbVariable.Items.Add(rwm.GetString("CBOPVarJText", ClassGlobal.Culture));
 						switch(ClassGlobal.ActiveVariableType[WhichPanel - 1])
 						{
 							case ClassGlobal.DisplayVariable.Unscaled:
 								sbVariable.SelectedIndex = 0; break;
 							case ClassGlobal.DisplayVariable.AvUnscaled:
 								sbVariable.SelectedIndex = 1; break;
+							case ClassGlobal.DisplayVariable.Temperature:
+								sbVariable.SelectedIndex = 3; break;
 							case ClassGlobal.DisplayVariable.BRIX:
 								sbVariable.SelectedIndex = 2; break;
 							default:
