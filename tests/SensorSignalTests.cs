@@ -187,22 +187,22 @@ namespace Tests
             Set(s6, "btnFreqWater", "770", "10 [770]", "10 [] -> [770]");
             Set(s6, "btnAmpWater", "260", "39 [260]", "39 [] -> [260]");
 
-            // A new air reading: the resonator's compensated frequency averaged over 25 samples and written.
+            // Automatic calibration: started, its status polled until done, the new air values read.
             int at = app.SimMark();
+            TapAndConfirm(s6, "btnAutoCal");
+            Assert.True(app.WaitForSim(at, "addr 1 A 5 ") && app.WaitForSim(at, "addr 1 A 4 [] -> [3]") && app.WaitForSim(at, "addr 1 A 4 [] -> [0]", 20000), "no automatic calibration");
+            Assert.True(app.WaitForSim(at, "addr 1 R 11 [] -> ["));
+            string calibrated = app.SimLogSince(at).FindLast(l => l.Contains("addr 1 R 11 [] -> [")).Split('[', ']')[3];
+            Assert.NotEqual(812.4, double.Parse(calibrated));
+            Assert.True(App.WaitFor(() => Text(s6, "btnFreqAir") == calibrated, 10000));
+
+            // A new air reading: the resonator's compensated frequency averaged over 25 samples and written.
+            at = app.SimMark();
             TapAndConfirm(s6, "btnNewAir");
             Assert.True(app.WaitForSim(at, "addr 1 W 11 [", 30000), "no air reading written");
             string air = app.SimLogSince(at).FindLast(l => l.Contains("addr 1 W 11 [")).Split('[', ']')[1];
             Assert.Equal(25, app.SimLogSince(at).FindAll(l => l.Contains("addr 1 P 11 ")).Count);
             Assert.True(App.WaitFor(() => Text(s6, "btnFreqAir") == double.Parse(air).ToString("F2"), 10000));
-
-            // Automatic calibration: started, its status polled until done, the new air values read.
-            at = app.SimMark();
-            TapAndConfirm(s6, "btnAutoCal");
-            Assert.True(app.WaitForSim(at, "addr 1 A 5 ") && app.WaitForSim(at, "addr 1 A 4 [] -> [3]") && app.WaitForSim(at, "addr 1 A 4 [] -> [0]", 20000), "no automatic calibration");
-            Assert.True(app.WaitForSim(at, "addr 1 R 11 [] -> ["));
-            string calibrated = app.SimLogSince(at).FindLast(l => l.Contains("addr 1 R 11 [] -> [")).Split('[', ']')[3];
-            Assert.NotEqual(air, calibrated);
-            Assert.True(App.WaitFor(() => Text(s6, "btnFreqAir") == calibrated, 10000));
 
             Set(s6, "btnFreqAir", "812.4", "11 [812.4]", "11 [] -> [812.4]");
             Set(s6, "btnAmpAir", "430", "40 [430]", "40 [] -> [430]");
