@@ -1464,8 +1464,8 @@ namespace HydroView_IV.Classes
                                 case Sensor.SensorConfig.Hinged_Probe_MultiCal:
                                     // Entries with any nonzero slot 5 coefficient are moved into a
                                     // mode slot, their slot 5 values are zeroed when that slot is
-                                    // another one, and the entry is saved. Entries with nothing in slot 5 are left unchanged and
-                                    // unsaved.
+                                    // another one, and the entry is saved. Entries with nothing in
+                                    // slot 5 are left unchanged and unsaved.
                                     if ((Math.Abs(cal_list[i].CoeffA[5]) > 0.0) ||
                                         (Math.Abs(cal_list[i].CoeffB[5]) > 0.0) ||
                                         (Math.Abs(cal_list[i].CoeffC[5]) > 0.0) ||
